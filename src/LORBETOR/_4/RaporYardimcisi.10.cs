@@ -1,0 +1,6 @@
+namespace LORBETOR._4
+{
+    public static partial class RaporYardimcisi
+    {
+    }
+}
