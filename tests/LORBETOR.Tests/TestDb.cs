@@ -1,0 +1,41 @@
+extern alias LB;
+global using SqlConnection = LB::System.Data.SqlClient.SqlConnection;
+global using SqlCommand = LB::System.Data.SqlClient.SqlCommand;
+global using SqlException = LB::System.Data.SqlClient.SqlException;
+// The program carries its own System.Data.SqlClient over SQLite; these aliases pick it over System.Data's.
+using LORBETOR._4;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+namespace LORBETOR.Tests;
+
+/// <summary>Tests that use the program's one SQLite file run one at a time in this collection.</summary>
+[CollectionDefinition("db", DisableParallelization = true)]
+public class DbCollection { }
+
+internal static class TestDb
+{
+    /// <summary>Deletes the database file, as on a fresh machine, and lets the program create it again.</summary>
+    public static void Fresh()
+    {
+        SqliteConnection.ClearAllPools();
+        foreach (var suffix in new[] { "", "-wal", "-shm" })
+            File.Delete(SqliteSchemaInitializer.DatabaseFilePath + suffix);
+        SqliteSchemaInitializer.ResetInitializationFlag();
+        SqliteSchemaInitializer.EnsureDatabaseInitialized();
+    }
+
+    public static SqlConnection Open()
+    {
+        var conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl());
+        conn.Open();
+        return conn;
+    }
+
+    public static object Scalar(string sql, SqlConnection conn = null)
+    {
+        using var own = conn == null ? Open() : null;
+        using var cmd = new SqlCommand(sql, conn ?? own);
+        return cmd.ExecuteScalar();
+    }
+}
