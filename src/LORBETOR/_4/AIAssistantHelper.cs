@@ -278,7 +278,7 @@ namespace LORBETOR._4
                         }
 
                         // Kota/sunucu/404 hatası — otomatik fallback modele geç
-                        bool shouldFallback = response.StatusCode == System.Net.HttpStatusCode.TooManyRequests
+                        bool shouldFallback = response.StatusCode == (System.Net.HttpStatusCode)429
                             || response.StatusCode == System.Net.HttpStatusCode.ServiceUnavailable
                             || response.StatusCode == System.Net.HttpStatusCode.NotFound
                             || responseBody.Contains("quota")
@@ -550,7 +550,7 @@ namespace LORBETOR._4
         // ==========================================================
         private string ParseApiError(string responseBody, System.Net.HttpStatusCode statusCode)
         {
-            if (statusCode == System.Net.HttpStatusCode.TooManyRequests ||
+            if (statusCode == (System.Net.HttpStatusCode)429 ||
                 responseBody.Contains("quota") || responseBody.Contains("429") || responseBody.Contains("RESOURCE_EXHAUSTED"))
             {
                 return "API kullanım kotanız geçici olarak yoğun. Lütfen birkaç saniye sonra tekrar deneyiniz.";

@@ -11,21 +11,6 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Text.Json;
 using System.Windows.Forms;
-using LORBETOR._4.Forms.Analiz;
-using LORBETOR._4.Forms.Ayarlar;
-using LORBETOR._4.Forms.BarkodEtiket;
-using LORBETOR._4.Forms.Cari;
-using LORBETOR._4.Forms.Draft;
-using LORBETOR._4.Forms.Firsat;
-using LORBETOR._4.Forms.Fis;
-using LORBETOR._4.Forms.Genel;
-using LORBETOR._4.Forms.Genel.Database;
-using LORBETOR._4.Forms.Ihale;
-using LORBETOR._4.Forms.Kasa;
-using LORBETOR._4.Forms.Raporlar;
-using LORBETOR._4.Forms.Sistem;
-using LORBETOR._4.Forms.Stok;
-using LORBETOR._4.Models;
 
 
 namespace LORBETOR._4

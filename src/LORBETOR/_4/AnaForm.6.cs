@@ -22,7 +22,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Net.NetworkInformation; // IP ve Yerel IP (LAN) tespiti için eklendi
 using System.Windows.Forms;
-using LORBETOR._4.Foundation;
 
 namespace LORBETOR._4
 {

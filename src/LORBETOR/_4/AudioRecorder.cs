@@ -12,7 +12,6 @@ using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using LORBETOR._4.Foundation;
 
 namespace LORBETOR._4
 {

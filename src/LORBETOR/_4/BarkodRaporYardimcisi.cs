@@ -4,8 +4,6 @@ using System.IO;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.Native;
-using FiyatKaydet;
-using StokTakip.Models;
 
 namespace LORBETOR._4
 {

@@ -211,7 +211,7 @@ namespace LORBETOR._4
                 if (kaynakTipi == "SAHA_TEKLIF")
                 {
                     var tRes = SahaSiparisYonetimi.TeklifOnayla(fisId, fPay, tAmt, iskontoUygula && discAmt > 0, iskontoUygula && discAmt > 0 ? discAmt : 0m, yuklemeyeGonder && yuklemeAllowed, authUser.DisplayName, authUser.KullaniciID);
-                    WriteJson(resp, new { success = tRes.Ok, message = tRes.Msg, yuklemeEmriId = tRes.YuklemeEmriId }, tRes.Ok ? 200 : 400);
+                    WriteJson(resp, new { success = tRes.OK, message = tRes.Mesaj, yuklemeEmriId = tRes.EmirID }, tRes.OK ? 200 : 400);
                     return;
                 }
 
@@ -397,13 +397,13 @@ namespace LORBETOR._4
                         {
                             yId = SahaSiparisYonetimi.FisYuklemeEmriOlustur(
                                 fisId: fisId,
-                                cariHareketId: null,
+                                teklifId: null,
                                 cariId: carId > 0 ? (int?)carId : null,
-                                kaynakTipi: "Fis",
-                                kaynakKodu: $"FIS-{fisId}",
-                                yuklemeTarihi: DateTime.Now,
-                                kullaniciAdi: authUser.DisplayName,
-                                ozelNot: hdrAck,
+                                kaynakTuru: "Fis",
+                                emirNo: $"FIS-{fisId}",
+                                tarih: DateTime.Now,
+                                olusturan: authUser.DisplayName,
+                                aciklama: hdrAck,
                                 kalemler: yuklemeKalemleri,
                                 conn: conn,
                                 tran: tran

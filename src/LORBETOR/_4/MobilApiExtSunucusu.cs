@@ -419,7 +419,7 @@ namespace LORBETOR._4
                 }
 
                 // Yeni anahtar oluştur ve kaydet
-                var newSecret = RandomNumberGenerator.GetBytes(32);
+                var newSecret = new byte[32]; using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(newSecret);
                 // The file is overwritten. Tokens signed with any earlier secret then fail
                 // verification.
                 System.IO.File.WriteAllText(filePath, Convert.ToBase64String(newSecret), Encoding.UTF8);
@@ -475,8 +475,8 @@ namespace LORBETOR._4
 
                 byte[] actualSig = Base64UrlDecode(parts[1]);
                 // The signature is checked before the payload is decoded, so unsigned JSON is
-                // never deserialised. FixedTimeEquals also returns false when the lengths differ.
-                if (!CryptographicOperations.FixedTimeEquals(expectedSig, actualSig)) return false;
+                // never deserialised. The compare takes the same time for any content, and is false when the lengths differ.
+                if (expectedSig.Length != actualSig.Length || expectedSig.Zip(actualSig, (a, b) => a ^ b).Aggregate(0, (x, y) => x | y) != 0) return false;
 
                 string json = Encoding.UTF8.GetString(Base64UrlDecode(parts[0]));
                 payload = JsonSerializer.Deserialize<TokenPayload>(json);

@@ -8,8 +8,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using LORBETOR._4.Entegrasyonlar.Dropi;
-using LORBETOR._4.Yardimcilar.SiparisYonetimi;
 
 namespace LORBETOR._4
 {

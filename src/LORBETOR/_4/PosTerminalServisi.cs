@@ -476,7 +476,7 @@ public static partial class PosTerminalServisi
             using (CancellationTokenSource timeoutCts = CancellationTokenSource.CreateLinkedTokenSource(ct))
             {
                 timeoutCts.CancelAfter(timeoutMs);
-                await client.ConnectAsync(ip, port, timeoutCts.Token);
+                await Task.WhenAny(client.ConnectAsync(ip, port), Task.Delay(-1, timeoutCts.Token));
                 return client.Connected;
             }
         }

@@ -230,12 +230,9 @@ internal static class Program
 
             using (frmLisans frmLisans = new frmLisans())
             {
-                // Login opens only when the licence dialog returns OK; closing it any other way
-                // ends the program.
-                if (frmLisans.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                {
-                    System.Windows.Forms.Application.Run(new frmLogin());
-                }
+                // The licence screen runs the message loop: after an activation or a started trial it
+                // hides itself and shows the login in this same run; closing it ends the program.
+                System.Windows.Forms.Application.Run(frmLisans);
             }
         }
     }

@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace LORBETOR._4
 {
-    public static class RaporYardimcisi
+    public static partial class RaporYardimcisi
     {
         /// <summary>
         /// Builds the 80 mm receipt layout on the given report and adds every band to it, so call

@@ -1,4 +1,5 @@
 using DevExpress.XtraReports.UI;
+using DevExpress.XtraPrinting;
 using System.Drawing;
 
 namespace LORBETOR._4

@@ -1519,10 +1519,10 @@ END CATCH";
 
         /// <summary>
         /// Re-aligns the loading lines and the movement's remaining quantity after the movement's
-        /// quantity changes. It runs on the caller's transaction, never commits, and throws if the
+        /// quantity changes. It runs on the caller's transaction (if any), never commits, and throws if the
         /// new quantity falls below what has already been delivered.
         /// </summary>
-        public static void CariHareketMiktarSenkronizeEt(int hareketId, string yeniTemizAciklama, decimal yeniMiktar, decimal yeniBirimFiyat, int? depoId, int? stokId, SqlConnection conn, SqlTransaction tran)
+        public static void CariHareketMiktarSenkronizeEt(int hareketId, string yeniTemizAciklama, decimal yeniMiktar, decimal yeniBirimFiyat, int? depoId, int? stokId, SqlConnection conn, SqlTransaction tran = null)
         {
             if (hareketId <= 0 || conn == null) return;
 

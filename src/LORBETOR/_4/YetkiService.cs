@@ -10,7 +10,7 @@ namespace LORBETOR._4
         public string Grup { get; }
         public bool MobilMi { get; }
 
-        public YetkiTanimi(string anahtar, string baslik, string grup, bool mobilMi)
+        public YetkiTanimi(string anahtar, string baslik, string grup, bool mobilMi = false)
         {
             Anahtar = anahtar;
             Baslik = baslik;

@@ -6,7 +6,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Windows.Forms;
-using Depomuz.Infrastructure;
 
 namespace LORBETOR._4
 {

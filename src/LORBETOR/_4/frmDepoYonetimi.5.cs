@@ -12,7 +12,6 @@ namespace LORBETOR._4
 {
     public partial class frmDepoYonetimi : DevExpress.XtraEditors.XtraForm
     {
-        private enum DepoGorunumModu { Tablo, Ekstre }
 
         /// <summary>
         /// Opens the editor behind the focused statement row. Precedence is document (FisID) first,

@@ -10,6 +10,6 @@ namespace LORBETOR._4
         /// <summary>
         /// Selects which of the warehouse screen's three views is shown.
         /// </summary>
-        public enum DepoGorunumModu { DepolarListesi, DepoIcerigi, DepoEkstresi }
+        public enum DepoGorunumModu { DepolarListesi, DepoIcerigi, DepoEkstresi, Tablo = DepolarListesi }
     }
 }

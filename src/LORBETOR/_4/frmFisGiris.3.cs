@@ -9,8 +9,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
-using LORBETOR._4.Destek;
-using LORBETOR._4.PdsModulu;
 using DevExpress.XtraEditors.Repository;
 
 namespace LORBETOR._4

@@ -149,12 +149,12 @@ namespace LORBETOR._4
                                 {
                                     urunDatagridde = true;
                                     decimal eskiMiktar = Convert.ToDecimal(rw["Miktar"]);
-                                    // Quantities are always added. Only UzerineYaz also takes the
+                                    // Quantities are always added. Only BirlestirYeniFiyat also takes the
                                     // incoming price, VAT and discount; otherwise the existing row
                                     // keeps its own.
                                     rw["Miktar"] = eskiMiktar + gelenMiktar;
 
-                                    if (frmSecenek.SecilenAktarim == frmDetayAktarimSecenekleri.AktarimSecenegi.UzerineYaz)
+                                    if (frmSecenek.SecilenAktarim == frmDetayAktarimSecenekleri.AktarimSecenegi.BirlestirYeniFiyat)
                                     {
                                         rw["BirimFiyat"] = gelenFiyat;
                                         rw["KdvOrani"] = gelenKdv;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using LORBETOR._4.Belgeler;
 using System.Data.SqlClient;
 using System.Text.Json;
 using System.Text.Json.Nodes;

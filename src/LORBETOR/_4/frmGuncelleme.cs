@@ -35,7 +35,6 @@ namespace LORBETOR._4
         {
             using var fbd = new FolderBrowserDialog();
             fbd.Description = "Güncel kurulum paketinin indirileceği klasörü seçiniz:";
-            fbd.UseDescriptionForTitle = true;
 
             string? currentPath = txtIndirmeKonumu.Text?.Trim();
             if (!string.IsNullOrWhiteSpace(currentPath) && Directory.Exists(currentPath))
@@ -140,7 +139,7 @@ namespace LORBETOR._4
 
                             if (downloaded)
                             {
-                                File.Move(tempFile, targetFile, true);
+                                File.Delete(targetFile); File.Move(tempFile, targetFile);
                                 success = true;
                                 break;
                             }
@@ -239,7 +238,6 @@ namespace LORBETOR._4
 
                     using var request = new HttpRequestMessage(HttpMethod.Get, url);
                     request.Version = HttpVersion.Version11;
-                    request.VersionPolicy = HttpVersionPolicy.RequestVersionExact;
 
                     if (existingBytes > 0)
                     {
@@ -279,7 +277,7 @@ namespace LORBETOR._4
                         totalBytes = response.Content.Headers.ContentLength ?? -1;
                     }
 
-                    using var contentStream = await response.Content.ReadAsStreamAsync(ct);
+                    using var contentStream = await response.Content.ReadAsStreamAsync();
                     using var fileStream = new FileStream(tempFile, isResume ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.None, 131072, true);
 
                     byte[] buffer = new byte[131072];
@@ -316,7 +314,7 @@ namespace LORBETOR._4
 
                             TryUpdateUi(() =>
                             {
-                                prgDownload.Position = Math.Clamp(percent, 0, 100);
+                                prgDownload.Position = Math.Min(Math.Max(percent, 0), 100);
                                 if (totalBytes > 0)
                                 {
                                     lblDurum.Text = $"📥 İndiriliyor: %{percent} ({curMb:F1} MB / {totalMb:F1} MB) - {speed:F1} MB/sn";

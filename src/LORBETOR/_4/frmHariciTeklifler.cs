@@ -472,17 +472,17 @@ namespace LORBETOR._4
                         int effId = KullaniciSession.ID > 0 ? KullaniciSession.ID : 1; // Zaten KullaniciSession.ID ayarlanmışsa direkt kullan, yoksa 1 (Admin) fallback
 
                         // The false and 0 arguments are passed as fixed values for external
-                        // quotes. TeklifOnayla reports failure through result.Success and
-                        // result.Message rather than an exception, and the list is refreshed in
+                        // quotes. TeklifOnayla reports failure through result.OK and
+                        // result.Mesaj rather than an exception, and the list is refreshed in
                         // both cases.
                         var result = SahaSiparisYonetimi.TeklifOnayla(fisId, odemeYontemi, tahsilatTutari, false, 0, gonderilsinMi, effName, effId);
-                        if (result.Success)
+                        if (result.OK)
                         {
                             XtraMessageBox.Show("Harici teklif başarıyla satışa dönüştürüldü.\nCari ve stok hareketleri işlendi.", "İşlem Başarılı", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else
                         {
-                            XtraMessageBox.Show("İşlem sırasında hata oluştu: " + result.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            XtraMessageBox.Show("İşlem sırasında hata oluştu: " + result.Mesaj, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
 
                         VerileriGetir();

@@ -78,7 +78,7 @@ namespace LORBETOR._4
             int w = TextRenderer.MeasureText(baslik, btn.Appearance.Font).Width;
             // Button width is the text width plus 24, kept between 76 and 220. A 60-pixel title
             // gives 84.
-            btn.Size = new Size(Math.Clamp(w + 24, 76, 220), 30);
+            btn.Size = new Size(Math.Min(Math.Max(w + 24, 76), 220), 30);
             btn.Click += (s, e) => KategoriSec(kategoriTag, true);
             return btn;
         }
@@ -282,7 +282,7 @@ namespace LORBETOR._4
             // The multiplier grows 0.45 per unit of scale above 0.65 and is clamped to 0.84–1.38.
             // At 100% it is 0.84 + 0.35 × 0.45 = 0.9975. Scales of 65% or less all give 0.84, and
             // the top clamp is hit at 185%.
-            float fontCarpani = Math.Clamp(0.84f + (oran - 0.65f) * 0.45f, 0.84f, 1.38f);
+            float fontCarpani = Math.Min(Math.Max(0.84f + (oran - 0.65f) * 0.45f, 0.84f), 1.38f);
 
             var sonuc = (
                 Baslik: new Font("Segoe UI", (float)Math.Round(9.0f * fontCarpani, 2), FontStyle.Bold),
@@ -552,7 +552,7 @@ namespace LORBETOR._4
         {
             try
             {
-                var cozum = Services.StokDepoServisi.BarkodVeyaKodCozumle(aranan, null, null, false);
+                var cozum = StokDepoServisi.BarkodVeyaKodCozumle(aranan, null, null, false);
 
                 if (cozum.Bulundu)
                 {

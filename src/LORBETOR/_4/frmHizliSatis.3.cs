@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UI;
-using MiveTix.UI;
 using System.Data.SqlClient;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using Microsoft.Data.Sqlite;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using LORBETOR._4.Utils;
 using DevExpress.XtraPrinting;
 
 namespace LORBETOR._4

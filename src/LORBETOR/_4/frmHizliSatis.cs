@@ -171,7 +171,7 @@ namespace LORBETOR._4
             var p = SistemParametreleri.Guncel;
             // A stored value of 0 or less means "unset" and falls back to 100. Anything else is
             // forced into the 65..175 range the zoom buttons rely on; a stored 300 becomes 175.
-            _vitrinOlcekYuzde = Math.Clamp(p.HizliSatisVitrinOlcekYuzde > 0 ? p.HizliSatisVitrinOlcekYuzde : 100, 65, 175);
+            _vitrinOlcekYuzde = Math.Min(Math.Max(p.HizliSatisVitrinOlcekYuzde > 0 ? p.HizliSatisVitrinOlcekYuzde : 100, 65), 175);
             _aktifKategori = string.IsNullOrWhiteSpace(p.HizliSatisSonKategori) ? "Vitrin" : p.HizliSatisSonKategori;
             chkFisYazdir.Checked = p.HizliSatisFisYazdirVarsayilan;
             chkYuklemeNoktasi.Checked = p.HizliSatisYuklemeNoktasiVarsayilan;
@@ -213,7 +213,7 @@ namespace LORBETOR._4
                 if (kayitliSplitter >= 300 && ClientSize.Width > 700)
                 {
                     int maxOlasi = Math.Max(300, ClientSize.Width - 320);
-                    splitMain.SplitterPosition = Math.Clamp(kayitliSplitter, 300, maxOlasi);
+                    splitMain.SplitterPosition = Math.Min(Math.Max(kayitliSplitter, 300), maxOlasi);
                 }
             }
             catch { }
@@ -457,7 +457,7 @@ namespace LORBETOR._4
                     if (f < fark) { fark = f; idx = i; }
                 }
             }
-            int yeniIdx = Math.Clamp(idx + yon, 0, _olcekKademeleri.Length - 1);
+            int yeniIdx = Math.Min(Math.Max(idx + yon, 0), _olcekKademeleri.Length - 1);
             VitrinOlcekUygula(_olcekKademeleri[yeniIdx], true);
         }
 
@@ -465,7 +465,7 @@ namespace LORBETOR._4
         {
             // Clamped again because the reset buttons and the constructor call this directly. The
             // grow and shrink buttons are disabled at the 175 and 65 limits.
-            _vitrinOlcekYuzde = Math.Clamp(yeniYuzde, 65, 175);
+            _vitrinOlcekYuzde = Math.Min(Math.Max(yeniYuzde, 65), 175);
             lblTileOlcek.Text = $"%{_vitrinOlcekYuzde}";
             btnTileBuyut.Enabled = _vitrinOlcekYuzde < 175;
             btnTileKucult.Enabled = _vitrinOlcekYuzde > 65;
@@ -533,7 +533,7 @@ namespace LORBETOR._4
             // the viewport. The strip scrolls by moving its Left to a negative value rather than
             // by using a scrollbar.
             int maxOffset = Math.Max(0, flpKategoriler.PreferredSize.Width - pnlKategoriViewport.ClientSize.Width);
-            _katScrollOffset = Math.Clamp(_katScrollOffset + delta, 0, maxOffset);
+            _katScrollOffset = Math.Min(Math.Max(_katScrollOffset + delta, 0), maxOffset);
             flpKategoriler.Left = -_katScrollOffset;
             KategoriKaydirmaButonlariniGuncelle();
         }
@@ -554,7 +554,7 @@ namespace LORBETOR._4
                     _katScrollOffset = Math.Max(0, (btn.Left + btn.Width) - genislik + 4);
 
                 int maxOffset = Math.Max(0, flpKategoriler.PreferredSize.Width - genislik);
-                _katScrollOffset = Math.Clamp(_katScrollOffset, 0, maxOffset);
+                _katScrollOffset = Math.Min(Math.Max(_katScrollOffset, 0), maxOffset);
                 flpKategoriler.Left = -_katScrollOffset;
             }
             catch { }
@@ -579,7 +579,7 @@ namespace LORBETOR._4
                 }
 
                 int maxOffset = Math.Max(0, toplamGenislik - gorunen);
-                _katScrollOffset = Math.Clamp(_katScrollOffset, 0, maxOffset);
+                _katScrollOffset = Math.Min(Math.Max(_katScrollOffset, 0), maxOffset);
                 flpKategoriler.Left = -_katScrollOffset;
                 btnKatSola.Enabled = _katScrollOffset > 0;
                 btnKatSaga.Enabled = _katScrollOffset < maxOffset;

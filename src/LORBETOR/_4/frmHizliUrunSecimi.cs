@@ -47,7 +47,7 @@ namespace LORBETOR._4
                         // On narrow windows the designer position is kept, because the clamp range
                         // would leave no room for either side.
                         if (this.ClientSize.Width > 600)
-                            splitContainer.SplitterPosition = Math.Clamp(savedSplitter, 240, Math.Max(240, this.ClientSize.Width - 260));
+                            splitContainer.SplitterPosition = Math.Min(Math.Max(savedSplitter, 240), Math.Max(240, this.ClientSize.Width - 260));
                     }
                 }
                 catch { }

@@ -12,7 +12,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Menu;
 using System.Drawing;
 using System.Data.SqlClient;
-using LORBETOR._4.ViewModels;
 
 namespace LORBETOR._4
 {

@@ -1190,7 +1190,7 @@ namespace LORBETOR._4
             // A stored port of 0 or less means "unset" and becomes 5000. Anything else is clamped
             // into the spin range 1–65535, so the assignment cannot fall outside the spin's
             // limits.
-            spnPosTcpPort.Value = Math.Clamp(p.PosTcpPort > 0 ? p.PosTcpPort : 5000, 1, 65535);
+            spnPosTcpPort.Value = Math.Min(Math.Max(p.PosTcpPort > 0 ? p.PosTcpPort : 5000, 1), 65535);
             cmbPosBaud.SelectedItem = p.PosBaudRate.ToString();
             if (cmbPosBaud.SelectedIndex < 0) cmbPosBaud.SelectedIndex = 0;
             // The Bluetooth baud combo mirrors the loaded rate. If that rate is not one of the
@@ -1201,7 +1201,7 @@ namespace LORBETOR._4
             if (cmbPosModel.SelectedIndex < 0) cmbPosModel.SelectedIndex = 0;
             // The stored timeout is clamped to the spin's 10–120 range. For example, 5 loads as 10
             // and 300 loads as 120.
-            spnPosZamanAsimi.Value = Math.Clamp(p.PosZamanAsimiSaniye, 10, 120);
+            spnPosZamanAsimi.Value = Math.Min(Math.Max(p.PosZamanAsimiSaniye, 10), 120);
 
             // The channel panels and the summary are refreshed last, after every field they read
             // has been loaded.

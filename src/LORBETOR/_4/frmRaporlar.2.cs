@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using LORBETOR._4.Utilities;
 
 namespace LORBETOR._4
 {

@@ -480,7 +480,7 @@ namespace LORBETOR._4
 
             // The same partial-delivery dialog runs in undo mode. The list reloads only when the
             // dialog confirms with OK.
-            using (var kisisi = new frmKismiTeslimat(row, isUndo: true))
+            using (var kisisi = new frmKismiTeslimat(row, isGeriAl: true))
             {
                 if (kisisi.ShowDialog() == DialogResult.OK)
                 {
