@@ -583,6 +583,27 @@ namespace LORBETOR._4
             }
         }
 
+        /// <summary>
+        /// Checks the basket against the newly selected warehouse after a warehouse change and
+        /// lists the lines whose quantity that warehouse cannot cover, so the cashier sees it before
+        /// the sale's own stock check.
+        /// </summary>
+        private void SepettekiStoklariYenile()
+        {
+            if (_dtSepet == null || _dtSepet.Rows.Count == 0) return;
+            var eksikler = new List<string>();
+            foreach (var grup in _dtSepet.Rows.Cast<DataRow>().GroupBy(r => Convert.ToInt32(r["StokID"])))
+            {
+                decimal sepettekiMiktar = grup.Sum(r => Convert.ToDecimal(r["Miktar"]));
+                decimal mevcut = StokDepoServisi.StokBakiyeGetir(grup.Key, _seciliDepoId);
+                if (mevcut < sepettekiMiktar)
+                    eksikler.Add($"{grup.First()["StokAdi"]}: Mevcut {mevcut:N2} / Sepette {sepettekiMiktar:N2}");
+            }
+            if (eksikler.Count > 0)
+                XtraMessageBox.Show("Seçilen depoda yeterli stok bulunmayan ürünler:\n\n" + string.Join("\n", eksikler),
+                    "Depo Stok Durumu", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
         public void SepeteUrunEkle(int stokId, string barkod, string urunAdi, decimal miktar, string birim, decimal birimFiyat, decimal kdvOrani)
         {
             // A product already in the basket is merged into its line rather than added again. The
