@@ -198,7 +198,7 @@ namespace LORBETOR._4
         // =================================================================
         // YENİ BUTON OLUŞTURMA / BULMA (NİHAİ & GÜVENLİ)
         // =================================================================
-        private BarButtonItem ButonBulVeyaOlustur(ref BarButtonItem field, string name, int id, string caption, string svg1, string svg2, DevExpress.Utils.Svg.SvgImage fallbackImg = null)
+        private BarButtonItem AddOrUpdateRibbonCommand(ref BarButtonItem field, string name, int id, string caption, string svg1, string svg2, DevExpress.Utils.Svg.SvgImage fallbackImg = null)
         {
             // Looks up an existing ribbon item by name first, so a designer-created button is
             // reused instead of duplicated.

@@ -301,25 +301,25 @@ namespace LORBETOR._4
 
         private void OlaylariBagla()
         {
-            btnMusteriDegistir.Click += (s, e) => MusteriAktarmaFormunuAc();
+            btnMusteriDegistir.Click += (s, e) => MusteriSecimDialogAc();
             btnMusteriTemizle.Click += (s, e) => MusteriTemizle();
-            timerSaat.Tick += (s, e) => SaatGuncelle();
+            timerSaat.Tick += tmrSaat_Tick;
 
             // Ödeme ve fiş
-            btnNakit.Click += (s, e) => Ode("NAKİT");
-            btnKrediKarti.Click += (s, e) => Ode("KREDİ KARTI");
-            btnVeresiye.Click += (s, e) => Ode("AÇIK HESAP");
-            btnParcali.Click += (s, e) => PartialOde();
+            btnNakit.Click += (s, e) => SatisTamamla("Nakit", "");
+            btnKrediKarti.Click += (s, e) => KrediKartiSatisBaslat();
+            btnVeresiye.Click += (s, e) => SatisTamamla("Veresiye", "");
+            btnParcali.Click += (s, e) => ParcaliOdemeYap();
 
-            btnBeklet.Click += (s, e) => FisBekletVeSifirla();
-            btnIptal.Click += (s, e) => TemizleVeKapat();
+            btnBeklet.Click += (s, e) => FisiBekletVeyaCagir();
+            btnIptal.Click += (s, e) => FisiTemizleOnayli();
 
             // Ürün ekleme ve sepet operasyonları
-            btnUrunBul.Click += (s, e) => BarkodaGoreUrunBul();
-            btnSepetTemizle.Click += (s, e) => SepetiTemizle();
-            btnHizliUrunAyar.Click += (s, e) => OznelUrunleriYonet();
-            btnDuzHesap.Click += (s, e) => DuzHesapIskontoPenceresi();
-            btnSonSatislar.Click += (s, e) => SonSatislariGoruntula();
+            btnUrunBul.Click += (s, e) => UrunAramaDialogAc(txtBarkod.Text);
+            btnSepetTemizle.Click += (s, e) => FisiTemizleOnayli();
+            btnHizliUrunAyar.Click += (s, e) => HizliUrunAyarDialogAc();
+            btnDuzHesap.Click += (s, e) => DuzHesapUygula();
+            btnSonSatislar.Click += (s, e) => SonSatislariAc();
 
             txtAlinanPara.EditValueChanged += (s, e) => ParaUstuHesapla();
 
@@ -347,7 +347,7 @@ namespace LORBETOR._4
             // Wheel scrolling over the tiles moves MaximumCustomScrolling by half a tile per
             // 120-unit notch, kept within 0..(tiles - columns). For example, with 110 px tiles in
             // a 440-wide control and 10 tiles there are 4 columns and a limit of 6, and one notch
-            // moves the value by 55. The groups are rebuilt only when the value actually changes.
+            // moves the value by 55. The value is set only when it actually changes.
             tileHizliUrunler.MouseWheel += (s, e) =>
             {
                 if (tileHizliUrunler.ItemSize <= 0 || tileGroupHizli.Tiles.Count == 0) return;
@@ -361,7 +361,7 @@ namespace LORBETOR._4
                     ? Math.Max(0, tileHizliUrunler.MaximumCustomScrolling - miktar)
                     : Math.Min(kayan, tileHizliUrunler.MaximumCustomScrolling + miktar);
                 if (yeniMax != tileHizliUrunler.MaximumCustomScrolling)
-                    GruplariOlcekliOlustur(yeniMax);
+                    tileHizliUrunler.MaximumCustomScrolling = yeniMax;
             };
 
             // Splitter sürüklemesi debounce ile kaydedilir (FormClosing'de de yazılır)

@@ -1,0 +1,114 @@
+// Stand-in for DevExpress (not served here): BarManager (the items of a form's bars and popup menus), its item
+// collection and BarDockControl (an empty docked strip, as the designer places four of them). Written from the calls in
+// src/, built on WinForms.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils.Menu;
+
+namespace DevExpress.XtraBars
+{
+    public class BarManager : Component, ISupportInitialize, IDXMenuManager
+    {
+        public BarManager() { Items = new BarManagerItems(this); DockControls = new BarDockControls(this); }
+        public BarManager(IContainer container) : this() { container?.Add(this); }
+
+        /// <summary>The form that hosts the bars and menus.</summary>
+        public Control Form { get; set; }
+
+        public BarManagerItems Items { get; }
+        public BarDockControls DockControls { get; }
+        public int MaxItemId { get; set; }
+        public bool AllowCustomization { get; set; } = true;
+        public bool AllowQuickCustomization { get; set; } = true;
+        public bool AllowShowToolbarsPopup { get; set; } = true;
+        public object Images { get; set; }
+        public object LargeImages { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
+        public void ForceInitialize() { }
+
+        /// <summary>Shows a DXPopupMenu as a context menu (the stand-in draws all menus the same way).</summary>
+        public void ShowPopupMenu(DXPopupMenu menu, Control control, Point pos) => MenuManagerHelper.ShowContextMenu(menu, control, pos);
+
+        internal virtual void OnItemChanged(BarItem item) { }
+
+    }
+
+    public class BarManagerItems : IEnumerable<BarItem>
+    {
+        private readonly List<BarItem> items = new List<BarItem>();
+        private readonly BarManager manager;
+
+        internal BarManagerItems(BarManager manager) { this.manager = manager; }
+
+        public int Count => items.Count;
+        public BarItem this[int index] => items[index];
+        public BarItem this[string name] => items.FirstOrDefault(i => i.Name == name);
+
+        public int Add(BarItem item)
+        {
+            if (item == null) return -1;
+            if (!items.Contains(item)) items.Add(item);
+            if (item.Manager != manager)
+            {
+                item.Manager?.Items.Remove(item);
+                item.Manager = manager;
+            }
+            if (item.Id < 0) item.Id = manager.MaxItemId++;
+            else if (item.Id >= manager.MaxItemId) manager.MaxItemId = item.Id + 1;
+            return items.IndexOf(item);
+        }
+
+        public void AddRange(BarItem[] range) { foreach (var i in range ?? new BarItem[0]) Add(i); }
+
+        public void Remove(BarItem item)
+        {
+            if (item != null && items.Remove(item) && item.Manager == manager) item.Manager = null;
+        }
+
+        public bool Contains(BarItem item) => items.Contains(item);
+        public int IndexOf(BarItem item) => items.IndexOf(item);
+        public BarItem FindById(int id) => items.FirstOrDefault(i => i.Id == id);
+
+        public IEnumerator<BarItem> GetEnumerator() => items.ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class BarDockControls : IEnumerable<BarDockControl>
+    {
+        private readonly List<BarDockControl> list = new List<BarDockControl>();
+        private readonly BarManager manager;
+
+        internal BarDockControls(BarManager manager) { this.manager = manager; }
+
+        public int Count => list.Count;
+        public BarDockControl this[int index] => list[index];
+
+        public void Add(BarDockControl control)
+        {
+            if (control == null || list.Contains(control)) return;
+            list.Add(control);
+            control.Manager = manager;
+        }
+
+        public IEnumerator<BarDockControl> GetEnumerator() => list.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
+    }
+
+    /// <summary>The edge strip that would hold docked bars; the stand-in has no docked bars, so it stays empty.</summary>
+    [ToolboxItem(false)]
+    public class BarDockControl : Control
+    {
+        public BarDockControl() { TabStop = false; }
+
+        public BarManager Manager { get; set; }
+    }
+}

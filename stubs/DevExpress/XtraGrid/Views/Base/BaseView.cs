@@ -1,0 +1,102 @@
+// Stand-in for DevExpress (not served here): BaseView, the common part of grid views (name, owner grid, update locks, mouse/key events). Written from the calls in src/, built on WinForms.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public partial class BaseView : Component, ISupportInitialize
+    {
+        private GridControl gridControl;
+        private int updateLock;
+        private bool initializing;
+
+        public string Name { get; set; } = "";
+        public object Tag { get; set; }
+        public string ViewCaption { get; set; } = "";
+
+        /// <summary>The grid that shows this view. Setting it makes the view known to the grid.</summary>
+        public GridControl GridControl
+        {
+            get => gridControl;
+            set
+            {
+                if (gridControl == value) return;
+                gridControl = value;
+                if (value != null && !value.ViewCollection.Contains(this)) value.ViewCollection.Add(this);
+                OnGridControlChanged();
+            }
+        }
+
+        public bool IsFocusedView => gridControl != null && gridControl.FocusedView == this && gridControl.ContainsFocus;
+        public bool IsInitializing => initializing;
+        protected bool IsLockUpdate => updateLock > 0 || initializing;
+
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+        public event KeyPressEventHandler KeyPress;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseMove;
+        public event MouseEventHandler MouseWheel;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
+        public event EventHandler DataSourceChanged;
+
+        public void BeginInit() { initializing = true; }
+
+        public void EndInit()
+        {
+            initializing = false;
+            OnEndInit();
+        }
+
+        public virtual void BeginUpdate() { updateLock++; }
+
+        public virtual void EndUpdate()
+        {
+            if (updateLock > 0) updateLock--;
+            if (updateLock == 0) OnEndUpdate();
+        }
+
+        public void BeginDataUpdate() => BeginUpdate();
+        public void EndDataUpdate() => EndUpdate();
+
+        public virtual void Focus() => gridControl?.Focus();
+        public virtual void RefreshData() { }
+        public virtual void LayoutChanged() { }
+        public virtual void Invalidate() => gridControl?.Invalidate(true);
+
+        protected virtual void OnGridControlChanged() { }
+        protected virtual void OnEndInit() { }
+        protected virtual void OnEndUpdate() { }
+
+        internal void RaiseClick(EventArgs e) => Click?.Invoke(this, e);
+        internal void RaiseDoubleClick(EventArgs e) => DoubleClick?.Invoke(this, e);
+        internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
+        internal void RaiseKeyUp(KeyEventArgs e) => KeyUp?.Invoke(this, e);
+        internal void RaiseKeyPress(KeyPressEventArgs e) => KeyPress?.Invoke(this, e);
+        internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
+        internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
+        internal void RaiseMouseMove(MouseEventArgs e) => MouseMove?.Invoke(this, e);
+        internal void RaiseMouseWheel(MouseEventArgs e) => MouseWheel?.Invoke(this, e);
+        internal void RaiseGotFocus() => GotFocus?.Invoke(this, EventArgs.Empty);
+        internal void RaiseLostFocus() => LostFocus?.Invoke(this, EventArgs.Empty);
+        internal void RaiseDataSourceChanged() => DataSourceChanged?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>Called by the grid when its DataSource (or DataMember) changes.</summary>
+        internal virtual void OnDataSourceChanged() { }
+
+        /// <summary>Called by the grid when this view becomes (or stops being) its main view.</summary>
+        internal virtual void Attach(GridControl grid) { }
+        internal virtual void Detach() { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Detach();
+            base.Dispose(disposing);
+        }
+    }
+}
