@@ -10,6 +10,9 @@ namespace LORBETOR._4
         public string Domain { get; set; } = "";
         public string Token { get; set; } = "";
         public int Port { get; set; } = 5000;
+        // Tünel sunucusu (VDS): adres ve ajan portu; boşsa tünel kurulmaz (TunnelManager).
+        public string TunelSunucu { get; set; } = "";
+        public int TunelPort { get; set; }
     }
 
     /// <summary>

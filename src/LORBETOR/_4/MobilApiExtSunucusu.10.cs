@@ -10,7 +10,7 @@ namespace LORBETOR._4
 {
     public static partial class MobilApiExtSunucusu
     {
-        internal static async System.Threading.Tasks.Task Api_FisGuncelle(System.Net.HttpListenerRequest req, System.Net.HttpListenerResponse resp, System.Data.SqlClient.SqlConnection conn)
+        internal static async System.Threading.Tasks.Task HandleBekleyenGuncelleAsync(System.Net.HttpListenerRequest req, System.Net.HttpListenerResponse resp, System.Data.SqlClient.SqlConnection conn)
         {
             var body = await ReadBodyElementAsync(req);
             int fisId         = GetInt(body, "fisId");

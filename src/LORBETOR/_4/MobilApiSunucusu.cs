@@ -59,7 +59,7 @@ namespace LORBETOR._4
             catch (Exception ex)
             {
                 Logger.Kaydet("Hata", "Mobil API", "Sunucu başlatılamadı: " + ex.Message);
-                System.IO.File.WriteAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "MobilApi_Error.txt"), ex.ToString());
+                try { System.IO.File.WriteAllText(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "MobilApi_Error.txt"), ex.ToString()); } catch { Console.Error.WriteLine(ex); } // masaüstü klasörü yoksa (Mono) hata konsola yazılır
             }
         }
         public static void Durdur()
@@ -113,8 +113,19 @@ namespace LORBETOR._4
             catch (Exception ex)
             {
                 Logger.Kaydet("Hata", "API İsteği", $"Path: {path} | Hata: " + ex.Message);
-                resp.StatusCode = 500; byte[] err = Encoding.UTF8.GetBytes(ex.ToString()); resp.OutputStream.Write(err, 0, err.Length); resp.Close();
+                try { resp.StatusCode = 500; byte[] err = Encoding.UTF8.GetBytes(ex.ToString()); resp.OutputStream.Write(err, 0, err.Length); resp.Close(); } catch { } // yanıt kapanmışsa sunucu düşmesin
             }
+        }
+
+        // /api/ istekleri: rotaların kullandığı bağlantıyı açar ve MobilApiExtSunucusu yönlendiricisine verir; hiçbir rotanın almadığı yol JSON 404 alır.
+        private static async Task HandleApiRequest(string path, HttpListenerRequest req, HttpListenerResponse resp)
+        {
+            using var conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl());
+            await conn.OpenAsync();
+            if (await MobilApiExtSunucusu.TryHandleAsync(path, req, resp, conn)) return;
+            string mesaj = "API ucu bulunamadı: " + path;
+            resp.StatusCode = 404;
+            SendJson(resp, new { ok = false, showRed = false, showBlue = true, message = mesaj, error = mesaj });
         }
 
         private static void ServeStaticFile(string path, HttpListenerRequest req, HttpListenerResponse resp)

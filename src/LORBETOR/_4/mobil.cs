@@ -65,7 +65,10 @@ namespace LORBETOR._4
             {
                 Domain = txtDomain.Text?.Trim() ?? "",
                 Token = txtToken.Text?.Trim() ?? "",
-                Port = parsedPort
+                Port = parsedPort,
+                // The tunnel host is not edited on this screen; its saved values are kept.
+                TunelSunucu = DuckDnsConfig.AyarlariGetir().TunelSunucu,
+                TunelPort = DuckDnsConfig.AyarlariGetir().TunelPort
             };
 
             // Settings are stored before the task is installed, so they stay saved even if the
