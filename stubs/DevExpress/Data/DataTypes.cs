@@ -16,11 +16,8 @@ namespace DevExpress.Data
     {
         public CustomSummaryProcess SummaryProcess { get; set; }
         public int RowHandle { get; set; }
-        public object FieldValue { get; set; }
         public object TotalValue { get; set; }
-        public bool TotalValueReady { get; set; }
         public bool IsTotalSummary { get; set; } = true;
-        public bool IsGroupSummary => !IsTotalSummary;
         public object Item { get; set; }
     }
 

@@ -17,22 +17,18 @@ namespace DevExpress.XtraBars
     public class BarItemLink
     {
         private bool beginGroup;
-        private bool visible = true;
 
         internal BarItemLink(BarItem item) { Item = item; }
 
         public BarItem Item { get; }
-        public string Caption => Item?.Caption ?? "";
         public bool BeginGroup { get => beginGroup; set { if (beginGroup != value) { beginGroup = value; OwnerCollection?.Owner?.OnLinksChanged(); } } }
-        public bool Visible { get => visible; set { if (visible != value) { visible = value; OwnerCollection?.Owner?.OnLinksChanged(); } } }
-        public object Data { get; set; }
 
         internal BarItemLinkCollection OwnerCollection { get; set; }
 
-        /// <summary>True when the link and its item are shown at run time.</summary>
-        internal bool IsShown => visible && Item != null && Item.IsShown;
+        /// <summary>True when the item is shown at run time.</summary>
+        internal bool IsShown => Item != null && Item.IsShown;
 
-        public override string ToString() => Caption;
+        public override string ToString() => Item?.Caption ?? "";
     }
 
     public class BarItemLinkCollection : IEnumerable<BarItemLink>
@@ -66,19 +62,11 @@ namespace DevExpress.XtraBars
             return link;
         }
 
-        public void AddRange(BarItem[] items) { foreach (var i in items ?? new BarItem[0]) Add(i); }
-
         public void Remove(BarItemLink link)
         {
             if (link == null || !links.Remove(link)) return;
             Detach(link);
             Owner?.OnLinksChanged();
-        }
-
-        /// <summary>Removes every link of the item.</summary>
-        public void Remove(BarItem item)
-        {
-            foreach (var l in links.Where(l => l.Item == item).ToList()) Remove(l);
         }
 
         public void RemoveAt(int index)
@@ -97,9 +85,6 @@ namespace DevExpress.XtraBars
             Owner?.OnLinksChanged();
         }
 
-        public bool Contains(BarItemLink link) => links.Contains(link);
-        public int IndexOf(BarItemLink link) => links.IndexOf(link);
-
         private static void Detach(BarItemLink link)
         {
             link.Item?.links.Remove(link);
@@ -116,8 +101,8 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarItem item) : this(item, false) { }
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
 
-        public BarItem Item { get; set; }
-        public bool BeginGroup { get; set; }
+        public BarItem Item { get; }
+        public bool BeginGroup { get; }
     }
 
     /// <summary>The designer's list of links; each one added here is added at once to the owner's links.</summary>
@@ -128,9 +113,7 @@ namespace DevExpress.XtraBars
 
         internal LinksInfo(BarItemLinkCollection target) { this.target = target; }
 
-        public int Count => infos.Count;
-
-        public void Add(LinkPersistInfo info)
+        private void Add(LinkPersistInfo info)
         {
             if (info == null) return;
             infos.Add(info);

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress (not served here): bar items (BarItem, BarButtonItem, BarStaticItem, BarSubItem,
-// SkinRibbonGalleryBarItem), their image options, shortcut, visibility and click event types. An item is shown through
+// SkinRibbonGalleryBarItem), their image options, visibility and click event types. An item is shown through
 // its links as a WinForms menu or tool-strip item. Written from the calls in src/, built on WinForms.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using DevExpress.XtraBars.Ribbon;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never }
 
     public enum BarItemLinkAlignment { Default, Left, Right }
 
@@ -27,9 +27,8 @@ namespace DevExpress.XtraBars
     public class BarItemImageUri
     {
         private string uri = "";
-        internal BarItem Owner;
-        public string Uri { get => uri; set { uri = value ?? ""; Owner?.OnChanged(); } }
-        public override string ToString() => uri;
+        /// <summary>The name of a stock image; kept, not drawn.</summary>
+        public string Uri { get => uri; set => uri = value ?? ""; }
     }
 
     /// <summary>Images of a bar item. SVG images are kept but not drawn; Image and LargeImage are shown.</summary>
@@ -39,17 +38,13 @@ namespace DevExpress.XtraBars
         private DevExpress.Utils.Svg.SvgImage svgImage;
         internal BarItem Owner;
 
-        public BarItemImageOptions() { ImageUri = new BarItemImageUri(); }
-        internal BarItemImageOptions(BarItem owner) { Owner = owner; ImageUri = new BarItemImageUri { Owner = owner }; }
+        internal BarItemImageOptions(BarItem owner) { Owner = owner; }
 
         public Image Image { get => image; set { image = value; Owner?.OnChanged(); } }
         public Image LargeImage { get => largeImage; set { largeImage = value; Owner?.OnChanged(); } }
         public DevExpress.Utils.Svg.SvgImage SvgImage { get => svgImage; set { svgImage = value; Owner?.OnChanged(); } }
         public Size SvgImageSize { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public int LargeImageIndex { get; set; } = -1;
-        public BarItemImageUri ImageUri { get; }
-        public bool HasImage => image != null || largeImage != null || svgImage != null;
+        public BarItemImageUri ImageUri { get; } = new BarItemImageUri();
     }
 
     [ToolboxItem(false), DesignTimeVisible(false)]
@@ -59,7 +54,6 @@ namespace DevExpress.XtraBars
         private bool enabled = true;
         private BarItemVisibility visibility = BarItemVisibility.Always;
         private string hint = "";
-        private DevExpress.Utils.SuperToolTip superTip;
         private BarItemLinkAlignment alignment;
         internal readonly List<BarItemLink> links = new List<BarItemLink>();
 
@@ -69,38 +63,31 @@ namespace DevExpress.XtraBars
         public string Name { get; set; } = "";
         public int Id { get; set; } = -1;
         public object Tag { get; set; }
-        public string Description { get; set; } = "";
 
         public string Caption { get => caption; set { if (caption != (value ?? "")) { caption = value ?? ""; OnChanged(); } } }
         public bool Enabled { get => enabled; set { if (enabled != value) { enabled = value; OnChanged(); } } }
         public BarItemVisibility Visibility { get => visibility; set { if (visibility != value) { visibility = value; OnChanged(); } } }
         public string Hint { get => hint; set { if (hint != (value ?? "")) { hint = value ?? ""; OnChanged(); } } }
-        public DevExpress.Utils.SuperToolTip SuperTip { get => superTip; set { superTip = value; OnChanged(); } }
         public BarItemLinkAlignment Alignment { get => alignment; set { alignment = value; OnChanged(); } }
         public RibbonItemStyles RibbonStyle { get; set; } = RibbonItemStyles.Default;
         public BarItemImageOptions ImageOptions { get; }
-        public Image Glyph { get => ImageOptions.Image; set => ImageOptions.Image = value; }
-        public Image LargeGlyph { get => ImageOptions.LargeImage; set => ImageOptions.LargeImage = value; }
-
-        /// <summary>The links that show this item (in ribbon groups, menus, status bars).</summary>
-        public IList<BarItemLink> Links => links.AsReadOnly();
 
         public event ItemClickEventHandler ItemClick;
 
         /// <summary>True when the item is shown at run time.</summary>
-        internal bool IsShown => visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime;
+        internal bool IsShown => visibility == BarItemVisibility.Always;
 
-        public void PerformClick() => PerformClick(links.FirstOrDefault());
-        public void PerformClick(BarItemLink link) { if (enabled) OnItemClick(link); }
-
-        protected internal virtual void OnItemClick(BarItemLink link) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+        /// <summary>Raises ItemClick as a click on the link does (nothing when the item is disabled).</summary>
+        internal void PerformClick(BarItemLink link)
+        {
+            if (enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+        }
 
         /// <summary>Tells every place that shows this item to refresh it.</summary>
         internal void OnChanged()
         {
             foreach (var owner in links.Select(l => l.OwnerCollection?.Owner).Where(o => o != null).Distinct().ToList())
                 owner.OnLinksChanged();
-            Manager?.OnItemChanged(this);
         }
 
         protected override void Dispose(bool disposing)
@@ -119,11 +106,9 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) : this(manager, caption, -1) { }
-        public BarButtonItem(BarManager manager, string caption, int imageIndex)
+        public BarButtonItem(BarManager manager, string caption)
         {
             Caption = caption;
-            ImageOptions.ImageIndex = imageIndex;
             manager?.Items.Add(this);
         }
     }

@@ -8,11 +8,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraBars
 {
-    public class BarManager : Component, ISupportInitialize, IDXMenuManager
+    public class BarManager : Component, ISupportInitialize
     {
         public BarManager() { Items = new BarManagerItems(this); DockControls = new BarDockControls(this); }
         public BarManager(IContainer container) : this() { container?.Add(this); }
@@ -23,22 +22,9 @@ namespace DevExpress.XtraBars
         public BarManagerItems Items { get; }
         public BarDockControls DockControls { get; }
         public int MaxItemId { get; set; }
-        public bool AllowCustomization { get; set; } = true;
-        public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
-        public object Images { get; set; }
-        public object LargeImages { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
-        public void ForceInitialize() { }
-
-        /// <summary>Shows a DXPopupMenu as a context menu (the stand-in draws all menus the same way).</summary>
-        public void ShowPopupMenu(DXPopupMenu menu, Control control, Point pos) => MenuManagerHelper.ShowContextMenu(menu, control, pos);
-
-        internal virtual void OnItemChanged(BarItem item) { }
 
     }
 
@@ -51,7 +37,6 @@ namespace DevExpress.XtraBars
 
         public int Count => items.Count;
         public BarItem this[int index] => items[index];
-        public BarItem this[string name] => items.FirstOrDefault(i => i.Name == name);
 
         public int Add(BarItem item)
         {
@@ -75,8 +60,6 @@ namespace DevExpress.XtraBars
         }
 
         public bool Contains(BarItem item) => items.Contains(item);
-        public int IndexOf(BarItem item) => items.IndexOf(item);
-        public BarItem FindById(int id) => items.FirstOrDefault(i => i.Id == id);
 
         public IEnumerator<BarItem> GetEnumerator() => items.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace DevExpress.XtraBars
 {
     [ToolboxItem(false)]
-    public class PopupMenu : Component, IBarLinkOwner
+    public class PopupMenu : Component, IBarLinkOwner, ISupportInitialize
     {
         private ContextMenuStrip shown;
 
@@ -19,24 +19,21 @@ namespace DevExpress.XtraBars
         public PopupMenu(BarManager manager) : this() { Manager = manager; }
 
         public BarManager Manager { get; set; }
-        public string Name { get; set; } = "";
         public BarItemLinkCollection ItemLinks { get; }
         public LinksInfo LinksPersistInfo { get; }
-        public bool Visible => shown != null && shown.Visible;
 
-        public event CancelEventHandler BeforePopup;
-        public event EventHandler CloseUp;
+        /// <summary>Raised when the shown menu closes.</summary>
+        internal event EventHandler CloseUp;
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
         public void AddItems(BarItem[] items) { foreach (var i in items ?? new BarItem[0]) ItemLinks.Add(i); }
-        public void ClearLinks() => ItemLinks.Clear();
 
         /// <summary>Shows the menu at a point in screen coordinates.</summary>
         public void ShowPopup(Point screenPos)
         {
-            var cancel = new CancelEventArgs();
-            BeforePopup?.Invoke(this, cancel);
-            if (cancel.Cancel) return;
             HidePopup();
             var strip = new ContextMenuStrip();
             BarStrip.FillMenu(strip.Items, ItemLinks);
@@ -51,9 +48,7 @@ namespace DevExpress.XtraBars
             strip.Show(screenPos);
         }
 
-        public void ShowPopup(BarManager manager, Point screenPos) { if (manager != null) Manager = manager; ShowPopup(screenPos); }
-
-        public void HidePopup() => shown?.Close();
+        private void HidePopup() => shown?.Close();
 
         void IBarLinkOwner.OnLinksChanged() { }
 
@@ -68,15 +63,7 @@ namespace DevExpress.XtraBars
     /// Tag and raises the bar item's ItemClick when clicked.</summary>
     internal static class BarStrip
     {
-        internal static string ToolTipOf(BarItem item)
-        {
-            if (item.SuperTip != null)
-            {
-                string s = item.SuperTip.ToString();
-                if (!string.IsNullOrWhiteSpace(s)) return s;
-            }
-            return item.Hint ?? "";
-        }
+        internal static string ToolTipOf(BarItem item) => item.Hint ?? "";
 
         internal static Image SmallImage(BarItem item) => item.ImageOptions.Image ?? item.ImageOptions.LargeImage;
         internal static Image LargeImage(BarItem item) => item.ImageOptions.LargeImage ?? item.ImageOptions.Image;

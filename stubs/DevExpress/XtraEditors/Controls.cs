@@ -128,7 +128,11 @@ namespace DevExpress.XtraEditors
                 if (value && GroupIndex != -1 && Parent != null)
                     foreach (Control c in Parent.Controls)
                         if (c != this && c is CheckButton other && other.GroupIndex == GroupIndex) other.Checked = false;
-                FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard;
+                if (!(Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty))
+                {
+                    UseVisualStyleBackColor = !value;
+                    BackColor = value ? SystemColors.ControlDark : SystemColors.Control;
+                }
                 Invalidate();
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
             }

@@ -78,6 +78,8 @@ namespace DevExpress.XtraEditors
 
         protected override void OnInnerTextChanged() { }
 
+        protected override string PromptText => string.IsNullOrEmpty(Properties.NullValuePrompt) ? Properties.NullText : Properties.NullValuePrompt;
+
         protected override string GetDisplayedText() => EditValueHelper.IsNull(EditValue) ? "" : Properties.GetDisplayText(EditValue);
 
         protected override void SetTextFromCode(string text)

@@ -14,11 +14,17 @@ namespace DevExpress.XtraEditors
     {
         private const decimal Unlimited = 999999999999999m;
 
-        protected override Control CreateInnerControl() => new NumericUpDown
+        protected override Control CreateInnerControl()
         {
-            Minimum = -Unlimited, Maximum = Unlimited, DecimalPlaces = 2,
-            BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle
-        };
+            var spin = new NumericUpDown { Minimum = -Unlimited, Maximum = Unlimited, DecimalPlaces = 2, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle };
+            spin.ValueChanged += (s, e) =>
+            {
+                if (IsUpdatingDisplay) return;
+                IsModified = true;
+                SetEditValue(Properties.Clamp(spin.Value), false);
+            };
+            return spin;
+        }
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemSpinEdit();
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors
         {
             var box = Box;
             if (box == null || box.Multiline && box.ReadOnly) return;
-            string prompt = base.Properties is RepositoryItemTextEdit p ? p.NullValuePrompt : "";
+            string prompt = PromptText;
             bool show = !string.IsNullOrEmpty(prompt) && box.TextLength == 0 && box.Visible
                 && !box.Focused;
             if (!show) { if (promptLabel != null) promptLabel.Visible = false; return; }
@@ -51,6 +51,9 @@ namespace DevExpress.XtraEditors
             if (box.Multiline) promptLabel.TextAlign = ContentAlignment.TopLeft;
             promptLabel.Visible = true;
         }
+
+        /// <summary>The grey text shown while the box is empty.</summary>
+        protected virtual string PromptText => base.Properties is RepositoryItemTextEdit p ? p.NullValuePrompt : "";
 
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); UpdatePrompt(); }
 

@@ -92,9 +92,6 @@ namespace DevExpress.XtraGrid
         public ViewRepositoryCollection ViewCollection { get; }
         public RepositoryItemCollection RepositoryItems { get; }
         public UserLookAndFeel LookAndFeel { get; }
-        public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
-        public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
 
         /// <summary>The rows shown: a DataTable, DataView, DataSet (with DataMember), BindingList or any list.</summary>
         [DefaultValue(null)]
@@ -155,10 +152,8 @@ namespace DevExpress.XtraGrid
             isDefaultView = true;
         }
 
-        public BaseView FocusedView => MainView;
+        internal BaseView FocusedView => MainView;
         public BaseView DefaultView => MainView;
-        public bool IsInitializing => initializing;
-
         public void BeginInit() { initializing = true; }
 
         public void EndInit()
@@ -188,6 +183,12 @@ namespace DevExpress.XtraGrid
         {
             base.OnHandleCreated(e);
             (mainView as GridView)?.SyncUI();
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            (mainView as GridView)?.HideEditor();
+            base.OnHandleDestroyed(e);
         }
 
         protected override void OnGotFocus(EventArgs e)
@@ -245,9 +246,8 @@ namespace DevExpress.XtraGrid
                 base.OnPaint(e);
                 e.Graphics.DrawLine(SystemPens.ControlDark, 0, 0, Width, 0);
                 if (!(owner.mainView is GridView gv)) return;
-                Font font = gv.Appearance.FooterPanel.Options.UseFont ? gv.Appearance.FooterPanel.Font : owner.Font;
-                Color fore = gv.Appearance.FooterPanel.Options.UseForeColor && !gv.Appearance.FooterPanel.ForeColor.IsEmpty
-                    ? gv.Appearance.FooterPanel.ForeColor : SystemColors.ControlText;
+                Font font = owner.Font;
+                Color fore = SystemColors.ControlText;
                 foreach (var (column, text) in gv.GetFooterTexts())
                 {
                     Rectangle b = gv.GetColumnScreenBounds(column);
@@ -287,7 +287,6 @@ namespace DevExpress.XtraGrid
         }
 
         public void ExportToXlsx(string filePath) => (MainView as GridView)?.ExportToXlsx(filePath);
-        public void ExportToXls(string filePath) => (MainView as GridView)?.ExportToXls(filePath);
         public void ExportToCsv(string filePath) => (MainView as GridView)?.ExportToCsv(filePath);
         public void ExportToText(string filePath) => (MainView as GridView)?.ExportToText(filePath);
         public void ExportToHtml(string filePath) => (MainView as GridView)?.ExportToHtml(filePath);
@@ -308,7 +307,6 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public void ShowPrintPreview() => ShowRibbonPrintPreview();
         public void Print() => ShowRibbonPrintPreview();
 
         protected override void Dispose(bool disposing)

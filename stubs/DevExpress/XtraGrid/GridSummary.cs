@@ -29,10 +29,7 @@ namespace DevExpress.XtraGrid
         public string DisplayFormat { get => displayFormat; set { displayFormat = value ?? ""; OnChanged(); } }
         public object Tag { get; set; }
 
-        /// <summary>The value computed at the last footer refresh.</summary>
-        public object SummaryValue { get; internal set; }
-
-        public string GetDisplayText(object value)
+        internal string GetDisplayText(object value)
         {
             if (value == null || value is DBNull) return "";
             string fmt = string.IsNullOrEmpty(displayFormat) ? "{0}" : displayFormat;

@@ -15,35 +15,26 @@ namespace DevExpress.XtraBars.Alerter
 {
     public class AlertInfo
     {
-        public AlertInfo(string caption, string text) : this(caption, text, null) { }
-        public AlertInfo(string caption, string text, Image image) { Caption = caption ?? ""; Text = text ?? ""; Image = image; }
+        public AlertInfo(string caption, string text) { Caption = caption ?? ""; Text = text ?? ""; }
 
         public string Caption { get; set; }
         public string Text { get; set; }
-        public Image Image { get; set; }
         public object Tag { get; set; }
     }
 
     public class AlertButton
     {
-        public AlertButton() { }
         public AlertButton(Image image) { Image = image; }
 
         public Image Image { get; set; }
         public string Name { get; set; } = "";
         public string Hint { get; set; } = "";
-        public bool Visible { get; set; } = true;
     }
 
     public class AlertButtonCollection : IEnumerable<AlertButton>
     {
         private readonly List<AlertButton> list = new List<AlertButton>();
-        public int Count => list.Count;
-        public AlertButton this[int index] => list[index];
-        public AlertButton this[string name] => list.FirstOrDefault(b => b.Name == name);
         public int Add(AlertButton button) { list.Add(button); return list.Count - 1; }
-        public void Remove(AlertButton button) => list.Remove(button);
-        public void Clear() => list.Clear();
         public IEnumerator<AlertButton> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
@@ -52,15 +43,11 @@ namespace DevExpress.XtraBars.Alerter
 
     public class AlertButtonClickEventArgs : EventArgs
     {
-        public AlertButtonClickEventArgs(AlertButton button, AlertInfo info, Form alertForm)
-        {
-            Button = button; Info = info; AlertForm = alertForm;
-        }
+        public AlertButtonClickEventArgs(AlertButton button, AlertInfo info) { Button = button; Info = info; }
 
         public AlertButton Button { get; }
         public string ButtonName => Button?.Name ?? "";
         public AlertInfo Info { get; }
-        public Form AlertForm { get; }
     }
 
     public class AlertControl : Component
@@ -68,7 +55,6 @@ namespace DevExpress.XtraBars.Alerter
         private readonly List<Form> open = new List<Form>();
 
         public AlertControl() { }
-        public AlertControl(IContainer container) : this() { container?.Add(this); }
 
         /// <summary>How long an alert stays on screen, in milliseconds.</summary>
         public int AutoFormDelay { get; set; } = 7000;
@@ -78,13 +64,9 @@ namespace DevExpress.XtraBars.Alerter
 
         public event AlertButtonClickEventHandler ButtonClick;
 
-        public void Show(Form owner, AlertInfo info) => Show(owner, info?.Caption, info?.Text, info?.Image, info);
-        public void Show(Form owner, string caption, string text) => Show(owner, new AlertInfo(caption, text));
-        public void Show(Form owner, string caption, string text, Image image) => Show(owner, new AlertInfo(caption, text, image));
-
-        private void Show(Form owner, string caption, string text, Image image, AlertInfo info)
+        public void Show(Form owner, AlertInfo info)
         {
-            info = info ?? new AlertInfo(caption, text, image);
+            if (info == null) return;
             var form = new AlertForm(this, info, AllowHtmlText ? PlainText(info.Text) : info.Text);
             var area = (owner != null && !owner.IsDisposed ? Screen.FromControl(owner) : Screen.PrimaryScreen).WorkingArea;
             int bottom = area.Bottom - 8 - open.Sum(f => f.Height + 6);
@@ -101,8 +83,8 @@ namespace DevExpress.XtraBars.Alerter
             }
         }
 
-        internal void RaiseButtonClick(AlertButton button, AlertInfo info, Form form) =>
-            ButtonClick?.Invoke(this, new AlertButtonClickEventArgs(button, info, form));
+        internal void RaiseButtonClick(AlertButton button, AlertInfo info) =>
+            ButtonClick?.Invoke(this, new AlertButtonClickEventArgs(button, info));
 
         /// <summary>The text without HTML tags: &lt;br&gt; becomes a new line, the few entities are decoded.</summary>
         internal static string PlainText(string html)
@@ -129,21 +111,20 @@ namespace DevExpress.XtraBars.Alerter
                 TopMost = true;
                 StartPosition = FormStartPosition.Manual;
                 Text = info.Caption;
-                Size = new Size(320, 150);
+                Size = new Size(320, 130);
                 BackColor = SystemColors.Info;
 
-                var body = new Label { Dock = DockStyle.Fill, Text = text, Padding = new Padding(8), ForeColor = SystemColors.InfoText, Image = info.Image, ImageAlign = ContentAlignment.TopLeft };
-                if (info.Image != null) body.Padding = new Padding(info.Image.Width + 12, 8, 8, 8);
+                var body = new Label { Dock = DockStyle.Fill, Text = text, Padding = new Padding(8), ForeColor = SystemColors.InfoText };
                 var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 30, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(2) };
                 var tips = new ToolTip();
                 Disposed += (s, e) => tips.Dispose();
-                foreach (var b in owner.Buttons.Where(b => b.Visible).Reverse())
+                foreach (var b in owner.Buttons.Reverse())
                 {
                     var btn = new Button { Size = new Size(26, 24), Image = b.Image, Text = b.Image == null ? b.Name : "", FlatStyle = FlatStyle.Flat, TabStop = false };
                     btn.FlatAppearance.BorderSize = 0;
                     if (!string.IsNullOrEmpty(b.Hint)) tips.SetToolTip(btn, b.Hint);
                     var button = b;
-                    btn.Click += (s, e) => owner.RaiseButtonClick(button, info, this);
+                    btn.Click += (s, e) => owner.RaiseButtonClick(button, info);
                     bar.Controls.Add(btn);
                 }
                 Controls.Add(body);

@@ -14,21 +14,18 @@ namespace DevExpress.XtraBars.Docking
     /// <summary>AutoHide panels are shown like visible ones (the stand-in does not slide them away).</summary>
     public enum DockVisibility { Visible, Hidden, AutoHide }
 
-    public class DockManager : Component, ISupportInitialize
+    public class DockManager : Component
     {
         private readonly List<DockPanel> panels = new List<DockPanel>();
 
-        public DockManager() { }
-        public DockManager(IContainer container) : this() { container?.Add(this); }
-        public DockManager(ContainerControl form) : this() { Form = form; }
+        public DockManager(ContainerControl form) { Form = form; }
 
-        public ContainerControl Form { get; set; }
-        public IList<DockPanel> Panels => panels.AsReadOnly();
+        public ContainerControl Form { get; }
 
         /// <summary>Adds a panel docked to the given edge of the form.</summary>
         public DockPanel AddPanel(DockingStyle dock)
         {
-            var panel = new DockPanel { DockManager = this };
+            var panel = new DockPanel();
             panel.Dock = ToDockStyle(dock);
             panels.Add(panel);
             if (Form != null)
@@ -40,15 +37,8 @@ namespace DevExpress.XtraBars.Docking
             return panel;
         }
 
-        public void RemovePanel(DockPanel panel)
-        {
-            if (panel == null || !panels.Remove(panel)) return;
-            panel.Parent?.Controls.Remove(panel);
-        }
-
+        /// <summary>Lays the form out again, so panels shown or hidden take their place at once.</summary>
         public void ForceInitialize() => Form?.PerformLayout();
-        public void BeginInit() { }
-        public void EndInit() { }
 
         internal static DockStyle ToDockStyle(DockingStyle dock)
         {
@@ -94,7 +84,6 @@ namespace DevExpress.XtraBars.Docking
             Controls.Add(title);
         }
 
-        public DockManager DockManager { get; internal set; }
         public ControlContainer ControlContainer { get; }
 
         public override string Text
@@ -111,14 +100,7 @@ namespace DevExpress.XtraBars.Docking
                 if (visibility == value) return;
                 visibility = value;
                 base.Visible = value != DockVisibility.Hidden;
-                VisibilityChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-
-        public event EventHandler VisibilityChanged;
-
-        public new void Show() => Visibility = DockVisibility.Visible;
-        public new void Hide() => Visibility = DockVisibility.Hidden;
-        public void Close() => Visibility = DockVisibility.Hidden;
     }
 }

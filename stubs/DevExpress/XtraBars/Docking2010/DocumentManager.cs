@@ -13,7 +13,7 @@ using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 
 namespace DevExpress.XtraBars.Docking2010
 {
-    public class DocumentManager : Component, ISupportInitialize
+    public class DocumentManager : Component
     {
         private Form mdiParent;
         private BaseView view;
@@ -22,14 +22,10 @@ namespace DevExpress.XtraBars.Docking2010
         private bool rebuildPosted;
 
         public DocumentManager() { ViewCollection = new BaseViewCollection(); }
-        public DocumentManager(IContainer container) : this() { container?.Add(this); }
 
         public Form MdiParent { get => mdiParent; set { Detach(); mdiParent = value; Attach(); } }
         public BaseView View { get => view; set { Detach(); view = value; if (value != null && !ViewCollection.Contains(value)) ViewCollection.Add(value); Attach(); } }
         public BaseViewCollection ViewCollection { get; }
-
-        public void BeginInit() { }
-        public void EndInit() { }
 
         private void Attach()
         {
@@ -142,8 +138,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
     public class BaseViewCollection : IEnumerable<BaseView>
     {
         private readonly List<BaseView> list = new List<BaseView>();
-        public int Count => list.Count;
-        public BaseView this[int index] => list[index];
         public void Add(BaseView view) { if (view != null && !list.Contains(view)) list.Add(view); }
         public void AddRange(BaseView[] views) { foreach (var v in views ?? new BaseView[0]) Add(v); }
         public bool Contains(BaseView view) => list.Contains(view);
@@ -158,6 +152,5 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
     public class TabbedView : DevExpress.XtraBars.Docking2010.Views.BaseView
     {
         public TabbedView() { }
-        public TabbedView(IContainer container) : this() { container?.Add(this); }
     }
 }

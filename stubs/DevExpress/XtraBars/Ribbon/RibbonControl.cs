@@ -15,8 +15,7 @@ namespace DevExpress.XtraBars.Ribbon
     /// <summary>The bar manager of a ribbon: it holds the ribbon's items.</summary>
     public class RibbonBarManager : BarManager
     {
-        internal RibbonBarManager(RibbonControl ribbon) { Ribbon = ribbon; }
-        public RibbonControl Ribbon { get; }
+        internal RibbonBarManager() { }
     }
 
     public class RibbonQuickAccessToolbar : IBarLinkOwner
@@ -34,8 +33,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonCustomizationMenuEventArgs(PopupMenu menu, RibbonHitInfo hitInfo) { CustomizationMenu = menu; HitInfo = hitInfo; }
         public PopupMenu CustomizationMenu { get; }
         public RibbonHitInfo HitInfo { get; }
-        public BarItemLink Link => HitInfo?.Item;
-        public bool ShowCustomizationMenu { get; set; } = true;
     }
 
     [ToolboxItem(false)]
@@ -51,7 +48,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonControl()
         {
-            Manager = new RibbonBarManager(this);
+            Manager = new RibbonBarManager();
             Pages = new RibbonPageCollection(this);
             PageCategories = new RibbonPageCategoryCollection();
             Toolbar = new RibbonQuickAccessToolbar(this);
@@ -107,7 +104,7 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Minimized
         {
             get => minimized;
-            set { if (minimized != value) { minimized = value; OnStructureChanged(); MinimizedChanged?.Invoke(this, EventArgs.Empty); } }
+            set { if (minimized != value) { minimized = value; OnStructureChanged(); } }
         }
 
         public RibbonPage SelectedPage
@@ -124,7 +121,6 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public event EventHandler SelectedPageChanged;
-        public event EventHandler MinimizedChanged;
         public event RibbonCustomizationMenuEventHandler ShowCustomizationMenu;
 
         public void BeginInit() { initializing = true; }
@@ -133,7 +129,7 @@ namespace DevExpress.XtraBars.Ribbon
         /// <summary>What lies under a point given in the ribbon's client coordinates.</summary>
         public RibbonHitInfo CalcHitInfo(Point pt)
         {
-            var hi = new RibbonHitInfo(pt);
+            var hi = new RibbonHitInfo();
             foreach (var strip in new[] { header, qatBelow, body })
             {
                 if (!strip.Visible || !strip.Bounds.Contains(pt)) continue;
@@ -259,7 +255,7 @@ namespace DevExpress.XtraBars.Ribbon
                 Alignment = ToolStripItemAlignment.Right,
                 ToolTipText = BarLocalizer.Active.GetLocalizedString(BarString.MinimizeRibbon),
             };
-            toggle.Click += (s, e) => ExpandCollapseItem.PerformClick();
+            toggle.Click += (s, e) => ExpandCollapseItem.PerformClick(null);
             header.Items.Add(toggle);
         }
 
@@ -277,7 +273,7 @@ namespace DevExpress.XtraBars.Ribbon
             body.Visible = !minimized && selectedPage != null;
             if (!body.Visible) return;
             bool first = true;
-            foreach (var group in selectedPage.Groups.Where(g => g.Visible))
+            foreach (var group in selectedPage.Groups)
             {
                 var links = group.ItemLinks.Where(l => l.IsShown).ToList();
                 if (links.Count == 0) continue;
@@ -368,8 +364,7 @@ namespace DevExpress.XtraBars.Ribbon
             menu.CloseUp += (s, e) => BarStrip.DisposeLater(menu);
             var args = new RibbonCustomizationMenuEventArgs(menu, hi);
             ShowCustomizationMenu?.Invoke(this, args);
-            if (args.ShowCustomizationMenu) menu.ShowPopup(screen);
-            else menu.Dispose();
+            menu.ShowPopup(screen);
         }
 
         protected override void Dispose(bool disposing)

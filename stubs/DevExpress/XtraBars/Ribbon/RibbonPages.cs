@@ -23,17 +23,15 @@ namespace DevExpress.XtraBars.Ribbon
         private bool visible = true;
 
         public RibbonPage() { Groups = new RibbonPageGroupCollection(this); }
-        public RibbonPage(string text) : this() { this.text = text ?? ""; }
 
         public string Name { get; set; } = "";
         public string Text { get => text; set { if (text != (value ?? "")) { text = value ?? ""; Ribbon?.OnStructureChanged(); } } }
         public bool Visible { get => visible; set { if (visible != value) { visible = value; Ribbon?.OnPageVisibleChanged(this); } } }
-        public object Tag { get; set; }
         public RibbonPageGroupCollection Groups { get; }
         public RibbonPageImageOptions ImageOptions { get; } = new RibbonPageImageOptions();
 
         /// <summary>The ribbon whose Pages hold this page.</summary>
-        public RibbonControl Ribbon { get; internal set; }
+        internal RibbonControl Ribbon { get; set; }
 
         public override string ToString() => text;
     }
@@ -42,32 +40,25 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPageGroup : Component, IBarLinkOwner
     {
         private string text = "";
-        private bool visible = true;
-
         public RibbonPageGroup() { ItemLinks = new BarItemLinkCollection(this); }
         public RibbonPageGroup(string text) : this() { this.text = text ?? ""; }
 
         public string Name { get; set; } = "";
         public string Text { get => text; set { if (text != (value ?? "")) { text = value ?? ""; Page?.Ribbon?.OnStructureChanged(); } } }
-        public bool Visible { get => visible; set { if (visible != value) { visible = value; Page?.Ribbon?.OnStructureChanged(); } } }
-        public object Tag { get; set; }
         public BarItemLinkCollection ItemLinks { get; }
 
         /// <summary>The page whose Groups hold this group.</summary>
-        public RibbonPage Page { get; internal set; }
-        public RibbonControl Ribbon => Page?.Ribbon;
+        internal RibbonPage Page { get; set; }
 
         void IBarLinkOwner.OnLinksChanged() => Page?.Ribbon?.OnStructureChanged();
 
         public override string ToString() => text;
     }
 
+    /// <summary>A coloured set of pages; the stand-in keeps categories in a list and does not draw them.</summary>
     public class RibbonPageCategory : Component
     {
-        public string Name { get; set; } = "";
         public string Text { get; set; } = "";
-        public bool Visible { get; set; } = true;
-        public RibbonPageCollection Pages { get; } = new RibbonPageCollection(null);
     }
 
     /// <summary>A list that tells its owner when items come and go.</summary>
@@ -132,21 +123,18 @@ namespace DevExpress.XtraBars.Ribbon
 
         internal RibbonPageCollection(RibbonControl ribbon) { this.ribbon = ribbon; }
 
-        public RibbonPage this[string text] => list.FirstOrDefault(p => p.Text == text);
-
         protected override void OnAdded(RibbonPage item)
         {
-            if (ribbon == null) return;
             if (item.Ribbon != null && item.Ribbon != ribbon) item.Ribbon.Pages.Remove(item);
             item.Ribbon = ribbon;
         }
 
         protected override void OnRemoved(RibbonPage item)
         {
-            if (ribbon != null && item.Ribbon == ribbon) item.Ribbon = null;
+            if (item.Ribbon == ribbon) item.Ribbon = null;
         }
 
-        protected override void OnChanged() => ribbon?.OnPagesChanged();
+        protected override void OnChanged() => ribbon.OnPagesChanged();
     }
 
     public class RibbonPageGroupCollection : RibbonOwnedList<RibbonPageGroup>
@@ -154,8 +142,6 @@ namespace DevExpress.XtraBars.Ribbon
         private readonly RibbonPage page;
 
         internal RibbonPageGroupCollection(RibbonPage page) { this.page = page; }
-
-        public RibbonPageGroup this[string text] => list.FirstOrDefault(g => g.Text == text);
 
         protected override void OnAdded(RibbonPageGroup item)
         {

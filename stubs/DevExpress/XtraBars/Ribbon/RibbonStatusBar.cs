@@ -77,7 +77,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class ApplicationMenu : Component, IBarLinkOwner
     {
         public ApplicationMenu() { ItemLinks = new BarItemLinkCollection(this); }
-        public ApplicationMenu(IContainer container) : this() { container?.Add(this); }
 
         public RibbonControl Ribbon { get; set; }
         public BarItemLinkCollection ItemLinks { get; }

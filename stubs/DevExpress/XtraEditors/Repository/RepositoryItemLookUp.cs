@@ -41,10 +41,32 @@ namespace DevExpress.XtraEditors.Repository
 
         protected override EditorButton CreateDefaultButton() => new EditorButton(ButtonPredefines.Combo);
 
+        private IBindingList watchedList;
+
         public object DataSource
         {
             get => dataSource;
-            set { dataSource = value; ReloadRows(); OnPropertiesChanged(); }
+            set
+            {
+                dataSource = value;
+                ReloadRows();
+                // Rows added to or removed from the source later are shown too.
+                if (watchedList != null) watchedList.ListChanged -= SourceListChanged;
+                watchedList = rows as IBindingList;
+                if (watchedList != null) watchedList.ListChanged += SourceListChanged;
+                OnPropertiesChanged();
+            }
+        }
+
+        private bool reloadPending;
+
+        /// <summary>Shows the source's new rows once the current batch of changes is over.</summary>
+        private void SourceListChanged(object sender, ListChangedEventArgs e)
+        {
+            var edit = OwnerEdit;
+            if (reloadPending || edit == null || !edit.IsHandleCreated) return;
+            reloadPending = true;
+            edit.BeginInvoke((System.Action)(() => { reloadPending = false; OnPropertiesChanged(); }));
         }
 
         public string DisplayMember { get => displayMember; set { displayMember = value ?? ""; OnPropertiesChanged(); } }

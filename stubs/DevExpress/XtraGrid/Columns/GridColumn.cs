@@ -15,7 +15,7 @@ namespace DevExpress.XtraGrid.Columns
         private string fieldName = "", caption, name = "";
         private bool visible;
         private int pendingVisibleIndex = -1;
-        private int width = 75, minWidth = 20, maxWidth;
+        private int width = 75, minWidth = 20;
         private ColumnSortOrder sortOrder = ColumnSortOrder.None;
         private int groupIndex = -1;
         private RepositoryItem columnEdit;
@@ -25,7 +25,6 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn()
         {
             OptionsColumn = new OptionsColumn(this);
-            OptionsFilter = new OptionsColumnFilter();
             Summary = new GridColumnSummaryItemCollection();
             Summary.Changed += (s, e) => View?.OnSummaryChanged();
             AppearanceCell.Changed += (s, e) => View?.OnColumnAppearanceChanged();
@@ -36,7 +35,7 @@ namespace DevExpress.XtraGrid.Columns
         public ColumnView View { get; internal set; }
 
         public string Name { get => name; set => name = value ?? ""; }
-        public object Tag { get; set; }
+        public string ToolTip { get; set; } = "";
 
         public string FieldName
         {
@@ -51,10 +50,7 @@ namespace DevExpress.XtraGrid.Columns
             set { caption = value; View?.OnColumnLayoutChanged(this, false); }
         }
 
-        public string GetCaption() => string.IsNullOrEmpty(caption) ? SplitFieldName(fieldName) : caption;
-        public string GetTextCaption() => GetCaption();
-        public string CustomizationCaption { get; set; } = "";
-        public string ToolTip { get; set; } = "";
+        internal string GetCaption() => string.IsNullOrEmpty(caption) ? SplitFieldName(fieldName) : caption;
 
         public bool Visible
         {
@@ -94,7 +90,6 @@ namespace DevExpress.XtraGrid.Columns
             set
             {
                 int w = Math.Max(value, minWidth > 0 ? minWidth : 1);
-                if (maxWidth > 0) w = Math.Min(w, maxWidth);
                 if (w == width) return;
                 width = w;
                 View?.OnColumnWidthChanged(this);
@@ -102,16 +97,10 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public int MinWidth { get => minWidth; set { minWidth = Math.Max(0, value); if (width < minWidth) Width = minWidth; } }
-        public int MaxWidth { get => maxWidth; set => maxWidth = Math.Max(0, value); }
 
-        /// <summary>Index of the column in its view's Columns.</summary>
-        public int AbsoluteIndex => View != null ? View.Columns.IndexOf(this) : -1;
-        public int ColumnHandle => AbsoluteIndex;
 
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public FormatInfo GroupFormat { get; } = new FormatInfo();
         public OptionsColumn OptionsColumn { get; }
-        public OptionsColumnFilter OptionsFilter { get; }
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 
@@ -121,7 +110,6 @@ namespace DevExpress.XtraGrid.Columns
             set { columnEdit = value; View?.OnColumnLayoutChanged(this, false); }
         }
 
-        public RepositoryItem RealColumnEdit => columnEdit;
 
         public ShowButtonModeEnum ShowButtonMode { get; set; } = ShowButtonModeEnum.Default;
 
@@ -150,7 +138,7 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public int SortIndex { get; set; } = -1;
+        internal int SortIndex { get; set; } = -1;
 
         public int GroupIndex
         {
@@ -170,10 +158,9 @@ namespace DevExpress.XtraGrid.Columns
             set { unboundDataType = value; View?.OnColumnLayoutChanged(this, true); }
         }
 
-        public string UnboundExpression { get; set; } = "";
 
         /// <summary>True when no field of the data source carries this column's values.</summary>
-        public bool IsUnbound => unboundType != UnboundColumnType.Bound || unboundDataType != null;
+        internal bool IsUnbound => unboundType != UnboundColumnType.Bound || unboundDataType != null;
 
         /// <summary>The type of the column's values: the data field's type, the unbound type, or object.</summary>
         public Type ColumnType
@@ -186,9 +173,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public bool Fixed { get; set; }
-
-        public void BestFit() => View?.BestFitColumn(this);
 
         public override string ToString() => GetCaption();
 
@@ -229,30 +213,19 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         private readonly GridColumn owner;
-        private bool allowEdit = true, readOnly, allowFocus = true;
+        private bool allowEdit = true, readOnly;
 
         public OptionsColumn() { }
         internal OptionsColumn(GridColumn owner) { this.owner = owner; }
 
         public bool AllowEdit { get => allowEdit; set { allowEdit = value; Changed(); } }
         public bool ReadOnly { get => readOnly; set { readOnly = value; Changed(); } }
-        public bool AllowFocus { get => allowFocus; set { allowFocus = value; Changed(); } }
         public bool FixedWidth { get; set; }
-        public bool AllowSize { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
-        public bool ShowCaption { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
         public bool TabStop { get; set; } = true;
 
         private void Changed() => owner?.View?.OnColumnLayoutChanged(owner, false);
-    }
-
-    public class OptionsColumnFilter
-    {
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
     }
 
     /// <summary>The columns of a view: indexed by position or by field name.</summary>
@@ -267,7 +240,7 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>The column with this field name (or, failing that, this name); null if none.</summary>
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? ColumnByName(fieldName);
 
-        public GridColumn ColumnByFieldName(string fieldName)
+        internal GridColumn ColumnByFieldName(string fieldName)
         {
             if (fieldName == null) return null;
             foreach (var c in this) if (string.Equals(c.FieldName, fieldName, StringComparison.Ordinal)) return c;
@@ -275,7 +248,7 @@ namespace DevExpress.XtraGrid.Columns
             return null;
         }
 
-        public GridColumn ColumnByName(string name)
+        internal GridColumn ColumnByName(string name)
         {
             if (name == null) return null;
             foreach (var c in this) if (c.Name == name) return c;

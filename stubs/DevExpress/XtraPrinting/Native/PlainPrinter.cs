@@ -145,6 +145,8 @@ namespace DevExpress.XtraPrinting.Native
             Controls.Add(text);
             Controls.Add(bar);
             KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) Close(); };
+            // The text box gets focus on opening; nothing is selected so the page reads plainly.
+            Shown += (s, e) => { text.SelectionStart = 0; text.SelectionLength = 0; };
         }
 
         private void Yazdir()

@@ -107,6 +107,7 @@ namespace DevExpress.XtraReports.UI
             if (!string.IsNullOrEmpty(c.TextFormatString)) Set(e, "TextFormatString", c.TextFormatString);
 
             if (c is XRLine line && line.LineStyle != DXDashStyle.Solid) Set(e, "LineStyle", line.LineStyle.ToString());
+            if (c is XRLine line2 && line2.LineWidth != 1f) Set(e, "LineWidth", F(line2.LineWidth));
             if (c is XRBarCode bc)
             {
                 if (bc.Symbology != null) Set(e, "Symbology", bc.Symbology.KindName);
@@ -224,7 +225,11 @@ namespace DevExpress.XtraReports.UI
             c.Visible = Get(e, "Visible") != "false";
             c.TextFormatString = Get(e, "TextFormatString") ?? "";
 
-            if (c is XRLine line) line.LineStyle = Enum(e, "LineStyle", DXDashStyle.Solid);
+            if (c is XRLine line)
+            {
+                line.LineStyle = Enum(e, "LineStyle", DXDashStyle.Solid);
+                if (float.TryParse(Get(e, "LineWidth"), NumberStyles.Float, Inv, out float lw)) line.LineWidth = lw;
+            }
             if (c is XRBarCode bc)
             {
                 if (Get(e, "Symbology") == "QRCode") bc.Symbology = new QRCodeGenerator();

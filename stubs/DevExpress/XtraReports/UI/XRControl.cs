@@ -140,6 +140,8 @@ namespace DevExpress.XtraReports.UI
     public class XRLine : XRControl
     {
         public DXDashStyle LineStyle { get; set; } = DXDashStyle.Solid;
+
+        public float LineWidth { get; set; } = 1f;
     }
 
     public class XRBarCode : XRControl
@@ -182,6 +184,12 @@ namespace DevExpress.XtraReports.UI
         internal XRTableRowCollection(XRTable owner)
         {
             _owner = owner;
+        }
+
+        public void AddRange(XRTableRow[] rows)
+        {
+            if (rows == null) return;
+            foreach (var r in rows) Add(r);
         }
 
         protected override void InsertItem(int index, XRTableRow item)

@@ -8,15 +8,12 @@ namespace DevExpress.XtraBars.Ribbon.ViewInfo
 
     public class RibbonHitInfo
     {
-        public RibbonHitInfo(Point hitPoint) { HitPoint = hitPoint; }
+        internal RibbonHitInfo() { }
 
-        public Point HitPoint { get; }
         public RibbonHitTest HitTest { get; set; } = RibbonHitTest.None;
         public RibbonPage Page { get; set; }
         public RibbonPageGroup PageGroup { get; set; }
         /// <summary>The item link under the point, or null.</summary>
         public BarItemLink Item { get; set; }
-        public bool InPageHeader => HitTest == RibbonHitTest.PageHeader;
-        public bool InItem => HitTest == RibbonHitTest.Item;
     }
 }

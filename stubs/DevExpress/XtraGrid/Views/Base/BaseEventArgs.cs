@@ -14,27 +14,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-        public int PrevFocusedRowHandle { get; }
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
         public int FocusedRowHandle { get; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
-    public class FocusedColumnChangedEventArgs : EventArgs
-    {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
-        {
-            PrevFocusedColumn = prevFocusedColumn;
-            FocusedColumn = focusedColumn;
-        }
-        public GridColumn PrevFocusedColumn { get; }
-        public GridColumn FocusedColumn { get; }
-    }
-    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
 
     public class CellValueChangedEventArgs : EventArgs
     {
@@ -65,7 +48,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public string DisplayText { get; set; }
         public int ListSourceRowIndex { get; }
         public int RowHandle { get; }
-        public bool IsForGroupRow => false;
     }
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
@@ -96,7 +78,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Row { get; }
         public Exception Exception { get; }
         public string ErrorText { get; set; }
-        public string WindowCaption { get; set; } = "Hata";
         public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
     }
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
@@ -135,24 +116,20 @@ namespace DevExpress.XtraGrid.Views.Base
         public Graphics Graphics { get; }
         public Rectangle Bounds { get; }
         public bool Handled { get; set; }
-        public void DefaultDraw() { }
     }
     public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
 
     /// <summary>Raised when the grid is painted with no rows; Graphics/Bounds cover the empty area.</summary>
     public class CustomDrawEventArgs : EventArgs
     {
-        public CustomDrawEventArgs(Graphics graphics, Rectangle bounds, AppearanceObject appearance)
+        public CustomDrawEventArgs(Graphics graphics, Rectangle bounds)
         {
             Graphics = graphics;
             Bounds = bounds;
-            Appearance = appearance;
         }
         public Graphics Graphics { get; }
         public Rectangle Bounds { get; }
-        public AppearanceObject Appearance { get; }
         public bool Handled { get; set; }
-        public void DefaultDraw() { }
     }
     public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
 }

@@ -13,7 +13,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public string Name { get; set; } = "";
         public object Tag { get; set; }
-        public string ViewCaption { get; set; } = "";
 
         /// <summary>The grid that shows this view. Setting it makes the view known to the grid.</summary>
         public GridControl GridControl
@@ -29,21 +28,11 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool IsFocusedView => gridControl != null && gridControl.FocusedView == this && gridControl.ContainsFocus;
-        public bool IsInitializing => initializing;
         protected bool IsLockUpdate => updateLock > 0 || initializing;
 
-        public event EventHandler Click;
         public event EventHandler DoubleClick;
         public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-        public event KeyPressEventHandler KeyPress;
-        public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
-        public event MouseEventHandler MouseMove;
         public event MouseEventHandler MouseWheel;
-        public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
-        public event EventHandler DataSourceChanged;
 
         public void BeginInit() { initializing = true; }
 
@@ -61,30 +50,19 @@ namespace DevExpress.XtraGrid.Views.Base
             if (updateLock == 0) OnEndUpdate();
         }
 
-        public void BeginDataUpdate() => BeginUpdate();
-        public void EndDataUpdate() => EndUpdate();
 
         public virtual void Focus() => gridControl?.Focus();
         public virtual void RefreshData() { }
-        public virtual void LayoutChanged() { }
+        internal virtual void LayoutChanged() { }
         public virtual void Invalidate() => gridControl?.Invalidate(true);
 
         protected virtual void OnGridControlChanged() { }
         protected virtual void OnEndInit() { }
         protected virtual void OnEndUpdate() { }
 
-        internal void RaiseClick(EventArgs e) => Click?.Invoke(this, e);
         internal void RaiseDoubleClick(EventArgs e) => DoubleClick?.Invoke(this, e);
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
-        internal void RaiseKeyUp(KeyEventArgs e) => KeyUp?.Invoke(this, e);
-        internal void RaiseKeyPress(KeyPressEventArgs e) => KeyPress?.Invoke(this, e);
-        internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
-        internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
-        internal void RaiseMouseMove(MouseEventArgs e) => MouseMove?.Invoke(this, e);
         internal void RaiseMouseWheel(MouseEventArgs e) => MouseWheel?.Invoke(this, e);
-        internal void RaiseGotFocus() => GotFocus?.Invoke(this, EventArgs.Empty);
-        internal void RaiseLostFocus() => LostFocus?.Invoke(this, EventArgs.Empty);
-        internal void RaiseDataSourceChanged() => DataSourceChanged?.Invoke(this, EventArgs.Empty);
 
         /// <summary>Called by the grid when its DataSource (or DataMember) changes.</summary>
         internal virtual void OnDataSourceChanged() { }

@@ -48,9 +48,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ----- events -----
         public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event CellValueChangedEventHandler CellValueChanged;
-        public event CellValueChangedEventHandler CellValueChanging;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event ValidateRowEventHandler ValidateRow;
         public event InvalidRowExceptionEventHandler InvalidRowException;
@@ -87,7 +85,6 @@ namespace DevExpress.XtraGrid.Views.Base
             focusedRowHandle = rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
             focusedItem = rows.Count > 0 ? rows[0] : null;
             OnDataChanged(true);
-            RaiseDataSourceChanged();
             if (prev != focusedRowHandle) RaiseFocusedRowChanged(prev, focusedRowHandle);
             CheckRowCountChanged();
         }
@@ -297,9 +294,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowCount { get { EnsureRows(); return rows.Count; } }
         public int DataRowCount => RowCount;
 
-        public bool IsValidRowHandle(int rowHandle) { EnsureRows(); return rowHandle >= 0 && rowHandle < rows.Count; }
-        public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
-        public bool IsGroupRow(int rowHandle) => false;
         /// <summary>True for the new item row and for a row added by AddNewRow that is not ended yet.</summary>
         public bool IsNewItemRow(int rowHandle) =>
             rowHandle == GridControl.NewItemRowHandle || (rowHandle >= 0 && GetItem(rowHandle) is DataRowView drv && drv.IsNew);
@@ -354,7 +348,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public int GetVisibleRowHandle(int rowVisibleIndex) { EnsureRows(); return rowVisibleIndex >= 0 && rowVisibleIndex < rows.Count ? rowVisibleIndex : GridControl.InvalidRowHandle; }
-        public int GetVisibleIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
 
         public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
         {
@@ -363,8 +356,12 @@ namespace DevExpress.XtraGrid.Views.Base
             return GetItemValue(sourceList[listSourceRowIndex], fieldName);
         }
 
-        public object GetListSourceRowCellValue(int listSourceRowIndex, GridColumn column) =>
-            column == null ? null : GetListSourceRowCellValue(listSourceRowIndex, column.FieldName);
+        public object GetListSourceRowCellValue(int listSourceRowIndex, GridColumn column)
+        {
+            EnsureSource();
+            if (column == null || sourceList == null || listSourceRowIndex < 0 || listSourceRowIndex >= sourceList.Count) return null;
+            return GetItemValue(sourceList[listSourceRowIndex], column);
+        }
 
         // ----- cell values -----
 
@@ -384,23 +381,12 @@ namespace DevExpress.XtraGrid.Views.Base
             return item == null ? null : GetItemValue(item, column);
         }
 
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
-        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
-        public object GetFocusedValue() => GetRowCellValue(FocusedRowHandle, FocusedColumn);
-
-        public string GetRowCellDisplayText(int rowHandle, string fieldName)
-        {
-            GridColumn col = Columns.ColumnByFieldName(fieldName);
-            return col != null ? GetRowCellDisplayText(rowHandle, col) : FormatValue(null, GetRowCellValue(rowHandle, fieldName));
-        }
-
-        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        internal string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
             object value = GetRowCellValue(rowHandle, column);
             return GetDisplayText(rowHandle, column, value);
         }
 
-        public string GetFocusedDisplayText() => FocusedColumn == null ? "" : GetRowCellDisplayText(FocusedRowHandle, FocusedColumn);
 
         /// <summary>The text a cell shows: the column's display format (or its editor's text), then CustomColumnDisplayText.</summary>
         internal string GetDisplayText(int rowHandle, GridColumn column, object value)
@@ -494,10 +480,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(handle, column, GetItemValue(item, column)));
             }
         }
-
-        public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
-        public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
-        public void SetFocusedValue(object value) => SetRowCellValue(FocusedRowHandle, FocusedColumn, value);
 
         /// <summary>Writes a value into the row (converted to the field's type); false when it could not be written.</summary>
         private bool SetItemValue(object item, string field, GridColumn column, object value)
@@ -598,20 +580,16 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (focusedColumn == value) return;
                 if (!BeforeFocusChange()) return;
-                GridColumn prev = focusedColumn;
                 focusedColumn = value;
                 OnFocusedColumnChangedUI();
-                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, value));
             }
         }
 
         internal void SetFocusedColumnFromUI(GridColumn column) { if (column != null) FocusedColumn = column; }
 
-        public void MoveFirst() => FocusedRowHandle = 0;
         public void MoveLast() => FocusedRowHandle = RowCount - 1;
         public void MoveNext() { if (FocusedRowHandle < RowCount - 1) FocusedRowHandle = FocusedRowHandle + 1; }
         public void MovePrev() { if (FocusedRowHandle > 0) FocusedRowHandle = FocusedRowHandle - 1; }
-        public void MoveBy(int delta) => FocusedRowHandle = Math.Max(0, FocusedRowHandle + delta);
 
         /// <summary>Finds the first row whose field equals the value; InvalidRowHandle when none.</summary>
         public int LocateByValue(string fieldName, object value)
@@ -619,24 +597,6 @@ namespace DevExpress.XtraGrid.Views.Base
             EnsureRows();
             for (int i = 0; i < rows.Count; i++)
                 if (ValuesEqual(GetItemValue(rows[i], fieldName), value)) return i;
-            return GridControl.InvalidRowHandle;
-        }
-
-        public int LocateByValue(int startRowHandle, GridColumn column, object value)
-        {
-            EnsureRows();
-            if (column == null) return GridControl.InvalidRowHandle;
-            for (int i = Math.Max(0, startRowHandle); i < rows.Count; i++)
-                if (ValuesEqual(GetItemValue(rows[i], column), value)) return i;
-            return GridControl.InvalidRowHandle;
-        }
-
-        public int LocateByDisplayText(int startRowHandle, GridColumn column, string text)
-        {
-            EnsureRows();
-            if (column == null) return GridControl.InvalidRowHandle;
-            for (int i = Math.Max(0, startRowHandle); i < rows.Count; i++)
-                if (GetRowCellDisplayText(i, column) == text) return i;
             return GridControl.InvalidRowHandle;
         }
 
@@ -680,17 +640,10 @@ namespace DevExpress.XtraGrid.Views.Base
             if (selectedItems.Add(item)) OnSelectionChanged(CollectionChangeAction.Add, rowHandle);
         }
 
-        public void UnselectRow(int rowHandle)
+        internal void UnselectRow(int rowHandle)
         {
             object item = GetItem(rowHandle);
             if (item != null && selectedItems.Remove(item)) OnSelectionChanged(CollectionChangeAction.Remove, rowHandle);
-        }
-
-        public void SelectRows(int startRowHandle, int endRowHandle)
-        {
-            BeginSelection();
-            try { for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++) SelectRow(i); }
-            finally { EndSelection(); }
         }
 
         public void SelectAll()
@@ -709,7 +662,7 @@ namespace DevExpress.XtraGrid.Views.Base
             OnSelectionChanged(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle);
         }
 
-        public void InvertRowSelection(int rowHandle)
+        internal void InvertRowSelection(int rowHandle)
         {
             if (IsRowSelected(rowHandle)) UnselectRow(rowHandle); else SelectRow(rowHandle);
         }
@@ -761,7 +714,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public bool ActiveFilterEnabled { get; set; } = true;
 
         public string FindFilterText
         {
@@ -779,9 +731,7 @@ namespace DevExpress.XtraGrid.Views.Base
             FilterChanged();
         }
 
-        public void ClearFindFilter() => ApplyFindFilter("");
 
-        public void ClearColumnsFilter() => ClearFilters();
 
         // ----- auto filter row: a text per column that the cell text must contain -----
 
@@ -880,15 +830,6 @@ namespace DevExpress.XtraGrid.Views.Base
             EndSorting?.Invoke(this, EventArgs.Empty);
         }
 
-        public void ClearSorting()
-        {
-            BeginUpdate();
-            try { foreach (GridColumn c in Columns) { c.SortOrder = ColumnSortOrder.None; } }
-            finally { EndUpdate(); }
-        }
-
-        public void BeginSort() => BeginUpdate();
-        public void EndSort() => EndUpdate();
 
         // ----- columns -----
 
@@ -936,10 +877,7 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { EndUpdate(); }
         }
 
-        public GridColumn GetVisibleColumn(int visibleIndex) =>
-            visibleIndex >= 0 && visibleIndex < visibleColumns.Count ? visibleColumns[visibleIndex] : null;
-
-        public IList<GridColumn> VisibleColumns => visibleColumns.AsReadOnly();
+        internal IList<GridColumn> VisibleColumns => visibleColumns.AsReadOnly();
 
         internal bool IsColumnVisible(GridColumn c) => visibleColumns.Contains(c);
         internal int GetColumnVisibleIndex(GridColumn c) => visibleColumns.IndexOf(c);
@@ -1015,11 +953,10 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (CustomSummaryCalculate == null) return null;
                     var e = new CustomSummaryEventArgs { SummaryProcess = CustomSummaryProcess.Start, Item = item, IsTotalSummary = true, RowHandle = GridControl.InvalidRowHandle };
                     CustomSummaryCalculate(this, e);
-                    for (int i = 0; i < rows.Count && !e.TotalValueReady; i++)
+                    for (int i = 0; i < rows.Count; i++)
                     {
                         e.SummaryProcess = CustomSummaryProcess.Calculate;
                         e.RowHandle = i;
-                        e.FieldValue = fieldCol != null ? GetItemValue(rows[i], fieldCol) : null;
                         CustomSummaryCalculate(this, e);
                     }
                     e.SummaryProcess = CustomSummaryProcess.Finalize;
@@ -1092,7 +1029,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 case DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError:
                     System.Windows.Forms.MessageBox.Show((ie.ErrorText ?? error) + Environment.NewLine + "Değeri düzeltin ya da Esc ile vazgeçin.",
-                        string.IsNullOrEmpty(ie.WindowCaption) ? "Hata" : ie.WindowCaption,
+                        "Hata",
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     return false;
                 case DevExpress.XtraEditors.Controls.ExceptionMode.ThrowException:
@@ -1138,7 +1075,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual bool PostEditor() => true;
         public virtual void CloseEditor() { }
-        public virtual void HideEditor() => CloseEditor();
+        internal virtual void HideEditor() => CloseEditor();
         public virtual void ShowEditor() { }
         public virtual bool IsEditing => false;
 
@@ -1151,8 +1088,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void RaiseShownEditor() => ShownEditor?.Invoke(this, EventArgs.Empty);
         internal void RaiseHiddenEditor() => HiddenEditor?.Invoke(this, EventArgs.Empty);
-        internal void RaiseCellValueChanging(int rowHandle, GridColumn c, object value) =>
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, c, value));
 
         /// <summary>Removes the row from the data source.</summary>
         public virtual void DeleteRow(int rowHandle)
@@ -1172,12 +1107,6 @@ namespace DevExpress.XtraGrid.Views.Base
             rowsDirty = true;
             ApplyDataChange();
             OnDataChanged(false);
-        }
-
-        public void DeleteSelectedRows()
-        {
-            var items = GetSelectedRows().Select(GetItem).Where(o => o != null).ToList();
-            foreach (object o in items) DeleteRow(GetHandleOfItem(o));
         }
 
         /// <summary>Adds a row to the data source, focuses it and raises InitNewRow.</summary>
@@ -1222,12 +1151,6 @@ namespace DevExpress.XtraGrid.Views.Base
             CheckRowCountChanged();
         }
 
-        internal static DataRowView FindRowView(DataView dv, DataRow row)
-        {
-            for (int i = 0; i < dv.Count; i++) if (dv[i].Row == row) return dv[i];
-            return null;
-        }
-
         internal virtual void OnNewRowAdded(int rowHandle) { }
 
         /// <summary>Called before the focused row or column changes; false keeps the focus where it is.</summary>
@@ -1244,8 +1167,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void RefreshRow(int rowHandle) => OnRowInvalidated(rowHandle);
         public void RefreshRowCell(int rowHandle, GridColumn column) => OnRowInvalidated(rowHandle);
-        public void InvalidateRow(int rowHandle) => OnRowInvalidated(rowHandle);
-
         protected override void OnEndUpdate()
         {
             ApplyDataChange();
@@ -1281,8 +1202,6 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         private readonly ColumnView view;
         internal ViewFilter(ColumnView view) { this.view = view; }
-        public bool IsEmpty => string.IsNullOrEmpty(view.ActiveFilterString);
-        public string Expression => view.ActiveFilterString;
         public void Clear() => view.ClearFilters();
         public override string ToString() => view.ActiveFilterString;
     }
@@ -1295,25 +1214,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public FilterCondition Condition { get; set; } = FilterCondition.Contains;
         public bool AlwaysVisible { get => alwaysVisible; set { alwaysVisible = value; view.OnFindTextChangedUI(); } }
-        public bool AllowFindPanel { get; set; } = true;
-        public bool ShowCloseButton { get; set; } = true;
-        public bool ShowFindButton { get; set; } = true;
-        public bool ShowClearButton { get; set; } = true;
-        public bool HighlightFindResults { get; set; } = true;
-        public int FindDelay { get; set; } = 1000;
-        public string FindNullPrompt { get; set; } = "";
-        public string FindFilterColumns { get; set; } = "*";
     }
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
-        {
-            Action = action;
-            ControllerRow = controllerRow;
-        }
+        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow) { Action = action; }
         public CollectionChangeAction Action { get; }
-        public int ControllerRow { get; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);

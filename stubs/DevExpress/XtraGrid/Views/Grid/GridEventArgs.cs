@@ -134,17 +134,13 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; set; } = GridHitTest.None;
         public int RowHandle { get; set; } = GridControl.InvalidRowHandle;
         public GridColumn Column { get; set; }
-        public Point HitPoint { get; set; }
+        internal Point HitPoint { get; set; }
         public DevExpress.XtraGrid.Views.Base.BaseView View { get; set; }
 
-        public bool IsValid => HitTest != GridHitTest.None;
         public bool InRowCell => HitTest == GridHitTest.RowCell;
         public bool InRow => HitTest == GridHitTest.Row || HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator
                              || HitTest == GridHitTest.RowEdge || HitTest == GridHitTest.CheckBoxSelector;
         public bool InColumn => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnEdge;
-        public bool InColumnPanel => InColumn || HitTest == GridHitTest.ColumnPanel;
-        public bool InFooter => HitTest == GridHitTest.Footer;
-        public bool InGroupPanel => HitTest == GridHitTest.GroupPanel;
-        public bool InFilterPanel => HitTest == GridHitTest.FilterPanel;
+        internal bool InFooter => HitTest == GridHitTest.Footer;
     }
 }

@@ -38,11 +38,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsCustomization = new GridOptionsCustomization { Owner = this };
             OptionsEditForm = new GridOptionsEditForm { Owner = this };
             OptionsNavigation = new GridOptionsNavigation { Owner = this };
-            OptionsMenu = new GridOptionsMenu { Owner = this };
-            OptionsDetail = new GridOptionsDetail { Owner = this };
-            OptionsFilter = new GridOptionsFilter { Owner = this };
-            OptionsLayout = new GridOptionsLayout { Owner = this };
-            OptionsClipboard = new GridOptionsClipboard { Owner = this };
             Appearance = new GridViewAppearances(OnOptionsChanged);
         }
 
@@ -58,29 +53,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsCustomization OptionsCustomization { get; }
         public GridOptionsEditForm OptionsEditForm { get; }
         public GridOptionsNavigation OptionsNavigation { get; }
-        public GridOptionsMenu OptionsMenu { get; }
-        public GridOptionsDetail OptionsDetail { get; }
-        public GridOptionsFilter OptionsFilter { get; }
-        public GridOptionsLayout OptionsLayout { get; }
-        public GridOptionsClipboard OptionsClipboard { get; }
         public GridViewAppearances Appearance { get; }
         public GridViewPrintAppearances AppearancePrint { get; } = new GridViewPrintAppearances();
 
         /// <summary>Height of data rows in pixels; -1 means the default height.</summary>
         public int RowHeight { get => rowHeight; set { rowHeight = value; OnOptionsChanged(); } }
         public int ColumnPanelRowHeight { get => columnPanelRowHeight; set { columnPanelRowHeight = value; OnOptionsChanged(); } }
-        public int FooterPanelHeight { get; set; } = -1;
         public int DetailHeight { get; set; } = 350;
-        public int IndicatorWidth { get; set; } = -1;
-        public int GroupRowHeight { get; set; } = -1;
-        public int LevelIndent { get; set; } = -1;
-        public int RowSeparatorHeight { get; set; }
         public string GroupPanelText { get; set; } = "";
-        public string PreviewFieldName { get; set; } = "";
-        public string NewItemRowText { get; set; } = "";
         public DrawFocusRectStyle FocusRectStyle { get => focusRectStyle; set { focusRectStyle = value; OnOptionsChanged(); } }
         public ScrollVisibility HorzScrollVisibility { get => horzScrollVisibility; set { horzScrollVisibility = value; OnOptionsChanged(); } }
-        public ScrollVisibility VertScrollVisibility { get => vertScrollVisibility; set { vertScrollVisibility = value; OnOptionsChanged(); } }
 
         // ----- events -----
         public event PopupMenuShowingEventHandler PopupMenuShowing;
@@ -127,7 +109,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.CellMouseDoubleClick += Dgv_CellMouseDoubleClick;
             dgv.MouseDown += Dgv_MouseDown;
             dgv.MouseUp += Dgv_MouseUp;
-            dgv.MouseMove += Dgv_MouseMove;
             dgv.MouseClick += Dgv_MouseClick;
             dgv.MouseDoubleClick += Dgv_MouseDoubleClick;
             dgv.KeyDown += Dgv_KeyDown;
@@ -158,7 +139,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.CellMouseDoubleClick -= Dgv_CellMouseDoubleClick;
             dgv.MouseDown -= Dgv_MouseDown;
             dgv.MouseUp -= Dgv_MouseUp;
-            dgv.MouseMove -= Dgv_MouseMove;
             dgv.MouseClick -= Dgv_MouseClick;
             dgv.MouseDoubleClick -= Dgv_MouseDoubleClick;
             dgv.KeyDown -= Dgv_KeyDown;
@@ -342,7 +322,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (dgv == null || attached == null || attached.IsDisposed) return;
             if (IsLockUpdate) return;
-            if (activeEditor != null) { CloseEditorCore(true); }
+            if (activeEditor != null)
+            {
+                // the grid is rebuilt once the editor closes; now only the model and the painted rows follow
+                ApplyDataChange();
+                dgv.Invalidate();
+                attached.InvalidateFooter();
+                return;
+            }
             ApplyDataChange();
             if (dgv == null) return;
             bool keepScroll = !uiColumnsDirty;
@@ -376,9 +363,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.AllowUserToDeleteRows = false;
             dgv.AllowUserToResizeRows = false;
             dgv.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
-            dgv.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
+            dgv.AllowUserToResizeColumns = true;
             dgv.RowHeadersVisible = OptionsView.ShowIndicator;
-            dgv.RowHeadersWidth = IndicatorWidth > 20 ? IndicatorWidth : 24;
+            dgv.RowHeadersWidth = 24;
             dgv.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             dgv.MultiSelect = OptionsSelection.MultiSelect && !CheckBoxSelector;
             dgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
@@ -393,29 +380,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.DefaultCellStyle.Font = Appearance.Row.Options.UseFont ? Appearance.Row.Font : attached.Font;
             if (Appearance.Row.Options.UseForeColor && !Appearance.Row.ForeColor.IsEmpty) dgv.DefaultCellStyle.ForeColor = Appearance.Row.ForeColor;
             if (Appearance.Row.Options.UseBackColor && !Appearance.Row.BackColor.IsEmpty) dgv.DefaultCellStyle.BackColor = Appearance.Row.BackColor;
-            dgv.DefaultCellStyle.SelectionBackColor = Appearance.FocusedRow.Options.UseBackColor && !Appearance.FocusedRow.BackColor.IsEmpty
-                ? Appearance.FocusedRow.BackColor : Color.FromArgb(204, 228, 247);
-            dgv.DefaultCellStyle.SelectionForeColor = Appearance.FocusedRow.Options.UseForeColor && !Appearance.FocusedRow.ForeColor.IsEmpty
-                ? Appearance.FocusedRow.ForeColor : Color.Black;
-            if (!OptionsSelection.EnableAppearanceFocusedRow)
-            {
-                dgv.DefaultCellStyle.SelectionBackColor = dgv.DefaultCellStyle.BackColor.IsEmpty ? SystemColors.Window : dgv.DefaultCellStyle.BackColor;
-                dgv.DefaultCellStyle.SelectionForeColor = dgv.DefaultCellStyle.ForeColor.IsEmpty ? SystemColors.ControlText : dgv.DefaultCellStyle.ForeColor;
-            }
             dgv.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Options.UseFont ? Appearance.HeaderPanel.Font : dgv.DefaultCellStyle.Font;
             if (Appearance.HeaderPanel.Options.UseForeColor && !Appearance.HeaderPanel.ForeColor.IsEmpty) dgv.ColumnHeadersDefaultCellStyle.ForeColor = Appearance.HeaderPanel.ForeColor;
             if (Appearance.HeaderPanel.Options.UseBackColor && !Appearance.HeaderPanel.BackColor.IsEmpty) dgv.ColumnHeadersDefaultCellStyle.BackColor = Appearance.HeaderPanel.BackColor;
-            bool even = OptionsView.EnableAppearanceEvenRow, odd = OptionsView.EnableAppearanceOddRow;
             Color evenColor = Appearance.EvenRow.Options.UseBackColor && !Appearance.EvenRow.BackColor.IsEmpty ? Appearance.EvenRow.BackColor : Color.FromArgb(245, 247, 250);
-            dgv.AlternatingRowsDefaultCellStyle.BackColor = even ? evenColor : Color.Empty;
-            dgv.CellBorderStyle = OptionsView.ShowHorizontalLines && OptionsView.ShowVerticalLines ? DataGridViewCellBorderStyle.Single
-                : OptionsView.ShowHorizontalLines ? DataGridViewCellBorderStyle.SingleHorizontal
-                : OptionsView.ShowVerticalLines ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.None;
+            Color oddColor = Appearance.OddRow.Options.UseBackColor && !Appearance.OddRow.BackColor.IsEmpty ? Appearance.OddRow.BackColor : Color.Empty;
+            dgv.AlternatingRowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceEvenRow ? evenColor : Color.Empty;
+            dgv.RowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceOddRow ? oddColor : Color.Empty;
             ScrollBars sb = ScrollBars.Both;
             if (horzScrollVisibility == ScrollVisibility.Never) sb &= ~ScrollBars.Horizontal;
             if (vertScrollVisibility == ScrollVisibility.Never) sb &= ~ScrollBars.Vertical;
             dgv.ScrollBars = sb;
-            _ = odd;
         }
 
         private void BuildColumns()
@@ -443,14 +418,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 var dc = new DataGridViewTextBoxColumn
                 {
                     Name = string.IsNullOrEmpty(c.Name) ? "col" + c.FieldName : c.Name,
-                    HeaderText = c.OptionsColumn.ShowCaption ? c.GetCaption() : "",
+                    HeaderText = c.GetCaption(),
                     MinimumWidth = Math.Max(2, c.MinWidth),
                     ReadOnly = true,
                     SortMode = DataGridViewColumnSortMode.Programmatic,
                     Tag = c,
                 };
                 dc.Width = Math.Max(dc.MinimumWidth, c.Width);
-                if (c.OptionsColumn.FixedWidth || !c.OptionsColumn.AllowSize) dc.Resizable = DataGridViewTriState.False;
+                if (c.OptionsColumn.FixedWidth) dc.Resizable = DataGridViewTriState.False;
                 dc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                 AppearanceObject ac = c.AppearanceCell;
                 if (ac.Options.UseFont && ac.FontOrNull != null) dc.DefaultCellStyle.Font = ac.FontOrNull;
@@ -458,12 +433,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (ac.Options.UseBackColor && !ac.BackColor.IsEmpty) dc.DefaultCellStyle.BackColor = ac.BackColor;
                 dc.DefaultCellStyle.Alignment = CellAlignment(c);
                 dc.DefaultCellStyle.WrapMode = ac.TextOptions.WordWrap == WordWrap.Wrap ? DataGridViewTriState.True : DataGridViewTriState.False;
+                if (!string.IsNullOrEmpty(c.ToolTip)) dc.ToolTipText = c.ToolTip;
                 AppearanceObject ah = c.AppearanceHeader;
                 if (ah.Options.UseFont && ah.FontOrNull != null) dc.HeaderCell.Style.Font = ah.FontOrNull;
                 if (ah.Options.UseForeColor && !ah.ForeColor.IsEmpty) dc.HeaderCell.Style.ForeColor = ah.ForeColor;
                 if (ah.Options.UseBackColor && !ah.BackColor.IsEmpty) dc.HeaderCell.Style.BackColor = ah.BackColor;
                 if (ah.TextOptions.HAlignment != HorzAlignment.Default) dc.HeaderCell.Style.Alignment = ToAlignment(ah.TextOptions.HAlignment);
-                if (!string.IsNullOrEmpty(c.ToolTip)) dc.ToolTipText = c.ToolTip;
                 dgv.Columns.Add(dc);
                 dc.HeaderCell.SortGlyphDirection = c.SortOrder == ColumnSortOrder.Ascending ? SortOrder.Ascending
                     : c.SortOrder == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
@@ -505,7 +480,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             foreach (GridColumn c in VisibleColumns)
             {
-                if (!c.OptionsFilter.AllowAutoFilter || IsButtonCell(c, c.ColumnEdit)) continue;
+                if (IsButtonCell(c, c.ColumnEdit)) continue;
                 var box = new TextBox { BorderStyle = BorderStyle.FixedSingle, Text = GetAutoFilterText(c), Visible = false, Font = dgv.Font };
                 box.TextChanged += (s, e) =>
                 {
@@ -704,15 +679,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void ApplyCellStyle(DataGridViewCellStyle style, int handle, GridColumn col, object value, string text)
         {
             bool focusedRow = handle == FocusedRowHandle;
-            bool selected = focusedRow ? OptionsSelection.EnableAppearanceFocusedRow && (dgv.Focused || dgv.ContainsFocus || OptionsSelection.EnableAppearanceHideSelection)
-                : IsMultiSelectInternal && IsRowSelected(handle);
+            bool selected = focusedRow ? OptionsSelection.EnableAppearanceFocusedRow : IsMultiSelectInternal && IsRowSelected(handle);
             Color back = style.BackColor, fore = style.ForeColor;
-            if (selected)
-            {
-                AppearanceObject a = focusedRow ? Appearance.FocusedRow : Appearance.SelectedRow;
-                back = a.Options.UseBackColor && !a.BackColor.IsEmpty ? a.BackColor : focusedRow ? Color.FromArgb(204, 228, 247) : Color.FromArgb(225, 236, 250);
-                fore = a.Options.UseForeColor && !a.ForeColor.IsEmpty ? a.ForeColor : fore;
-            }
+            if (selected) back = focusedRow ? Color.FromArgb(204, 228, 247) : Color.FromArgb(225, 236, 250);
             if (RowStyle != null || RowCellStyle != null || CustomDrawCell != null)
             {
                 var app = new AppearanceObject();
@@ -730,7 +699,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 catch (Exception) { }
                 if (app.Options.UseFont && app.FontOrNull != null) style.Font = app.FontOrNull;
-                if (app.Options.UseForeColor && !app.ForeColor.IsEmpty && (!selected || high || !(Appearance.FocusedRow.Options.UseForeColor))) fore = app.ForeColor;
+                if (app.Options.UseForeColor && !app.ForeColor.IsEmpty) fore = app.ForeColor;
                 if (app.Options.UseBackColor && !app.BackColor.IsEmpty && (!selected || high)) back = app.BackColor;
                 if (app.Options.UseTextOptions && app.TextOptions.HAlignment != HorzAlignment.Default)
                     style.Alignment = ToAlignment(app.TextOptions.HAlignment);
@@ -896,7 +865,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             Rectangle r = dgv.DisplayRectangle;
             int top = dgv.ColumnHeadersVisible ? dgv.ColumnHeadersHeight : 0;
             var bounds = new Rectangle(r.X, r.Y + top, r.Width, Math.Max(0, r.Height - top));
-            try { CustomDrawEmptyForeground(this, new CustomDrawEventArgs(e.Graphics, bounds, Appearance.Empty)); } catch (Exception) { }
+            try { CustomDrawEmptyForeground(this, new CustomDrawEventArgs(e.Graphics, bounds)); } catch (Exception) { }
         }
 
         // ----- focus and selection from the on-screen grid -----
@@ -926,8 +895,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             finally { syncing = false; }
         }
 
-        private void Dgv_GotFocus(object sender, EventArgs e) { dgv.Invalidate(); RaiseGotFocus(); }
-        private void Dgv_LostFocus(object sender, EventArgs e) { dgv.Invalidate(); RaiseLostFocus(); }
+        private void Dgv_GotFocus(object sender, EventArgs e) => dgv.Invalidate();
+        private void Dgv_LostFocus(object sender, EventArgs e) => dgv.Invalidate();
 
         private void Dgv_Scroll(object sender, ScrollEventArgs e)
         {
@@ -1047,7 +1016,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             lastMouseDown = e.Location;
             DXMouseEventArgs a = ToGridArgs(e);
-            RaiseMouseDown(a);
             attached?.RaiseMouseDownFromView(a);
             if (a.Handled) return;
             if (e.Button == MouseButtons.Right) ShowContextMenu(e.Location);
@@ -1055,12 +1023,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Dgv_MouseUp(object sender, MouseEventArgs e)
         {
-            DXMouseEventArgs a = ToGridArgs(e);
-            RaiseMouseUp(a);
-            attached?.RaiseMouseUpFromView(a);
+            attached?.RaiseMouseUpFromView(ToGridArgs(e));
         }
 
-        private void Dgv_MouseMove(object sender, MouseEventArgs e) => RaiseMouseMove(ToGridArgs(e));
 
         /// <summary>Raises MouseWheel on the view and the grid; true when a handler marked it handled (no scrolling then).</summary>
         internal bool HandleMouseWheel(MouseEventArgs e)
@@ -1081,7 +1046,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 RowClick(this, re);
                 if (re.Handled) return;
             }
-            RaiseClick(a);
             attached?.RaiseClickFromView(a);
         }
 
@@ -1171,7 +1135,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (hi.InColumn)
             {
                 type = GridMenuType.Column;
-                if (OptionsMenu.EnableColumnMenu) menu = BuildColumnMenu(hi.Column);
+                menu = BuildColumnMenu(hi.Column);
             }
             else if (hi.InRow) type = GridMenuType.Row;
             else if (hi.InFooter) type = GridMenuType.Summary;
@@ -1193,7 +1157,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (col.SortOrder != ColumnSortOrder.None)
                     menu.Items.Add(new DXMenuItem("Sıralamayı Kaldır", (s, e) => SortBy(col, ColumnSortOrder.None)));
             }
-            if (col != null && OptionsCustomization.AllowQuickHideColumns)
+            if (col != null)
                 menu.Items.Add(new DXMenuItem("Bu Sütunu Gizle", (s, e) => col.Visible = false) { BeginGroup = true });
             if (col != null) menu.Items.Add(new DXMenuItem("En Uygun Genişlik", (s, e) => BestFitColumn(col)));
             menu.Items.Add(new DXMenuItem("Tüm Sütunlara En Uygun Genişlik", (s, e) => BestFitColumns()));
@@ -1257,15 +1221,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        private void Dgv_KeyUp(object sender, KeyEventArgs e)
-        {
-            enterHandled = false;
-            RaiseKeyUp(e);
-        }
+        private void Dgv_KeyUp(object sender, KeyEventArgs e) => enterHandled = false;
 
         private void Dgv_KeyPress(object sender, KeyPressEventArgs e)
         {
-            RaiseKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || activeEditor != null) return;
             if (!CanEditColumn(FocusedColumn, true)) return;
             object v = FocusedRowHandle >= 0 ? GetRowCellValue(FocusedRowHandle, FocusedColumn) : null;
@@ -1286,7 +1245,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ===================== editing =====================
 
         private BaseEdit activeEditor;
-        private int editRowHandle = GridControl.InvalidRowHandle;
+        private object editItem;
+        private int editRowHandle => editItem == null ? GridControl.InvalidRowHandle : GetHandleOfItem(editItem);
         private GridColumn editColumn;
         private object editOriginalValue;
         private RepositoryItemTextEdit defaultTextItem;
@@ -1305,7 +1265,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (col == null || col == SelectorMarker) return false;
             if (!OptionsBehavior.Editable || OptionsBehavior.ReadOnly) return false;
-            if (!col.OptionsColumn.AllowEdit || col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowFocus) return false;
+            if (!col.OptionsColumn.AllowEdit || col.OptionsColumn.ReadOnly) return false;
             return true;
         }
 
@@ -1343,7 +1303,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 editor = item.CreateEditor();
             }
             catch (Exception) { return false; }
-            editRowHandle = handle;
+            editItem = GetItem(handle);
             editColumn = col;
             editOriginalValue = value;
             editor.Bounds = r;
@@ -1446,8 +1406,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (ColumnView.ValuesEqual(converted, editOriginalValue)) return true;
             try
             {
-                RaiseCellValueChanging(editRowHandle, editColumn, converted);
-                SetRowCellValue(editRowHandle, editColumn, converted);
+                int h = editRowHandle;
+                if (h < 0) return true;
+                SetRowCellValue(h, editColumn, converted);
                 editOriginalValue = converted;
                 activeEditor.IsModified = false;
             }
@@ -1470,12 +1431,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public override void CloseEditor() => CloseEditorCore(true);
-        public override void HideEditor() => CloseEditorCore(false);
+        internal override void HideEditor() => CloseEditorCore(false);
 
         private bool CloseEditorCore(bool post)
         {
             if (activeEditor == null || closingEditor) return true;
             if (post && !PostEditor()) return false;
+            if (activeEditor == null || closingEditor) return true; // closed meanwhile by a handler of the posted value
             closingEditor = true;
             BaseEdit ed = activeEditor;
             activeEditor = null;
@@ -1492,17 +1454,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             catch (Exception) { }
             finally { closingEditor = false; }
-            editRowHandle = GridControl.InvalidRowHandle;
+            editItem = null;
             editColumn = null;
             RaiseHiddenEditor();
             dgv?.Invalidate();
+            if (uiRowsDirty || uiColumnsDirty || uiOptionsDirty) ScheduleUI();
             return true;
-        }
-
-        public override bool UpdateCurrentRow()
-        {
-            if (!CloseEditorCore(true)) return false;
-            return base.UpdateCurrentRow();
         }
 
         internal override void OnNewRowAdded(int rowHandle)
@@ -1512,7 +1469,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public override void DeleteRow(int rowHandle)
         {
-            if (rowHandle == editRowHandle) CloseEditorCore(false);
+            if (activeEditor != null && rowHandle == editRowHandle) CloseEditorCore(false);
             base.DeleteRow(rowHandle);
         }
 
@@ -1633,18 +1590,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                 string t = GetRowCellDisplayText(i, c);
                 if (!string.IsNullOrEmpty(t)) w = Math.Max(w, TextRenderer.MeasureText(t, cellFont).Width + 12);
             }
-            if (c.MaxWidth > 0) w = Math.Min(w, c.MaxWidth);
             c.Width = Math.Max(w, c.MinWidth);
         }
 
         public void ExpandAllGroups() => EndGrouping?.Invoke(this, EventArgs.Empty);
-        public void CollapseAllGroups() { }
-        public void ExpandGroupRow(int rowHandle) { }
-        public void CollapseGroupRow(int rowHandle) { }
 
-        public void ShowFindPanel() { OptionsFind.AlwaysVisible = true; }
-        public void HideFindPanel() { OptionsFind.AlwaysVisible = false; }
-        public bool IsFindPanelVisible => OptionsFind.AlwaysVisible;
 
         /// <summary>Recomputes the footer totals.</summary>
         public void UpdateTotalSummary()
@@ -1653,9 +1603,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             attached?.InvalidateFooter();
         }
 
-        public void UpdateSummary() => UpdateTotalSummary();
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             uiOptionsDirty = uiColumnsDirty = true;
             ScheduleUI();
@@ -1687,7 +1636,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                         object v;
                         try { v = CalcSummary(item, c); } catch (Exception) { v = null; }
                         summaryValues[item] = v;
-                        item.SummaryValue = v;
                     }
                 summaryDirty = false;
             }
@@ -1734,10 +1682,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 SaveLayoutToStream(fs, options);
         }
 
-        public void SaveLayoutToStream(Stream stream) => SaveLayoutToStream(stream, null);
-
         /// <summary>Writes the columns' visibility, order, width and sort (and the filter) as XML.</summary>
-        public void SaveLayoutToStream(Stream stream, OptionsLayoutGrid options)
+        private void SaveLayoutToStream(Stream stream, OptionsLayoutGrid options)
         {
             var root = new XElement("GridLayout", new XAttribute("View", Name ?? ""));
             foreach (GridColumn c in Columns)
@@ -1764,10 +1710,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 RestoreLayoutFromStream(fs, options);
         }
 
-        public void RestoreLayoutFromStream(Stream stream) => RestoreLayoutFromStream(stream, null);
-
         /// <summary>Applies a layout written by SaveLayoutToStream. Columns the file does not know keep their state.</summary>
-        public void RestoreLayoutFromStream(Stream stream, OptionsLayoutGrid options)
+        private void RestoreLayoutFromStream(Stream stream, OptionsLayoutGrid options)
         {
             XDocument doc = XDocument.Load(stream);
             XElement root = doc.Root;
@@ -1808,14 +1752,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ===================== export and print =====================
 
         public void ExportToXlsx(string filePath) => attached?.ExportThroughLink(link => link.ExportToXlsx(filePath), this);
-        public void ExportToXls(string filePath) => ExportToXlsx(filePath);
         public void ExportToCsv(string filePath) => attached?.ExportThroughLink(link => link.ExportToCsv(filePath), this);
         public void ExportToText(string filePath) => attached?.ExportThroughLink(link => link.ExportToText(filePath), this);
         public void ExportToHtml(string filePath) => attached?.ExportThroughLink(link => link.ExportToHtml(filePath), this);
         public void ExportToPdf(string filePath) => attached?.ExportThroughLink(link => link.ExportToPdf(filePath), this);
 
         public void Print() => attached?.Print();
-        public void ShowPrintPreview() => attached?.ShowPrintPreview();
         public void ShowRibbonPrintPreview() => attached?.ShowRibbonPrintPreview();
 
         /// <summary>Prepares the on-screen grid for an export: filled now, without the selector column.</summary>
