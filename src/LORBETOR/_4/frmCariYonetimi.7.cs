@@ -22,7 +22,7 @@ namespace LORBETOR._4
         /// <summary>
         /// Renkli standart bilgi paneli oluşturur.
         /// </summary>
-        internal static PanelControl BilgiPaneliOlustur(Color backColor, out LabelControl lbl, HorzAlignment hAlign = HorzAlignment.Near)
+        internal static PanelControl AltOzetPanelOlustur(Color backColor, out LabelControl lbl, HorzAlignment hAlign = HorzAlignment.Near)
         {
             // Builds a filling, bordered panel in the given colour with a single label docked
             // inside it; the label comes back through the out parameter so the caller can set its

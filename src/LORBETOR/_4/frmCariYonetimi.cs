@@ -42,6 +42,34 @@ namespace LORBETOR._4
         /// process once any instance sets it.
         /// </summary>
         private static bool _islemNotuColumnEnsured = false;
+        /// <summary>
+        /// The account every action works on; -1 means none is selected.
+        /// </summary>
+        private int seciliCariID = -1;
+
+        /// <summary>
+        /// Opens in the list view. No database work here: AnaForm.OpenFormInTab builds a new
+        /// instance even when one is already open, and OnLoad fills the lists.
+        /// </summary>
+        public frmCariYonetimi()
+        {
+            InitializeComponent();
+            isAdmin = KullaniciSession.YetkiVarMi("Admin");
+            // Ekstre varsayılan olarak tüm geçmişi bugünün sonuna kadar kapsar.
+            dtBaslangic.DateTime = new DateTime(2000, 1, 1);
+            dtBitis.DateTime = DateTime.Today.AddDays(1).AddTicks(-1);
+            splitContainerControlRight.PanelVisibility = SplitPanelVisibility.Panel1;
+            EkranModu(false);
+            WireUpEvents();
+            InitializeDevExpressMenus();
+            gvCariler.FocusedRowChanged += GvCariler_FocusedRowChanged;
+            gvCariler.CustomRowFilter += GvCariler_CustomRowFilter;
+            gvCariler.CustomDrawCell += GvCariler_CustomDrawCell;
+            gvCariler.DoubleClick += (s, e) => { var hit = gvCariler.CalcHitInfo(gcCariler.PointToClient(Cursor.Position)); if (hit.InRow || hit.InRowCell) GvCariler_KeyDown(s, new KeyEventArgs(Keys.Enter)); };
+            gvHatirlatmalar.CustomDrawCell += GvHatirlatmalar_CustomDrawCell;
+            gvHareketler.RowStyle += GvHareketler_RowStyle;
+            gvHareketler.DoubleClick += GvHareketler_DoubleClick;
+        }
 
         /// <summary>
         /// Copies the focused grid row's CariID into seciliCariID before an action runs, so the
@@ -607,6 +635,160 @@ private decimal ExtractHareketTutar(int rowHandle)
                     // A hareketId of -1 asks for no particular movement to be focused.
                     EkstreyiDoldur(hareketId);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Swaps between the list view (accounts, search and type filter) and the statement view
+        /// (movements and their date filter). "Visible" of the two grids is what the other parts
+        /// read to know which view is showing.
+        /// </summary>
+        private void EkranModu(bool ekstre)
+        {
+            splitContainerControlMain.PanelVisibility = ekstre ? SplitPanelVisibility.Panel2 : SplitPanelVisibility.Panel1;
+            gcCariler.Visible = searchControl1.Visible = cmbAramaTipi.Visible = radioGroupFiltre.Visible = !ekstre;
+            gcHareketler.Visible = pnlHareketlerTop.Visible = ekstre;
+        }
+
+        /// <summary>
+        /// Shows the statement view of seciliCariID; the callers fill it with EkstreyiDoldur.
+        /// </summary>
+        private void EkstreEkraninaGec()
+        {
+            if (seciliCariID <= 0) return;
+            EkranModu(true);
+            gcHareketler.Focus();
+        }
+
+        private void BtnGeri_Click(object sender, EventArgs e)
+        {
+            EkranModu(false);
+            // Back to where the user came from: the search box, or the account row.
+            if (_enteredFromSearch && searchControl1 != null)
+            {
+                searchControl1.Focus();
+                searchControl1.SelectAll();
+            }
+            else
+            {
+                gcCariler.Focus();
+                if (gvCariler.FocusedRowHandle >= 0) gvCariler.MakeRowVisible(gvCariler.FocusedRowHandle);
+            }
+        }
+
+        private void BtnFiltrele_Click(object sender, EventArgs e)
+        {
+            // Reloads the statement for the chosen date range.
+            if (seciliCariID > 0) EkstreyiDoldur();
+        }
+
+        /// <summary>
+        /// Opens the movement summary (frmHareketOzeti) of the selected account for the statement's
+        /// date range.
+        /// </summary>
+        private void BtnOzetGor_Click(object sender, EventArgs e)
+        {
+            if (seciliCariID <= 0) return;
+            string cariAdi = lblMusteriAdi != null ? lblMusteriAdi.Text : "";
+            using (var frm = new frmHareketOzeti(seciliCariID, cariAdi, dtBaslangic.DateTime.Date, dtBitis.DateTime.Date))
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Opens the focused statement movement in frmHareketGirDegistirSil. Called with null
+        /// arguments from the menu and the Enter key; from a mouse double-click only a row hit
+        /// counts. The opening and closing balance rows (HareketID of 0 or less) are not opened.
+        /// </summary>
+        private void GvHareketler_DoubleClick(object sender, EventArgs e)
+        {
+            if (gvHareketler == null || seciliCariID <= 0) return;
+            if (sender != null)
+            {
+                var hit = gvHareketler.CalcHitInfo(gcHareketler.PointToClient(Cursor.Position));
+                if (!hit.InRow && !hit.InRowCell) return;
+            }
+            int satir = gvHareketler.FocusedRowHandle;
+            if (satir < 0) return;
+            object val = GetUnderlyingValue(gvHareketler, satir, "HareketID");
+            int hareketId = val != null && val != DBNull.Value ? Convert.ToInt32(val) : -1;
+            if (hareketId <= 0) return;
+            if (!YetkiSistemi.UyariGosterIfYok("ofis.cariDuzenle")) return;
+
+            string tip = lblTipi != null ? lblTipi.Text : "";
+            using (var frm = new frmHareketGirDegistirSil(seciliCariID, tip, hareketId, false))
+            {
+                if (frm.ShowDialog() == DialogResult.OK)
+                {
+                    TumSistemiYenile();
+                    // A deleted movement leaves KaydedilenHareketID at -1, so the cursor keeps its row.
+                    EkstreyiDoldur(frm.KaydedilenHareketID, satir);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The wheel moves the focused row by one instead of scrolling the grid.
+        /// </summary>
+        private void GridControl_MouseWheel(object sender, MouseEventArgs e)
+        {
+            var gv = (sender as DevExpress.XtraGrid.GridControl)?.MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+            if (gv != null && e.Delta != 0)
+            {
+                DevExpress.Utils.DXMouseEventArgs.GetMouseArgs(e).Handled = true;
+                if (e.Delta < 0) gv.MoveNext();
+                else gv.MovePrev();
+            }
+        }
+
+        /// <summary>
+        /// The assistant's account command: opens the account's statement, then the movement entry
+        /// ("hareket") or the collection/payment entry ("tahsilat") when asked.
+        /// </summary>
+        public void AsistanCariIslem(int cariId, string islemTuru)
+        {
+            CariSec(cariId);
+            if (seciliCariID != cariId) return;
+            if (islemTuru == "hareket") BtnHareketler_Click(null, null);
+            else if (islemTuru == "tahsilat") BtnTahsilat_Click(null, null);
+        }
+
+        /// <summary>
+        /// The assistant's search: goes back to the list, searches for the text and focuses the
+        /// account (cariId when given, else the first match); with islemTuru it then runs
+        /// AsistanCariIslem. Returns false only on an error, as the stock screen's twin does.
+        /// </summary>
+        public bool AsistanCariAramaVeSecim(string aramaMetni, int cariId = -1, string islemTuru = null)
+        {
+            try
+            {
+                if (gcHareketler.Visible) BtnGeri_Click(null, null);
+                if (!string.IsNullOrWhiteSpace(aramaMetni))
+                {
+                    searchControl1.Text = aramaMetni;
+                    gvCariler.ApplyFindFilter(aramaMetni);
+                }
+
+                int hedef = cariId > 0 ? gvCariler.LocateByValue("CariID", cariId) : (gvCariler.RowCount > 0 ? 0 : -1);
+                if (hedef < 0 && cariId > 0 && radioGroupFiltre.SelectedIndex != 0)
+                {
+                    // The type filter may hide the account; "Tümü" shows every type.
+                    radioGroupFiltre.SelectedIndex = 0;
+                    hedef = gvCariler.LocateByValue("CariID", cariId);
+                }
+                if (hedef >= 0)
+                {
+                    gvCariler.FocusedRowHandle = hedef;
+                    gvCariler.MakeRowVisible(hedef);
+                    GvCariler_FocusedRowChanged(gvCariler, new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs(-1, hedef));
+                    if (!string.IsNullOrWhiteSpace(islemTuru)) AsistanCariIslem(seciliCariID, islemTuru);
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
             }
         }
 
