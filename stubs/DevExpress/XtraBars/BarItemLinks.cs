@@ -106,7 +106,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>The designer's list of links; each one added here is added at once to the owner's links.</summary>
-    public class LinksInfo : IEnumerable<LinkPersistInfo>
+    public class LinksInfo
     {
         private readonly List<LinkPersistInfo> infos = new List<LinkPersistInfo>();
         private readonly BarItemLinkCollection target;
@@ -121,8 +121,5 @@ namespace DevExpress.XtraBars
         }
 
         public void AddRange(LinkPersistInfo[] items) { foreach (var i in items ?? new LinkPersistInfo[0]) Add(i); }
-
-        public IEnumerator<LinkPersistInfo> GetEnumerator() => infos.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => infos.GetEnumerator();
     }
 }

@@ -35,9 +35,6 @@ namespace DevExpress.XtraBars
 
         internal BarManagerItems(BarManager manager) { this.manager = manager; }
 
-        public int Count => items.Count;
-        public BarItem this[int index] => items[index];
-
         public int Add(BarItem item)
         {
             if (item == null) return -1;
@@ -59,21 +56,17 @@ namespace DevExpress.XtraBars
             if (item != null && items.Remove(item) && item.Manager == manager) item.Manager = null;
         }
 
-        public bool Contains(BarItem item) => items.Contains(item);
 
         public IEnumerator<BarItem> GetEnumerator() => items.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class BarDockControls : IEnumerable<BarDockControl>
+    public class BarDockControls
     {
         private readonly List<BarDockControl> list = new List<BarDockControl>();
         private readonly BarManager manager;
 
         internal BarDockControls(BarManager manager) { this.manager = manager; }
-
-        public int Count => list.Count;
-        public BarDockControl this[int index] => list[index];
 
         public void Add(BarDockControl control)
         {
@@ -81,9 +74,6 @@ namespace DevExpress.XtraBars
             list.Add(control);
             control.Manager = manager;
         }
-
-        public IEnumerator<BarDockControl> GetEnumerator() => list.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
 
     /// <summary>The edge strip that would hold docked bars; the stand-in has no docked bars, so it stays empty.</summary>

@@ -19,6 +19,7 @@ namespace DevExpress.XtraBars
         public PopupMenu(BarManager manager) : this() { Manager = manager; }
 
         public BarManager Manager { get; set; }
+        public string Name { get; set; } = "";
         public BarItemLinkCollection ItemLinks { get; }
         public LinksInfo LinksPersistInfo { get; }
 
@@ -30,6 +31,7 @@ namespace DevExpress.XtraBars
 
         public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
         public void AddItems(BarItem[] items) { foreach (var i in items ?? new BarItem[0]) ItemLinks.Add(i); }
+        public void ClearLinks() => ItemLinks.Clear();
 
         /// <summary>Shows the menu at a point in screen coordinates.</summary>
         public void ShowPopup(Point screenPos)

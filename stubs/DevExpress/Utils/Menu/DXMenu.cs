@@ -23,17 +23,15 @@ namespace DevExpress.Utils.Menu
 
     public class DXMenuItem
     {
-        public DXMenuItem() : this("") { }
         public DXMenuItem(string caption) { Caption = caption ?? ""; }
         public DXMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
 
         public string Caption { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
         /// <summary>A separator is drawn above the item.</summary>
         public bool BeginGroup { get; set; }
-        public object Tag { get; set; }
         public DXMenuItemImageOptions ImageOptions { get; } = new DXMenuItemImageOptions();
+        public DevExpress.Utils.Svg.SvgImage SvgImage { get => ImageOptions.SvgImage; set => ImageOptions.SvgImage = value; }
         public bool HasImage => ImageOptions.HasImage;
 
         public event EventHandler Click;
@@ -42,7 +40,7 @@ namespace DevExpress.Utils.Menu
 
         internal virtual ToolStripItem CreateToolStripItem()
         {
-            var mi = new ToolStripMenuItem(Caption ?? "") { Enabled = Enabled, Tag = this };
+            var mi = new ToolStripMenuItem(Caption ?? "") { Enabled = Enabled };
             // SVG images are kept but not drawn; a plain image is shown.
             mi.Image = ImageOptions.Image;
             mi.Click += (s, e) => OnClick();
@@ -55,18 +53,16 @@ namespace DevExpress.Utils.Menu
         private readonly List<DXMenuItem> _items = new List<DXMenuItem>();
 
         public int Count => _items.Count;
-        public DXMenuItem this[int index] => _items[index];
+
 
         public DXMenuItem Add(DXMenuItem item) { if (item != null) _items.Add(item); return item; }
-        public void Clear() => _items.Clear();
         public IEnumerator<DXMenuItem> GetEnumerator() => _items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
     }
 
     public class DXSubMenuItem : DXMenuItem
     {
-        public DXSubMenuItem() { }
-        public DXSubMenuItem(string caption) : base(caption) { }
+        public DXSubMenuItem() : base("") { }
 
         public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
 
@@ -111,7 +107,7 @@ namespace DevExpress.Utils.Menu
         {
             foreach (var item in items)
             {
-                if (item == null || !item.Visible) continue;
+                if (item == null) continue;
                 if (item.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
                 target.Add(item.CreateToolStripItem());
             }

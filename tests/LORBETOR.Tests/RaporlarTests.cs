@@ -1,0 +1,37 @@
+using System.Reflection;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using LORBETOR._4;
+using Xunit;
+
+namespace LORBETOR.Tests;
+
+/// <summary>The report tree of frmRaporlar, built by the form's own Load on a fresh database (under Xvfb).</summary>
+[Collection("db")]
+public class RaporlarTests
+{
+    [Fact]
+    public void TreeHoldsANodeForEveryReportKeyOfTheReportSwitch()
+    {
+        TestDb.Fresh();
+        using var frm = new frmRaporlar();
+        frm.Show();
+
+        const BindingFlags gizli = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        var tree = (TreeList)typeof(frmRaporlar).GetField("treeRaporlar", gizli).GetValue(frm);
+        var dugumler = new HashSet<string>();
+        void Topla(IEnumerable<TreeListNode> nodes)
+        {
+            foreach (var n in nodes) { dugumler.Add(n.Tag as string); Topla(n.Nodes); }
+        }
+        Topla(tree.Nodes);
+
+        // The report switch (BtnRaporGetir_Click and YeniDepoVeVaryantRaporSqlOlustur) compares the
+        // selected node's key with the RAP_ constants: one report each, 71 in all.
+        var anahtarlar = typeof(frmRaporlar).GetFields(gizli)
+            .Where(f => f.IsLiteral && f.Name.StartsWith("RAP_"))
+            .Select(f => (string)f.GetValue(null)).ToList();
+        Assert.Equal(71, anahtarlar.Count);
+        Assert.Empty(anahtarlar.Where(k => !dugumler.Contains(k)));
+    }
+}
