@@ -29,8 +29,7 @@ public class MobilApiTests
     private static void Hazirla()
     {
         TestDb.Fresh();
-        if (!LisansManager.DenemeSuresiDahaOnceKullanildiMi()) LisansManager.DenemeSurumunuKontrolEtVeBaslat();
-        LisansManager.CacheTemizle();
+        TestLisans.DenemeBaslat();
         Assert.True(LisansManager.LisansDurumunuGetir().Gecerli, "no running trial on this machine");
         if (!MobilApiSunucusu.CalisiyorMu) MobilApiSunucusu.Baslat(Port);
         for (int i = 0; i < 100 && !MobilApiSunucusu.CalisiyorMu; i++) Thread.Sleep(100);

@@ -39,3 +39,22 @@ internal static class TestDb
         return cmd.ExecuteScalar();
     }
 }
+
+internal static class TestLisans
+{
+    /// <summary>
+    /// Makes sure a trial is running, as after "14 Günlük Ücretsiz Demo Başlat" on a fresh machine: a used or
+    /// ended trial record is removed first (the test's own setup; the program has no such path).
+    /// </summary>
+    public static void DenemeBaslat()
+    {
+        LisansManager.CacheTemizle();
+        if (LisansManager.LisansDurumunuGetir().Gecerli) return;
+        File.Delete(Path.Combine(SqliteSchemaInitializer.DataDirectory, "deneme.dat"));
+        using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\VELRELOR_DENEME", true))
+            foreach (var ad in new[] { "DenemeBaslangic", "DenemeSonGorulen", "DenemeImza" }) key?.DeleteValue(ad, false);
+        LisansManager.CacheTemizle();
+        LisansManager.DenemeSurumunuKontrolEtVeBaslat();
+        LisansManager.CacheTemizle();
+    }
+}

@@ -67,6 +67,9 @@ namespace DevExpress.XtraBars
     {
         internal static string ToolTipOf(BarItem item) => item.Hint ?? "";
 
+        /// <summary>A caption as a strip item shows it: '&amp;' is doubled so it is not taken as a mnemonic.</summary>
+        internal static string Text(string caption) => (caption ?? "").Replace("&", "&&");
+
         internal static Image SmallImage(BarItem item) => item.ImageOptions.Image ?? item.ImageOptions.LargeImage;
         internal static Image LargeImage(BarItem item) => item.ImageOptions.LargeImage ?? item.ImageOptions.Image;
 
@@ -84,7 +87,7 @@ namespace DevExpress.XtraBars
         internal static ToolStripItem CreateMenuItem(BarItemLink link)
         {
             var item = link.Item;
-            var mi = new ToolStripMenuItem(item.Caption) { Tag = link, Enabled = item.Enabled, ToolTipText = ToolTipOf(item), Image = SmallImage(item) };
+            var mi = new ToolStripMenuItem(Text(item.Caption)) { Tag = link, Enabled = item.Enabled, ToolTipText = ToolTipOf(item), Image = SmallImage(item) };
             if (item is BarSubItem sub)
             {
                 FillMenu(mi.DropDownItems, sub.ItemLinks);
@@ -108,24 +111,24 @@ namespace DevExpress.XtraBars
             ToolStripItem ti;
             if (item is BarSubItem sub)
             {
-                var dd = new ToolStripDropDownButton(item.Caption);
+                var dd = new ToolStripDropDownButton(Text(item.Caption));
                 FillMenu(dd.DropDownItems, sub.ItemLinks);
                 ti = dd;
             }
             else if (item is SkinRibbonGalleryBarItem)
             {
-                var dd = new ToolStripDropDownButton(item.Caption);
+                var dd = new ToolStripDropDownButton(Text(item.Caption));
                 FillSkins(dd.DropDownItems);
                 ti = dd;
             }
             else if (item is BarStaticItem)
             {
-                ti = new ToolStripLabel(item.Caption);
+                ti = new ToolStripLabel(Text(item.Caption));
                 ti.Click += (s, e) => item.PerformClick(link);
             }
             else
             {
-                ti = new ToolStripButton(item.Caption);
+                ti = new ToolStripButton(Text(item.Caption));
                 ti.Click += (s, e) => item.PerformClick(link);
             }
             ti.Tag = link;

@@ -196,7 +196,8 @@ namespace DevExpress.XtraEditors
 
         public override string Text
         {
-            get => allowHtmlString ? rawText : base.Text;
+            // The shown (tag-free) text: WinForms paints what this getter returns.
+            get => base.Text;
             set
             {
                 rawText = value ?? "";

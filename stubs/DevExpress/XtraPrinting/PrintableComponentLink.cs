@@ -71,7 +71,8 @@ namespace DevExpress.XtraPrinting
 
             int block = doc.NewBlock();
             var grid = FindGrid(Component as System.Windows.Forms.Control);
-            if (grid != null) ReadGrid(doc, grid, block);
+            // A grid never shown may not have bound its columns yet; its data source is read then.
+            if (grid != null && grid.Columns.Count > 0) ReadGrid(doc, grid, block);
             else ReadDataSource(doc, Component, block);
             return doc;
         }
@@ -91,22 +92,42 @@ namespace DevExpress.XtraPrinting
         private static void ReadGrid(PlainDocument doc, DataGridView grid, int block)
         {
             var cols = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
-            doc.Rows.Add(new PlainRow(PlainRowKind.Header, cols.Select(c => c.HeaderText)) { Block = block });
+            var rows = new List<List<string>>();
             foreach (DataGridViewRow row in grid.Rows)
             {
                 if (row.IsNewRow || !row.Visible) continue;
                 var texts = new List<string>();
-                var values = new List<object>();
                 foreach (var c in cols)
                 {
                     var cell = row.Cells[c.Index];
                     object formatted;
                     try { formatted = cell.FormattedValue; } catch { formatted = cell.Value; }
                     texts.Add(Convert.ToString(formatted, CultureInfo.CurrentCulture) ?? "");
-                    values.Add(cell.Value);
                 }
+                if (texts.Any(t => t.Length > 0)) rows.Add(texts);
+            }
+
+            // Columns with neither a caption nor any text (a row selector) are left out.
+            var keep = Enumerable.Range(0, cols.Count)
+                .Where(i => !string.IsNullOrEmpty(cols[i].HeaderText) || rows.Any(r => r[i].Length > 0)).ToList();
+            doc.Rows.Add(new PlainRow(PlainRowKind.Header, keep.Select(i => cols[i].HeaderText)) { Block = block });
+            foreach (var r in rows)
+            {
+                var texts = keep.Select(i => r[i]).ToList();
+                // Numeric grid columns give numbers (read back from their display text) so spreadsheets can sum them.
+                var values = keep.Select(i => NumberOf(cols[i], r[i])).ToList();
                 doc.Rows.Add(new PlainRow(PlainRowKind.Text, texts, values) { Block = block });
             }
+        }
+
+        private static object NumberOf(DataGridViewColumn column, string text)
+        {
+            Type t = (column.Tag as DevExpress.XtraGrid.Columns.GridColumn)?.ColumnType ?? column.ValueType;
+            t = t == null ? null : (Nullable.GetUnderlyingType(t) ?? t);
+            if (t != typeof(decimal) && t != typeof(double) && t != typeof(float) && t != typeof(int) && t != typeof(long) && t != typeof(short))
+                return null;
+            string s = (text ?? "").Replace("₺", "").Replace("TL", "").Trim();
+            return decimal.TryParse(s, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal d) ? (object)d : null;
         }
 
         private static void ReadDataSource(PlainDocument doc, object component, int block)

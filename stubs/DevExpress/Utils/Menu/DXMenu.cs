@@ -40,7 +40,7 @@ namespace DevExpress.Utils.Menu
 
         internal virtual ToolStripItem CreateToolStripItem()
         {
-            var mi = new ToolStripMenuItem(Caption ?? "") { Enabled = Enabled };
+            var mi = new ToolStripMenuItem((Caption ?? "").Replace("&", "&&")) { Enabled = Enabled };
             // SVG images are kept but not drawn; a plain image is shown.
             mi.Image = ImageOptions.Image;
             mi.Click += (s, e) => OnClick();

@@ -103,7 +103,7 @@ namespace DevExpress.XtraBars.Docking2010
             var active = mdiParent.ActiveMdiChild;
             foreach (var child in children)
             {
-                var tab = new ToolStripButton(string.IsNullOrWhiteSpace(child.Text) ? child.Name : child.Text)
+                var tab = new ToolStripButton(BarStrip.Text(string.IsNullOrWhiteSpace(child.Text) ? child.Name : child.Text))
                 {
                     Checked = child == active,
                     Tag = child,

@@ -222,7 +222,7 @@ namespace DevExpress.XtraBars.Ribbon
             ClearStrip(header);
             if (showApplicationButton != DefaultBoolean.False)
             {
-                var app = new ToolStripDropDownButton(string.IsNullOrEmpty(applicationButtonText) ? "≡" : applicationButtonText)
+                var app = new ToolStripDropDownButton(string.IsNullOrEmpty(applicationButtonText) ? "≡" : BarStrip.Text(applicationButtonText))
                 {
                     Tag = ApplicationButtonDropDownControl as ApplicationMenu,
                     Font = new Font(header.Font, FontStyle.Bold),
@@ -240,7 +240,7 @@ namespace DevExpress.XtraBars.Ribbon
             }
             foreach (var page in Pages.Where(p => p.Visible))
             {
-                header.Items.Add(new ToolStripButton(page.Text)
+                header.Items.Add(new ToolStripButton(BarStrip.Text(page.Text))
                 {
                     Tag = page,
                     Checked = page == selectedPage,
@@ -279,7 +279,7 @@ namespace DevExpress.XtraBars.Ribbon
                 if (links.Count == 0) continue;
                 if (!first) body.Items.Add(new ToolStripSeparator());
                 first = false;
-                body.Items.Add(new ToolStripLabel(group.Text)
+                body.Items.Add(new ToolStripLabel(BarStrip.Text(group.Text))
                 {
                     Tag = group,
                     ForeColor = SystemColors.GrayText,

@@ -61,7 +61,7 @@ namespace DevExpress.XtraBars.Ribbon
             ToolStripItem ti;
             if (item is BarStaticItem)
             {
-                ti = new ToolStripStatusLabel(item.Caption);
+                ti = new ToolStripStatusLabel(BarStrip.Text(item.Caption));
                 ti.Click += (s, e) => item.PerformClick(link);
             }
             else ti = BarStrip.CreateToolItem(link, false);

@@ -1,0 +1,87 @@
+using DevExpress.XtraBars;
+using LORBETOR._4;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace LORBETOR.Tests;
+
+/// <summary>The main window after a login: every ribbon item opens its screen without an error.</summary>
+[Collection("db")]
+public class AnaFormTests
+{
+    private readonly ITestOutputHelper _out;
+    public AnaFormTests(ITestOutputHelper output) { _out = output; }
+
+    [Fact]
+    public void EveryRibbonItemOpensItsScreen()
+    {
+        var hatalar = new List<string>();
+        Exception kurulum = null;
+        var t = new Thread(() =>
+        {
+            try { RibbonuDolas(hatalar); }
+            catch (Exception ex) { kurulum = ex; }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(kurulum);
+        foreach (var h in hatalar) _out.WriteLine(h);
+        Assert.Empty(hatalar);
+    }
+
+    private static void RibbonuDolas(List<string> hatalar)
+    {
+        TestDb.Fresh();
+        TestLisans.DenemeBaslat();
+        KullaniciSession.OturumAyarla(1, "admin", "Sistem Yöneticisi", "Admin", "");
+
+        string simdiki = "(açılış)";
+        Application.ThreadException += (s, e) => hatalar.Add($"{simdiki}: {e.Exception.GetType().Name}: {e.Exception.Message}");
+        var kapatici = new System.Windows.Forms.Timer { Interval = 150 };
+        kapatici.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Modal) continue;
+                string metin = string.Join(" | ", f.Controls.Cast<Control>().Select(c => c.Text).Where(x => !string.IsNullOrWhiteSpace(x)));
+                if (f.Text.IndexOf("Hata", StringComparison.OrdinalIgnoreCase) >= 0)
+                    hatalar.Add($"{simdiki}: hata penceresi '{f.Text}': {metin}");
+                f.Close();
+            }
+        };
+        kapatici.Start();
+
+        var ana = new AnaForm();
+        ana.Show();
+        Pompala(3000);
+        var acik = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+
+        var ribbon = ana.Ribbon;
+        foreach (var sayfa in ribbon.Pages.Cast<DevExpress.XtraBars.Ribbon.RibbonPage>().ToList())
+        {
+            foreach (var grup in sayfa.Groups.Cast<DevExpress.XtraBars.Ribbon.RibbonPageGroup>().ToList())
+            {
+                foreach (var link in grup.ItemLinks.Cast<BarItemLink>().ToList())
+                {
+                    if (!(link.Item is BarButtonItem oge) || oge.Visibility != BarItemVisibility.Always || !oge.Enabled) continue;
+                    simdiki = $"{sayfa.Text} / {oge.Caption}";
+                    try { typeof(BarItem).GetMethod("PerformClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(oge, new object[] { link }); }
+                    catch (System.Reflection.TargetInvocationException ex) { hatalar.Add($"{simdiki}: {ex.InnerException.GetType().Name}: {ex.InnerException.Message}"); }
+                    Pompala(800);
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !acik.Contains(f)).ToList())
+                        f.Close();
+                    Pompala(200);
+                }
+            }
+        }
+        kapatici.Stop();
+        ana.Dispose();
+    }
+
+    private static void Pompala(int ms)
+    {
+        var bitis = DateTime.Now.AddMilliseconds(ms);
+        while (DateTime.Now < bitis) { Application.DoEvents(); Thread.Sleep(20); }
+    }
+}
