@@ -14,7 +14,7 @@ namespace DevExpress.Drawing
         Strikeout = 8
     }
 
-    /// <summary>A report font: family name, size in points and style. Turned into a System.Drawing.Font when drawn.</summary>
+    /// <summary>A report font: family name, size in points and style (kept and saved with the layout).</summary>
     public class DXFont
     {
         public DXFont(string familyName, float size) : this(familyName, size, DXFontStyle.Regular) { }
@@ -29,14 +29,6 @@ namespace DevExpress.Drawing
         public string Name { get; }
         public float Size { get; }
         public DXFontStyle Style { get; }
-        public bool Bold => (Style & DXFontStyle.Bold) != 0;
-        public bool Italic => (Style & DXFontStyle.Italic) != 0;
-
-        internal System.Drawing.Font ToFont()
-        {
-            try { return new System.Drawing.Font(Name, Size, (System.Drawing.FontStyle)(int)Style); }
-            catch { return new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, Size); }
-        }
 
         public override string ToString()
         {
@@ -47,8 +39,6 @@ namespace DevExpress.Drawing
     /// <summary>Page margins in report units, given as left, right, top, bottom.</summary>
     public class DXMargins
     {
-        public DXMargins() { }
-
         public DXMargins(float left, float right, float top, float bottom)
         {
             Left = left; Right = right; Top = top; Bottom = bottom;
