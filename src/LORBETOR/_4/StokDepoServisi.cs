@@ -23,11 +23,6 @@ namespace LORBETOR._4
         private static readonly Random _rastgele = new Random();
         private static readonly object _rastgeleKilit = new object();
 
-        // Hareket açıklamasına eklenen durum etiketleri (ürün adından temizlenir)
-        private static readonly Regex _rxDurumEtiketi = new Regex(
-            @"(?:\s*-\s*)?\(?\s*(?:Y[ÜU]KLEME\s+NOKTAS[IıİIi]NA\s+G[ÖO]NDER[İIıi]LD[İIıi]\s*\)?(?:\s*-\s*KALAN\s*[\d.,]+)?|TESL[İIıi]MAT\s+TAMAMLAND[İIıi]\s*\)?)",
-            RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
-
         /// <summary>
         /// Barkod / stok kodu çözümleme sonucu. Quantities scanned with this code are multiplied by
         /// Carpan to get base units (AnaBirim); prices are per base unit unless named otherwise.
@@ -348,17 +343,10 @@ VALUES (@sid, @barkod, 'Adet', 1, 0, 1, 'Ana Barkod')", c, t, ("@sid", yeniId), 
         }
 
         /// <summary>
-        /// The product name inside an account movement description: the delivery status tags
-        /// the program appends ("Yükleme Noktasına Gönderildi - Kalan 3", "Teslimat Tamamlandı")
-        /// are removed, spaces collapsed and trailing separators dropped.
+        /// The product name inside an account movement description, without the delivery status
+        /// tags the program appends (SahaSiparisYonetimi's cleanup).
         /// </summary>
-        public static string TemizUrunAdiGetir(string aciklama)
-        {
-            if (string.IsNullOrWhiteSpace(aciklama)) return string.Empty;
-            string temiz = _rxDurumEtiketi.Replace(aciklama, " ");
-            temiz = Regex.Replace(temiz, @"\s{2,}", " ").Trim();
-            return temiz.TrimEnd(' ', '-', ',', '|').Trim();
-        }
+        public static string TemizUrunAdiGetir(string aciklama) => SahaSiparisYonetimi.TemizleHareketAciklamasi(aciklama).Trim();
 
         /// <summary>Whether the stock card may go below zero (Stoklar.NegatifStokIzni).</summary>
         public static bool NegatifStokIzniVarMi(int stokId, SqlConnection conn = null, SqlTransaction tran = null)
