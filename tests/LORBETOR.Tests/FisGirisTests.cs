@@ -1,0 +1,56 @@
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using LORBETOR._4;
+using Xunit;
+
+namespace LORBETOR.Tests;
+
+/// <summary>The receipt entry: a sales invoice with an account and one line, finished with "Kaydet", is written with its line.</summary>
+[Collection("db")]
+public class FisGirisTests
+{
+    [Fact]
+    public void SalesInvoiceFinishedWithKaydetWritesTheReceiptAndItsLine()
+    {
+        var basliklar = new List<string>();
+        int cari = 0;
+        Ekran.Calistir(basliklar, "Kaydet [Enter]", () =>
+        {
+            using (var conn = TestDb.Open())
+            using (var cmd = new SqlCommand("INSERT INTO Cariler (AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES (@ad, N'Müşteri', 1)", conn))
+            {
+                cmd.Parameters.AddWithValue("@ad", "AHMET YILMAZ");
+                cari = Convert.ToInt32(cmd.ExecuteScalar());
+            }
+            // As AnaForm opens it after the wizard's "Satış" + "Fatura".
+            var frm = new frmFisGiris("Satış Fatura", 0, 0);
+            frm.Show();
+            Ekran.Pompala(1000);
+            Ekran.Alan<SearchLookUpEdit>(frm, "sluCari").EditValue = cari;
+            var gv = Ekran.Alan<GridView>(frm, "gvKalemler");
+            int satir = gv.FocusedRowHandle;
+            gv.SetRowCellValue(satir, "UrunAdi", "DEFTER A4");
+            gv.SetRowCellValue(satir, "Miktar", 3m);
+            gv.SetRowCellValue(satir, "BirimFiyat", 10m);
+            gv.UpdateCurrentRow();
+            Ekran.Alan<SimpleButton>(frm, "btnFisBitti").PerformClick();
+            Ekran.Pompala(500);
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.Contains(basliklar, b => b.StartsWith("Fiş Bitti"));
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        using var conn = TestDb.Open();
+        using var cmd = new SqlCommand(@"SELECT f.GenelToplam, k.UrunAdi, k.Miktar, k.ToplamTutar FROM Fisler f
+            JOIN FisKalemleri k ON k.FisID = f.FisID WHERE f.FisTuru = N'Satış Fatura' AND f.CariID = @cid", conn);
+        cmd.Parameters.AddWithValue("@cid", cari);
+        using var r = cmd.ExecuteReader();
+        Assert.True(r.Read());
+        Assert.Equal(36m, Convert.ToDecimal(r["GenelToplam"]));
+        Assert.Equal("DEFTER A4", r["UrunAdi"]);
+        Assert.Equal(3m, Convert.ToDecimal(r["Miktar"]));
+        Assert.Equal(36m, Convert.ToDecimal(r["ToplamTutar"]));
+        Assert.False(r.Read());
+    }
+}
