@@ -990,7 +990,7 @@ WHERE SenetID = @SenetID";
                         if (yeniDurum == "Tahsil Edildi" && kasayaIsle)
                         {
                             int kasaCariId = MerkezKasaCariIdGetir(conn, tran);
-                            CariHareketKaydet(conn, tran, kasaCariId, islemTarihi, "Borç", senet.Tutar, $"[Senet Tahsilatı] Portföy No: {senet.PortfoyNo} - Senet No: {senet.SenetNo} ({senet.Borclu}) Nakit Tahsil Edildi");
+                            CariHareketKaydet(conn, tran, kasaCariId, islemTarihi, "Alacak", senet.Tutar, $"[Senet Tahsilatı] Portföy No: {senet.PortfoyNo} - Senet No: {senet.SenetNo} ({senet.Borclu}) Nakit Tahsil Edildi");
                         }
                         else if (yeniDurum == "Ciro Edildi" && cariyeIsle && ciroCariId.HasValue && ciroCariId.Value > 0)
                         {
