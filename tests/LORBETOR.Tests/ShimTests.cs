@@ -1,3 +1,5 @@
+extern alias LB;
+using System.Data;
 using Xunit;
 
 namespace LORBETOR.Tests;
@@ -45,5 +47,66 @@ public class ShimTests
     {
         TestDb.Fresh();
         Assert.Throws<SqlException>(() => TestDb.Scalar("SELECT COUNT(*) FROM OlmayanTablo"));
+    }
+
+    [Fact]
+    public void CastAsDateTakesTheWholeLastDayWithALiteralOrADateParameter()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        TestDb.Scalar("INSERT INTO SistemLoglari (IslemTipi) VALUES ('test')", conn);
+        string bugun = DateTime.Today.ToString("yyyy-MM-dd");
+        // As Veri Ambarı builds it (frmRaporlar.7.cs, d1/d2).
+        Assert.Equal(1, TestDb.Scalar($"SELECT COUNT(*) FROM SistemLoglari WHERE IslemTipi = 'test' AND CAST(Tarih AS DATE) >= '{bugun}' AND CAST(Tarih AS DATE) <= '{bugun}'", conn));
+        // As the log screen binds it (frmLoglar.cs).
+        using var cmd = new SqlCommand("SELECT COUNT(*) FROM SistemLoglari L WHERE IslemTipi = 'test' AND CAST(L.Tarih AS DATE) >= @Bas AND CAST(L.Tarih AS DATE) <= @Bit", conn);
+        cmd.Parameters.AddWithValue("@Bas", DateTime.Today);
+        cmd.Parameters.AddWithValue("@Bit", DateTime.Today);
+        Assert.Equal(1, cmd.ExecuteScalar());
+    }
+
+    [Fact]
+    public void IfExistsRunsOnlyTheChosenBranch()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        // frmIskonto.cs: the second discount must not insert 'İSKONTO' again (it is the key).
+        for (int n = 0; n < 2; n++)
+            new SqlCommand("IF NOT EXISTS (SELECT 1 FROM GizliAciklamalar WHERE Aciklama = 'İSKONTO') INSERT INTO GizliAciklamalar (Aciklama) VALUES ('İSKONTO')", conn).ExecuteNonQuery();
+        Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM GizliAciklamalar WHERE Aciklama = 'İSKONTO'", conn));
+
+        // frmStokKarti.cs: a barcode is inserted once, then moved to the other stock.
+        foreach (int sid in new[] { 7, 8 })
+        {
+            using var cmd = new SqlCommand(@"
+                IF EXISTS (SELECT 1 FROM dbo.StokBarkodlari WHERE Barkod = @bar)
+                    UPDATE dbo.StokBarkodlari SET StokID = @sid WHERE Barkod = @bar;
+                ELSE
+                    INSERT INTO dbo.StokBarkodlari (StokID, Barkod) VALUES (@sid, @bar);", conn);
+            cmd.Parameters.AddWithValue("@sid", sid);
+            cmd.Parameters.AddWithValue("@bar", "869000000001");
+            cmd.ExecuteNonQuery();
+        }
+        Assert.Equal(8, TestDb.Scalar("SELECT StokID FROM StokBarkodlari WHERE Barkod = '869000000001'", conn));
+        Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM StokBarkodlari", conn));
+    }
+
+    [Fact]
+    public void ComputedColumnKeepsFractionsAfterAWholeFirstRow()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        foreach (var (ad, fiyat) in new[] { ("A", 80m), ("B", 12.50m) })
+        {
+            using var ekle = new SqlCommand("INSERT INTO Stoklar (StokAdi, AlisFiyati) VALUES (@ad, @fiyat)", conn);
+            ekle.Parameters.AddWithValue("@ad", ad);
+            ekle.Parameters.AddWithValue("@fiyat", fiyat);
+            ekle.ExecuteNonQuery();
+        }
+        // As Kritik Stok Siparişi reads it (frmKritikStokSiparis.cs).
+        var dt = new DataTable();
+        using (var da = new LB::System.Data.SqlClient.SqlDataAdapter(new SqlCommand("SELECT ISNULL(AlisFiyati, 0) AS BirimAlisFiyati FROM Stoklar ORDER BY StokAdi", conn)))
+            da.Fill(dt);
+        Assert.Equal(new object[] { 80m, 12.50m }, dt.Rows.Cast<DataRow>().Select(r => r["BirimAlisFiyati"]).ToArray());
     }
 }

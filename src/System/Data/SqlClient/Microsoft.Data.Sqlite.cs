@@ -751,7 +751,16 @@ namespace System.Data.SqlClient
                 // Only Text commands go through the translator, and it receives the names of
                 // parameters bound as text, so the translated SQL can treat them differently from
                 // numeric ones.
-                cmd.CommandText = TSqlToSqliteTranslator.Translate(CommandText, textParams);
+                // A batch that begins with IF [NOT] EXISTS runs as on the server: its condition is
+                // asked first, with the same connection, transaction and parameters, and only the
+                // chosen branch, with the statements after the IF, goes on.
+                string batch = CommandText;
+                while (TSqlToSqliteTranslator.TryLeadingIfExists(batch, out var condition, out var whenTrue, out var whenFalse))
+                {
+                    cmd.CommandText = TSqlToSqliteTranslator.Translate(condition, textParams);
+                    batch = Convert.ToInt32(cmd.ExecuteScalar()) != 0 ? whenTrue : whenFalse;
+                }
+                cmd.CommandText = TSqlToSqliteTranslator.Translate(batch, textParams);
             }
             return cmd;
         }

@@ -321,14 +321,31 @@ public sealed class SqlDataAdapter : System.Data.Common.DbDataAdapter
         if (fieldCount == 0)
             return Math.Max(0, reader.RecordsAffected);
 
+        var names = new string[fieldCount];
+        var types = new Type[fieldCount];
+        for (int i = 0; i < fieldCount; i++)
+        {
+            names[i] = reader.GetName(i);
+            types[i] = reader.GetFieldType(i);
+        }
+        // The rows are read before the columns are made, so that a column's type follows all its
+        // values and not only the first row's.
+        var rows = new List<object[]>();
+        while (reader.Read())
+        {
+            var values = new object[fieldCount];
+            reader.GetValues(values);
+            rows.Add(values);
+        }
+
         var colMap = new int[fieldCount];
         for (int i = 0; i < fieldCount; i++)
         {
             // Columns without a name become Column1, Column2 and so on, numbered from 1 by
             // ordinal.
-            string name = string.IsNullOrEmpty(reader.GetName(i)) ? $"Column{i + 1}" : reader.GetName(i);
+            string name = string.IsNullOrEmpty(names[i]) ? $"Column{i + 1}" : names[i];
             string baseName = name;
-            var colType = reader.GetFieldType(i);
+            var colType = SqlTypeCoercer.TypeForAllRows(name, types[i], rows, i);
 
             // Türü nesne ise string'e çevir
             if (colType == typeof(object)) colType = typeof(string);
@@ -367,12 +384,12 @@ public sealed class SqlDataAdapter : System.Data.Common.DbDataAdapter
         dt.BeginLoadData();
         try
         {
-            while (reader.Read())
+            foreach (var values in rows)
             {
                 var row = dt.NewRow();
                 for (int i = 0; i < fieldCount; i++)
                 {
-                    object raw = reader.GetValue(i);
+                    object raw = values[i];
                     if (raw == DBNull.Value)
                     {
                         row[colMap[i]] = DBNull.Value;

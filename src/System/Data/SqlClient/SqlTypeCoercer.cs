@@ -97,6 +97,23 @@ internal static class SqlTypeCoercer
         return sqliteFieldType;
     }
 
+    /// <summary>
+    /// The type of a column over all the rows of a result, for a DataTable. A column without a
+    /// declared type is typed from its first row: one whose first value is NULL (byte[]) takes
+    /// the type of its first value, and an int column whose rows hold fractions becomes decimal.
+    /// </summary>
+    public static Type TypeForAllRows(string colName, Type firstRowType, List<object[]> rows, int ordinal)
+    {
+        if (firstRowType == typeof(byte[]))
+        {
+            var ilk = rows.Find(r => r[ordinal] != DBNull.Value && !(r[ordinal] is byte[]));
+            if (ilk != null) firstRowType = InferColumnType(colName, string.Empty, ilk[ordinal].GetType());
+        }
+        if (firstRowType == typeof(int) && rows.Exists(r => r[ordinal] is decimal || r[ordinal] is double))
+            return typeof(decimal);
+        return firstRowType;
+    }
+
     /// <summary>Scalar ExecuteScalar sonucunu normalize eder (long → int, double → decimal).</summary>
     public static object? NormalizeScalarValue(object? val)
     {
@@ -190,9 +207,9 @@ internal static class SqlTypeCoercer
             if (targetType == typeof(int))
             {
                 if (raw is long l) return (int)l;
-                // Doubles are rounded to the nearest integer before the cast. Math.Round uses
-                // banker's rounding, so 2.5 becomes 2.
-                if (raw is double d) return (int)Math.Round(d);
+                // A column without a declared type is typed from its first row, so a later row can
+                // hold a fraction; it comes back as decimal, as SQL Server's decimal keeps it.
+                if (raw is double d) return d == Math.Floor(d) ? (object)(int)d : ToDecimal(d);
                 return Convert.ToInt32(raw, System.Globalization.CultureInfo.InvariantCulture);
             }
             if (targetType == typeof(long))    return Convert.ToInt64(raw, System.Globalization.CultureInfo.InvariantCulture);

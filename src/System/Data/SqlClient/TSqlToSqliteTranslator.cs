@@ -51,7 +51,7 @@ namespace System.Data.SqlClient
 
             // Server catalog lookups with no counterpart here become a query that returns no rows,
             // so callers see an empty result instead of an error.
-            if (Regex.IsMatch(result, @"\b(sys\.objects|sys\.indexes|sys\.views|sys\.databases|sys\.master_files|sysobjects|COL_LENGTH\s*\(|SERVERPROPERTY\s*\(|xp_instance_regread)\b", RegexOptions.IgnoreCase))
+            if (Regex.IsMatch(result, CatalogLookupPattern, RegexOptions.IgnoreCase))
             {
                 return "SELECT 1 WHERE 1=0;";
             }
@@ -74,6 +74,7 @@ namespace System.Data.SqlClient
 
             sqlVal = RewriteCastExpressions(sqlVal);
             sqlVal = RewriteDateAddAndDiff(sqlVal);
+            sqlVal = RewriteDateOnlyComparisons(sqlVal, stringParamNames);
             sqlVal = RewriteOutputInserted(sqlVal);
             sqlVal = RewriteSelectTop(sqlVal);
 
@@ -87,6 +88,150 @@ namespace System.Data.SqlClient
             RewriteStringConcatPlus(normalized);
 
             return Detokenize(normalized);
+        }
+
+        private const string CatalogLookupPattern = @"\b(sys\.objects|sys\.indexes|sys\.views|sys\.databases|sys\.master_files|sysobjects|COL_LENGTH\s*\(|SERVERPROPERTY\s*\(|xp_instance_regread)\b";
+
+        /// <summary>
+        /// Splits a batch that begins with IF [NOT] EXISTS (subquery) into the query that asks the
+        /// condition ("SELECT CASE WHEN [NOT] EXISTS (...) THEN 1 ELSE 0 END") and the two batches
+        /// that run after it: the IF branch or the ELSE branch (empty when there is none), each
+        /// followed by the statements after the IF. A branch is a BEGIN ... END block or one
+        /// statement, which ends at a top-level ";", at ELSE or at the end of the text. The texts
+        /// stay in the server dialect, for Translate. Batches that Translate replaces whole
+        /// (catalog lookups) are left to it and give false.
+        /// </summary>
+        internal static bool TryLeadingIfExists(string sql, out string condition, out string whenTrue, out string whenFalse)
+        {
+            condition = whenTrue = whenFalse = null;
+            if (string.IsNullOrWhiteSpace(sql) ||
+                sql.IndexOf("INFORMATION_SCHEMA.COLUMNS", StringComparison.OrdinalIgnoreCase) >= 0 ||
+                sql.IndexOf("sys.tables", StringComparison.OrdinalIgnoreCase) >= 0 ||
+                Regex.IsMatch(sql, CatalogLookupPattern, RegexOptions.IgnoreCase))
+                return false;
+
+            var tokens = Tokenize(sql);
+            int ifIdx = NextNonTrivia(tokens, 0);
+            if (!IsWord(tokens, ifIdx, "IF")) return false;
+            int condStart = NextNonTrivia(tokens, ifIdx + 1);
+            int existsIdx = IsWord(tokens, condStart, "NOT") ? NextNonTrivia(tokens, condStart + 1) : condStart;
+            if (!IsWord(tokens, existsIdx, "EXISTS")) return false;
+            int open = NextNonTrivia(tokens, existsIdx + 1);
+            if (open < 0 || tokens[open].Text != "(") return false;
+            int close = FindMatchingParenToken(tokens, open);
+            if (close < 0) return false;
+            condition = "SELECT CASE WHEN " + Join(tokens, condStart, close + 1) + " THEN 1 ELSE 0 END";
+
+            int thenStart = NextNonTrivia(tokens, close + 1);
+            if (thenStart < 0) return false;
+            int thenEnd = BranchEnd(tokens, thenStart);
+            string thenBody = BranchBody(tokens, thenStart, thenEnd);
+            string elseBody = "";
+
+            int next = SkipSemicolon(tokens, thenEnd);
+            if (IsWord(tokens, next, "ELSE"))
+            {
+                int elseStart = NextNonTrivia(tokens, next + 1);
+                int elseEnd = elseStart < 0 ? tokens.Count : BranchEnd(tokens, elseStart);
+                if (elseStart >= 0) elseBody = BranchBody(tokens, elseStart, elseEnd);
+                next = SkipSemicolon(tokens, elseEnd);
+            }
+            string rest = next < 0 ? "" : Join(tokens, next, tokens.Count);
+
+            whenTrue = thenBody + ";\n" + rest;
+            whenFalse = (elseBody.Length > 0 ? elseBody + ";\n" : "") + rest;
+            return true;
+        }
+
+        private static bool IsWord(List<Tok> tokens, int idx, string word)
+            => idx >= 0 && tokens[idx].Kind == TokKind.Word && tokens[idx].Text.Equals(word, StringComparison.OrdinalIgnoreCase);
+
+        private static string Join(List<Tok> tokens, int from, int to)
+            => Detokenize(tokens.GetRange(from, to - from));
+
+        /// <summary>
+        /// Returns the index just past the branch that starts at start: past the END that closes a
+        /// BEGIN, or at the ";" or ELSE that ends a single statement outside parentheses and
+        /// BEGIN/CASE ... END, or the token count.
+        /// </summary>
+        private static int BranchEnd(List<Tok> tokens, int start)
+        {
+            bool block = IsWord(tokens, start, "BEGIN");
+            int parens = 0, ends = 0;
+            for (int j = start; j < tokens.Count; j++)
+            {
+                var t = tokens[j];
+                if (t.Kind == TokKind.Symbol && t.Text == "(") parens++;
+                else if (t.Kind == TokKind.Symbol && t.Text == ")") parens--;
+                else if (IsWord(tokens, j, "BEGIN") || IsWord(tokens, j, "CASE")) ends++;
+                else if (IsWord(tokens, j, "END"))
+                {
+                    ends--;
+                    if (block && ends == 0) return j + 1;
+                }
+                else if (!block && parens == 0 && ends == 0 &&
+                         ((t.Kind == TokKind.Symbol && t.Text == ";") || IsWord(tokens, j, "ELSE")))
+                    return j;
+            }
+            return tokens.Count;
+        }
+
+        /// <summary>The statements of a branch: the inside of a BEGIN ... END block, or the statement.</summary>
+        private static string BranchBody(List<Tok> tokens, int start, int end)
+        {
+            if (IsWord(tokens, start, "BEGIN") && IsWord(tokens, end - 1, "END"))
+                return Join(tokens, start + 1, end - 1).Trim();
+            return Join(tokens, start, end).Trim();
+        }
+
+        /// <summary>The first token from idx on that is not trivia, past one ";"; -1 at the end.</summary>
+        private static int SkipSemicolon(List<Tok> tokens, int idx)
+        {
+            int n = NextNonTrivia(tokens, idx);
+            if (n >= 0 && tokens[n].Kind == TokKind.Symbol && tokens[n].Text == ";") n = NextNonTrivia(tokens, n + 1);
+            return n;
+        }
+
+        private static readonly HashSet<string> ComparisonOperators = new HashSet<string> { "=", "<", ">", "<=", ">=", "<>", "!=" };
+
+        /// <summary>
+        /// On the server a date compared with text (a 'yyyy-MM-dd' literal or a text parameter)
+        /// turns the text into a date, so "CAST(Tarih AS DATE) &lt;= '2024-03-15'" holds for any
+        /// time that day. DATEONLY gives "yyyy-MM-dd 00:00:00", which as text is greater than
+        /// "yyyy-MM-dd", so the text on the other side of the comparison goes through DATEONLY as
+        /// well. A date parameter is bound as "yyyy-MM-dd HH:mm:ss" and compares as it is, as the
+        /// server compares a date with a datetime.
+        /// </summary>
+        private static string RewriteDateOnlyComparisons(string sql, ISet<string>? stringParams)
+        {
+            var tokens = Tokenize(sql);
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                if (!IsWord(tokens, i, "DATEONLY")) continue;
+                int open = NextNonTrivia(tokens, i + 1);
+                if (open < 0 || tokens[open].Text != "(") continue;
+                int close = FindMatchingParenToken(tokens, open);
+                if (close < 0) continue;
+
+                int op = NextNonTrivia(tokens, close + 1);
+                if (op >= 0 && tokens[op].Kind == TokKind.Symbol && ComparisonOperators.Contains(tokens[op].Text))
+                    WrapDateText(tokens, NextNonTrivia(tokens, op + 1), stringParams);
+                op = PrevNonTrivia(tokens, i - 1);
+                if (op >= 0 && tokens[op].Kind == TokKind.Symbol && ComparisonOperators.Contains(tokens[op].Text))
+                    WrapDateText(tokens, PrevNonTrivia(tokens, op - 1), stringParams);
+            }
+            return Detokenize(tokens);
+        }
+
+        private static void WrapDateText(List<Tok> tokens, int idx, ISet<string>? stringParams)
+        {
+            if (idx < 0) return;
+            var t = tokens[idx];
+            if (t.Kind == TokKind.StringLit || (t.Kind == TokKind.Param && stringParams != null && stringParams.Contains(t.Text)))
+            {
+                t.Text = "DATEONLY(" + t.Text + ")";
+                tokens[idx] = t;
+            }
         }
 
         /// <summary>
