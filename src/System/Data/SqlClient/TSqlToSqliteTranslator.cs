@@ -90,7 +90,7 @@ namespace System.Data.SqlClient
             return Detokenize(normalized);
         }
 
-        private const string CatalogLookupPattern = @"\b(sys\.objects|sys\.indexes|sys\.views|sys\.databases|sys\.master_files|sysobjects|COL_LENGTH\s*\(|SERVERPROPERTY\s*\(|xp_instance_regread)\b";
+        private const string CatalogLookupPattern = @"\b(sys\.objects|sys\.indexes|sys\.views|sys\.databases|sys\.master_files|sysobjects|xp_instance_regread)\b|\b(COL_LENGTH|SERVERPROPERTY)\s*\(";
 
         /// <summary>
         /// Splits a batch that begins with IF [NOT] EXISTS (subquery) into the query that asks the
