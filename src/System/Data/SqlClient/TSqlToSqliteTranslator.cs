@@ -106,7 +106,8 @@ namespace System.Data.SqlClient
             condition = whenTrue = whenFalse = null;
             if (string.IsNullOrWhiteSpace(sql) ||
                 sql.IndexOf("INFORMATION_SCHEMA.COLUMNS", StringComparison.OrdinalIgnoreCase) >= 0 ||
-                sql.IndexOf("sys.tables", StringComparison.OrdinalIgnoreCase) >= 0 ||
+                (sql.IndexOf("sys.tables", StringComparison.OrdinalIgnoreCase) >= 0 &&
+                 sql.IndexOf("sys.partitions", StringComparison.OrdinalIgnoreCase) >= 0) ||
                 Regex.IsMatch(sql, CatalogLookupPattern, RegexOptions.IgnoreCase))
                 return false;
 
