@@ -148,7 +148,6 @@ namespace LORBETOR._4
         {
             InitializeComponent();
             this.btnYedekle.ItemClick += btnYedekle_ItemClick;
-            this.btnLoglar.ItemClick += btnLoglar_ItemClick;
 
             // İkon Güvencesi: Kritik öğeler için SVG ata
             try

@@ -127,7 +127,7 @@ namespace LORBETOR._4
 
         /// <summary>
         /// Şablon dosyası bozuk, şişmiş veya eski içerikler taşıyorsa true döndürür.
-        /// HeightF="2"+ değerleri ve B5 (SizeF="584.2") şablon içeriği bozuk sayılır.
+        /// HeightF="2xxx" (2000 ve üzeri) değerleri ve B5 (SizeF="584.2") şablon içeriği bozuk sayılır.
         /// </summary>
         private static bool SablonGecersizMi(string tamYol)
         {
@@ -136,11 +136,11 @@ namespace LORBETOR._4
             try
             {
                 string icerik = File.ReadAllText(tamYol);
-                // These are plain substring checks on the raw XML. "HeightF=\"2" matches any
-                // height whose text starts with 2, so 20, 250 and 2000 all mark the file invalid,
-                // and any valid template holding such a value is rebuilt on every call. A file
-                // that exists but cannot be read counts as valid.
-                if (icerik.Contains("HeightF=\"2") ||   // HeightF=2xx → bozuk (çok büyük)
+                // These are plain checks on the raw XML. Only a height of four or more digits
+                // starting with 2 (2000 and up) marks the file invalid, so the generator's own 280
+                // and heights such as 20 or 250 stay. A file that exists but cannot be read counts
+                // as valid.
+                if (System.Text.RegularExpressions.Regex.IsMatch(icerik, "HeightF=\"2\\d{3}") ||   // HeightF=2xxx → bozuk (çok büyük)
                     icerik.Contains("SizeF=\"584.2") ||    // B5 yatay boyutları → bozuk kalıntı
                     icerik.Contains("SizeF=\"1219.2") ||   // B5 dikey boyutları → bozuk kalıntı
                     icerik.Contains("SizeF=\"965.2"))      // Sabit 96.5mm şişmesi → bozuk

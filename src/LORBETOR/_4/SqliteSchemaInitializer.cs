@@ -911,7 +911,8 @@ CREATE TABLE IF NOT EXISTS SahaTeklifleri (
     Aciklama TEXT COLLATE TR_NOCASE,
     Durum TEXT NOT NULL DEFAULT 'Bekliyor' COLLATE TR_NOCASE,
     OnayTarihi DATETIME,
-    OnaylananFisID INTEGER
+    OnaylananFisID INTEGER,
+    BilgiCarisizHariciMi BIT NOT NULL DEFAULT 0
 );
 CREATE INDEX IF NOT EXISTS IX_SahaTeklifleri_Durum_Tur ON SahaTeklifleri(Durum, TeklifTuru);
 CREATE INDEX IF NOT EXISTS IX_SahaTeklifleri_CariID ON SahaTeklifleri(CariID);
@@ -1168,7 +1169,8 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
                     },
                     ["SahaTeklifleri"] = new[]
                     {
-                        ("BelgeTipi", "TEXT DEFAULT 'Satış Fatura' COLLATE TR_NOCASE")
+                        ("BelgeTipi", "TEXT DEFAULT 'Satış Fatura' COLLATE TR_NOCASE"),
+                        ("BilgiCarisizHariciMi", "BIT NOT NULL DEFAULT 0")
                     },
                     ["StokHareketleri"] = new[]
                     {

@@ -293,7 +293,7 @@ namespace LORBETOR._4
             var colKdv = gvEtiketler.Columns.AddVisible("KdvOrani", "KDV %");
             colKdv.Width = 65;
             colKdv.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            colKdv.DisplayFormat.FormatString = "%0";
+            colKdv.DisplayFormat.FormatString = "%{0:0}";
             colKdv.OptionsColumn.AllowEdit = false;
 
             var colAdet = gvEtiketler.Columns.AddVisible("BasimAdedi", "Basım Adedi");

@@ -133,7 +133,7 @@ namespace LORBETOR._4
             var colKdvOrani = gvOkutulan.Columns.AddVisible("KdvOrani", "KDV %");
             colKdvOrani.Width = 65;
             colKdvOrani.DisplayFormat.FormatType = FormatType.Numeric;
-            colKdvOrani.DisplayFormat.FormatString = "%0";
+            colKdvOrani.DisplayFormat.FormatString = "%{0:0}";
             colKdvOrani.OptionsColumn.AllowEdit = false;
 
             var colBasim = gvOkutulan.Columns.AddVisible("BasimAdedi", _sayimModu ? "Sayılan Adet" : (_fisModu ? "Okutulan Adet" : "Basım Adedi"));

@@ -207,13 +207,13 @@ namespace LORBETOR._4
             }
 
             // Regex ile Fiş No extraction
-            Match fisMatch = Regex.Match(detay, @"Fiş No:\s*([A-Za-z0-9\-]+)", RegexOptions.IgnoreCase);
+            Match fisMatch = Regex.Match(detay, @"Fiş No:\s*([A-Za-z0-9\-]+)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
             if (!fisMatch.Success)
             {
                 // The looser pattern accepts any characters after "Fi" up to the space, so
                 // spelling variants of "Fiş" still match. Only letters, digits and hyphens are
                 // captured as the number.
-                fisMatch = Regex.Match(detay, @"Fi[^\s:]* No:\s*([A-Za-z0-9\-]+)", RegexOptions.IgnoreCase);
+                fisMatch = Regex.Match(detay, @"Fi[^\s:]* No:\s*([A-Za-z0-9\-]+)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
             }
 
             if (fisMatch.Success || tur.Contains("Fiş") || tur.Contains("Fi"))

@@ -162,7 +162,7 @@ namespace LORBETOR._4
                            GenelToplam, COALESCE(OdemeSekli, N'') AS OdemeSekli,
                            COALESCE(AlinanOdeme, 0) AS AlinanOdeme, COALESCE(Aciklama, N'') AS Aciklama
                     FROM SahaTeklifleri
-                    WHERE Tarih >= @bas AND Tarih <= @bit AND COALESCE(Durum, N'') <> N'İptal'", conn))
+                    WHERE Tarih >= @bas AND Tarih <= @bit AND COALESCE(Durum, N'') <> N'Iptal'", conn))
                     {
                         cmd.Parameters.AddWithValue("@bas", bas);
                         cmd.Parameters.AddWithValue("@bit", bit);

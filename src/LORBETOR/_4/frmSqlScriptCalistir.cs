@@ -248,16 +248,14 @@ namespace LORBETOR._4
                     // Log tablosuna kaydet (Try-catch ile sessizce)
                     try
                     {
-                        // The user's name falls back to "Admin" when the session name is empty or
-                        // blank.
-                        var kullanici = !string.IsNullOrWhiteSpace(KullaniciSession.AdSoyad) ? KullaniciSession.AdSoyad : "Admin";
                         // The log row is written only after all batches have succeeded. A failing
                         // script throws before this point and leaves no log entry.
                         using (var logCmd = new SqlCommand(
-                            "INSERT INTO SistemLoglari (Kullanici, Islem, Tarih, Detay) VALUES (@kul, @isl, GETDATE(), @det)", conn))
+                            "INSERT INTO SistemLoglari (KullaniciID, IslemTipi, Ekran, Tarih, Aciklama) VALUES (@kul, @isl, @ekr, GETDATE(), @det)", conn))
                         {
-                            logCmd.Parameters.AddWithValue("@kul", kullanici);
+                            logCmd.Parameters.AddWithValue("@kul", KullaniciSession.ID);
                             logCmd.Parameters.AddWithValue("@isl", "SQL Script Çalıştırıldı");
+                            logCmd.Parameters.AddWithValue("@ekr", "SQL Script Çalıştır");
                             // The detail is cut to the first 400 characters with "..." added, so
                             // it is at most 403 characters long.
                             logCmd.Parameters.AddWithValue("@det", sorgu.Length > 400 ? sorgu.Substring(0, 400) + "..." : sorgu);

@@ -99,7 +99,7 @@ namespace LORBETOR._4
                         if (gvStoklar.Columns["KdvOrani"] != null)
                         {
                             gvStoklar.Columns["KdvOrani"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-                            gvStoklar.Columns["KdvOrani"].DisplayFormat.FormatString = "%0";
+                            gvStoklar.Columns["KdvOrani"].DisplayFormat.FormatString = "%{0:0}";
                         }
 
                         GridLayoutHelper.RestoreFormBounds(this);
