@@ -149,7 +149,7 @@ namespace LORBETOR._4
                 parts = new[] { new { text = message } }
             });
 
-            string url = $"https://generativelanguage.googleapis.com/v1beta/{CurrentModel}:generateContent?key={apiKey}";
+            string url = $"{SistemParametreleri.Guncel.YapayZekaSunucuAdresi}/v1beta/{CurrentModel}:generateContent?key={apiKey}";
 
             var toolsDefinition = new[]
             {
@@ -296,7 +296,7 @@ namespace LORBETOR._4
                             if (nextModel != null)
                             {
                                 CurrentModel = nextModel;
-                                url = $"https://generativelanguage.googleapis.com/v1beta/{CurrentModel}:generateContent?key={apiKey}";
+                                url = $"{SistemParametreleri.Guncel.YapayZekaSunucuAdresi}/v1beta/{CurrentModel}:generateContent?key={apiKey}";
                                 OnModelChanged?.Invoke(CurrentModel);
                                 requestLevel = 1; // Yeni modelde en üstten dene
                                 continue;
@@ -1492,7 +1492,7 @@ namespace LORBETOR._4
                 // 1. AŞAMA: AI Analiz
                 foreach (string model in audioModels)
                 {
-                    string url = $"https://generativelanguage.googleapis.com/v1beta/{model}:generateContent?key={apiKey}";
+                    string url = $"{SistemParametreleri.Guncel.YapayZekaSunucuAdresi}/v1beta/{model}:generateContent?key={apiKey}";
                     try
                     {
                         using (var cts = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(15)))

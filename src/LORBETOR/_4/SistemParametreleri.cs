@@ -55,6 +55,10 @@ namespace LORBETOR._4
         public string PosModeli { get; set; } = "Standart POS (GMP-3)";
         public int PosZamanAsimiSaniye { get; set; } = 30;
 
+        // Yapay zeka servisinin (Gemini REST) kök adresi ve güncelleme paketinin indirme adresi (boşsa resmi sunucular)
+        public string YapayZekaSunucuAdresi { get; set; } = "https://generativelanguage.googleapis.com";
+        public string GuncellemeIndirmeAdresi { get; set; } = "";
+
         private static SistemParametreleri _cached = null;
         private static readonly object _lock = new object();
 

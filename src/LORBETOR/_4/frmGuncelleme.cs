@@ -119,7 +119,8 @@ namespace LORBETOR._4
                 await Task.Run(async () =>
                 {
                     string cacheBuster = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
-                    string[] downloadUrls = new string[]
+                    string guncellemeAdresi = SistemParametreleri.Guncel.GuncellemeIndirmeAdresi;
+                    string[] downloadUrls = !string.IsNullOrWhiteSpace(guncellemeAdresi) ? new[] { guncellemeAdresi } : new string[]
                     {
                         "https://downloads.example/VELRELOR_v1.4_Pro_Setup.exe?v=" + cacheBuster,
                         "https://www.downloads.example/VELRELOR_v1.4_Pro_Setup.exe?v=" + cacheBuster
