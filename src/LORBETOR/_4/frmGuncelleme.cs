@@ -328,6 +328,7 @@ namespace LORBETOR._4
                         }
                     }
 
+                    await fileStream.FlushAsync(ct); // tamponda kalan son parça diske yazılmadan boyut eksik okunur
                     long finalFileSize = File.Exists(tempFile) ? new FileInfo(tempFile).Length : 0;
                     if (totalBytes > 0 && finalFileSize == totalBytes)
                     {
