@@ -546,6 +546,10 @@ namespace AllaRel {
             return base.Channel.DirectInvoiceAsync(request);
         }
         
+        public SearchInvoiceResponse SearchInvoice(SearchInvoiceRequest request) {
+            return base.Channel.SearchInvoice(request);
+        }
+        
         public System.Threading.Tasks.Task<SearchInvoiceResponse> SearchInvoiceAsync(SearchInvoiceRequest request) {
             return base.Channel.SearchInvoiceAsync(request);
         }
@@ -622,6 +626,10 @@ namespace AllaRel {
             return base.Channel.SendDespatchAdviceXmlWithoutDespatchAdviceNumberAsync(request);
         }
         
+        public SearchDespatchAdviceResponse SearchDespatchAdvice(SearchDespatchAdviceRequest request) {
+            return base.Channel.SearchDespatchAdvice(request);
+        }
+        
         public System.Threading.Tasks.Task<SearchDespatchAdviceResponse> SearchDespatchAdviceAsync(SearchDespatchAdviceRequest request) {
             return base.Channel.SearchDespatchAdviceAsync(request);
         }
@@ -668,6 +676,10 @@ namespace AllaRel {
         
         public System.Threading.Tasks.Task<GetCompanyApiResponse> GetCompanyAsync(GetCompanyApiRequest request) {
             return base.Channel.GetCompanyAsync(request);
+        }
+        
+        public ValidateUserCompanyResponse ValidateUserCompany(ValidateUserCompanyRequest request) {
+            return base.Channel.ValidateUserCompany(request);
         }
         
         public System.Threading.Tasks.Task<ValidateUserCompanyResponse> ValidateUserCompanyAsync(ValidateUserCompanyRequest request) {

@@ -50,6 +50,10 @@ namespace AllaRel {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/DirectInvoice", ReplyAction="http://tempuri.org/IInvoiceService/DirectInvoiceResponse")]
         System.Threading.Tasks.Task<DirectInvoiceResponse> DirectInvoiceAsync(DirectInvoiceRequest request);
         
+        // The synchronous form, as svcutil --sync emits it: Mono's WCF client cannot call Task-based operations.
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/SearchInvoice", ReplyAction="http://tempuri.org/IInvoiceService/SearchInvoiceResponse")]
+        SearchInvoiceResponse SearchInvoice(SearchInvoiceRequest request);
+        
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/SearchInvoice", ReplyAction="http://tempuri.org/IInvoiceService/SearchInvoiceResponse")]
         System.Threading.Tasks.Task<SearchInvoiceResponse> SearchInvoiceAsync(SearchInvoiceRequest request);
         
@@ -109,6 +113,10 @@ namespace AllaRel {
             "erResponse")]
         System.Threading.Tasks.Task<SendDespatchAdviceXmlWithoutDespatchAdviceNumberResponse> SendDespatchAdviceXmlWithoutDespatchAdviceNumberAsync(SendDespatchAdviceXmlWithoutDespatchAdviceNumberRequest request);
         
+        // The synchronous form, as svcutil --sync emits it: Mono's WCF client cannot call Task-based operations.
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/SearchDespatchAdvice", ReplyAction="http://tempuri.org/IInvoiceService/SearchDespatchAdviceResponse")]
+        SearchDespatchAdviceResponse SearchDespatchAdvice(SearchDespatchAdviceRequest request);
+        
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/SearchDespatchAdvice", ReplyAction="http://tempuri.org/IInvoiceService/SearchDespatchAdviceResponse")]
         System.Threading.Tasks.Task<SearchDespatchAdviceResponse> SearchDespatchAdviceAsync(SearchDespatchAdviceRequest request);
         
@@ -146,6 +154,10 @@ namespace AllaRel {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/GetCompany", ReplyAction="http://tempuri.org/IInvoiceService/GetCompanyResponse")]
         System.Threading.Tasks.Task<GetCompanyApiResponse> GetCompanyAsync(GetCompanyApiRequest request);
+        
+        // The synchronous form, as svcutil --sync emits it: Mono's WCF client cannot call Task-based operations.
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/ValidateUserCompany", ReplyAction="http://tempuri.org/IInvoiceService/ValidateUserCompanyResponse")]
+        ValidateUserCompanyResponse ValidateUserCompany(ValidateUserCompanyRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IInvoiceService/ValidateUserCompany", ReplyAction="http://tempuri.org/IInvoiceService/ValidateUserCompanyResponse")]
         System.Threading.Tasks.Task<ValidateUserCompanyResponse> ValidateUserCompanyAsync(ValidateUserCompanyRequest request);

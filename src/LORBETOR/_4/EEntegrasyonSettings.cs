@@ -17,6 +17,8 @@ namespace LORBETOR._4
         public string KullaniciAdi { get; set; } = "";
         public string Sifre { get; set; } = "";
         public bool TestModu { get; set; } = true;
+        // e-Fatura servis adresi (AllaRel InvoiceServiceClient); boş = istemcinin kendi (üretilmiş) adresi
+        public string ServisAdresi { get; set; } = "";
 
         // Firma Bilgileri
         public string FirmaVkn { get; set; } = "4810173324";

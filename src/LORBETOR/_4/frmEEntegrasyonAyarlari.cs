@@ -10,9 +10,9 @@ using DevExpress.XtraTab;
 namespace LORBETOR._4
 {
     /// <summary>
-    /// Settings window for the gateway address, access key, integrator, test mode, sender company
-    /// details, series prefixes and mailbox labels. Saving runs a reachability test first and lets
-    /// the user save anyway if it fails.
+    /// Settings window for the gateway address, access key, integrator with its login and service
+    /// address, test mode, sender company details, series prefixes and mailbox labels. Saving runs a
+    /// reachability test first and lets the user save anyway if it fails.
     /// </summary>
     public class frmEEntegrasyonAyarlari : XtraForm
     {
@@ -32,6 +32,9 @@ namespace LORBETOR._4
 
         private ComboBoxEdit cmbEntegrator = null!;
         private CheckEdit chkTestModu = null!;
+        private TextEdit txtKullaniciAdi = null!;
+        private TextEdit txtSifre = null!;
+        private TextEdit txtServisAdresi = null!;
 
         private TextEdit txtFirmaVkn = null!;
         private TextEdit txtFirmaUnvan = null!;
@@ -117,7 +120,24 @@ namespace LORBETOR._4
             cmbEntegrator.Properties.Items.AddRange(new object[] { "İşNet (NetteFatura)", "Uyumsoft (Çok Yakında)", "Nilvera (Çok Yakında)", "Simülasyon / Test Modu" });
             tpVdsEntegrator.Controls.Add(cmbEntegrator);
 
-            y += 40;
+            y += 32;
+            tpVdsEntegrator.Controls.Add(new LabelControl { Text = "Kullanıcı Adı:", Bounds = new Rectangle(20, y + 2, labelX, 20), Font = new Font("Segoe UI", 9F, FontStyle.Bold) });
+            txtKullaniciAdi = new TextEdit { Bounds = new Rectangle(155, y, 140, 24) };
+            tpVdsEntegrator.Controls.Add(txtKullaniciAdi);
+
+            tpVdsEntegrator.Controls.Add(new LabelControl { Text = "Şifre:", Bounds = new Rectangle(305, y + 2, 35, 20), Font = new Font("Segoe UI", 9F, FontStyle.Bold) });
+            txtSifre = new TextEdit { Bounds = new Rectangle(345, y, 100, 24) };
+            txtSifre.Properties.UseSystemPasswordChar = true;
+            tpVdsEntegrator.Controls.Add(txtSifre);
+
+            y += 32;
+            tpVdsEntegrator.Controls.Add(new LabelControl { Text = "e-Fatura Servis Adresi:", Bounds = new Rectangle(20, y + 2, labelX, 20) });
+            txtServisAdresi = new TextEdit { Bounds = new Rectangle(155, y, 440, 24) };
+            // Boş bırakılırsa entegratör istemcisinin kendi (üretilmiş) servis adresi kullanılır.
+            txtServisAdresi.Properties.NullValuePrompt = "Boş: entegratörün varsayılan servis adresi";
+            tpVdsEntegrator.Controls.Add(txtServisAdresi);
+
+            y += 34;
             chkTestModu = new CheckEdit
             {
                 Text = "Test / Sandbox Modunu Kullan (İşNet Test Ortamı - GİB'e resmi iletilmez)",
@@ -127,7 +147,7 @@ namespace LORBETOR._4
             chkTestModu.Properties.Appearance.ForeColor = Color.FromArgb(180, 83, 9);
             tpVdsEntegrator.Controls.Add(chkTestModu);
 
-            y += 40;
+            y += 34;
             LabelControl lblInfo = new LabelControl
             {
                 Text = "ℹ️ VDS Ağ Geçidi merkezi çalışır. Tüm müşteri firmalarınız aynı VDS IP ve Port (5100) üzerinden faturasını iletir.\nİşNet kimlik doğrulamasını VDS IP'niz (203.0.113.10) ve fatura içindeki VKN ile otomatik yapar.",
@@ -298,6 +318,9 @@ namespace LORBETOR._4
                 cmbEntegrator.SelectedIndex = 0;
 
             chkTestModu.Checked = settings.TestModu;
+            txtKullaniciAdi.Text = settings.KullaniciAdi;
+            txtSifre.Text = settings.Sifre;
+            txtServisAdresi.Text = settings.ServisAdresi;
             txtFirmaVkn.Text = settings.FirmaVkn;
             txtFirmaUnvan.Text = settings.FirmaUnvan;
             txtVergiDairesi.Text = settings.VergiDairesi;
@@ -443,6 +466,9 @@ namespace LORBETOR._4
             // When nothing is selected, the integrator falls back to the first built-in name.
             settings.EntegratorAdi = cmbEntegrator.SelectedItem?.ToString() ?? "İşNet (NetteFatura)";
             settings.TestModu = chkTestModu.Checked;
+            settings.KullaniciAdi = txtKullaniciAdi.Text.Trim();
+            settings.Sifre = txtSifre.Text;
+            settings.ServisAdresi = txtServisAdresi.Text.Trim();
 
             settings.FirmaVkn = txtFirmaVkn.Text.Trim();
             settings.FirmaUnvan = txtFirmaUnvan.Text.Trim();

@@ -60,6 +60,27 @@ namespace LORBETOR._4
         }
 
         /// <summary>
+        /// Same as the invoice refresh, for the incoming despatch advices of the E-İrsaliyeler tab.
+        /// </summary>
+        private async void BtnYenileIrsaliye_Click(object sender, EventArgs e)
+        {
+            btnYenileIrsaliye.Enabled = false;
+            btnYenileIrsaliye.Text = "Yükleniyor...";
+
+            try
+            {
+                var ayar = EEntegrasyonConfig.AyarlariGetir();
+                gridIrsaliyeler.DataSource = await NorroRaServiceHelper.GetGelenIrsaliyelerAsync(ayar.FirmaVkn, ayar.KullaniciAdi, ayar.Sifre);
+                viewIrsaliyeler.BestFitColumns();
+            }
+            finally
+            {
+                btnYenileIrsaliye.Enabled = true;
+                btnYenileIrsaliye.Text = "Yenile";
+            }
+        }
+
+        /// <summary>
         /// Columns are built before the layouts are restored so that a saved layout has columns to
         /// match, even when no data has been fetched yet.
         /// </summary>
@@ -145,6 +166,7 @@ namespace LORBETOR._4
             btnYenileIrsaliye = new SimpleButton { Text = "Yenile", Bounds = new Rectangle(10, 5, 110, 30) };
             try { btnYenileIrsaliye.ImageOptions.SvgImage = MenuIconHelper.GetSvgImage("actions/refresh"); } catch {}
             panelButtonsI.Controls.Add(btnYenileIrsaliye);
+            btnYenileIrsaliye.Click += BtnYenileIrsaliye_Click;
             tabIrsaliyeler.Controls.Add(panelButtonsI);
 
             gridIrsaliyeler = new GridControl { Dock = DockStyle.Fill };
@@ -230,7 +252,7 @@ namespace LORBETOR._4
 
             // 2. E-İrsaliye Listesi Menüsü
             var menuIrsaliye = new DevExpress.Utils.Menu.DXPopupMenu();
-            menuIrsaliye.Items.Add(new DevExpress.Utils.Menu.DXMenuItem("Yenile (F5)", (s, ev) => { }) { ImageOptions = { SvgImage = MenuIconHelper.GetSvgImage("actions/refresh") } });
+            menuIrsaliye.Items.Add(new DevExpress.Utils.Menu.DXMenuItem("Yenile (F5)", (s, ev) => BtnYenileIrsaliye_Click(null, null)) { ImageOptions = { SvgImage = MenuIconHelper.GetSvgImage("actions/refresh") } });
             menuIrsaliye.Items.Add(new DevExpress.Utils.Menu.DXMenuItem("Listeyi Yazdır", (s, ev) => GridExportYardimcisi.Yazdir(gridIrsaliyeler, viewIrsaliyeler, "E-İrsaliye Listesi - " + DateTime.Now.ToString("dd.MM.yyyy"))) { BeginGroup = true, ImageOptions = { SvgImage = MenuIconHelper.GetSvgImage("actions/print") } });
             menuIrsaliye.Items.Add(new DevExpress.Utils.Menu.DXMenuItem("Dışa Aktar", (s, ev) => GridExportYardimcisi.ExportGrid(gridIrsaliyeler, $"EIrsaliyeListesi_{DateTime.Now:yyyyMMdd}")) { ImageOptions = { SvgImage = MenuIconHelper.GetSvgImage("export/exporttoxlsx") } });
             
