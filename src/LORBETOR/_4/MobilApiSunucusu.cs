@@ -117,12 +117,12 @@ namespace LORBETOR._4
             }
         }
 
-        // /api/ istekleri: rotaların kullandığı bağlantıyı açar ve MobilApiExtSunucusu yönlendiricisine verir; hiçbir rotanın almadığı yol JSON 404 alır.
+        // /api/ istekleri: rotaların kullandığı bağlantıyı açar ve MobilTeklifSunucusu'na verir (o önce MobilApiExtSunucusu yönlendiricisini çağırır); hiçbir rotanın almadığı yol JSON 404 alır.
         private static async Task HandleApiRequest(string path, HttpListenerRequest req, HttpListenerResponse resp)
         {
             using var conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl());
             await conn.OpenAsync();
-            if (await MobilApiExtSunucusu.TryHandleAsync(path, req, resp, conn)) return;
+            if (await MobilTeklifSunucusu.HandleRequestAsync(path, req, resp, conn)) return;
             string mesaj = "API ucu bulunamadı: " + path;
             resp.StatusCode = 404;
             SendJson(resp, new { ok = false, showRed = false, showBlue = true, message = mesaj, error = mesaj });
