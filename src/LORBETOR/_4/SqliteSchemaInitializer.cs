@@ -745,7 +745,8 @@ CREATE TABLE IF NOT EXISTS FisKalemleri (
     DepoID INTEGER,
     StokID INTEGER,
     MevcutStok DECIMAL(18, 4),
-    FarkMiktar DECIMAL(18, 4)
+    FarkMiktar DECIMAL(18, 4),
+    Birim TEXT COLLATE TR_NOCASE
 );
 
 CREATE TRIGGER IF NOT EXISTS trg_Fisler_DeleteCascade
@@ -1175,6 +1176,10 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
                     ["StokHareketleri"] = new[]
                     {
                         ("CariHareketID", "INTEGER")
+                    },
+                    ["FisKalemleri"] = new[]
+                    {
+                        ("Birim", "TEXT COLLATE TR_NOCASE")
                     },
                     ["Kullanicilar"] = new[]
                     {
