@@ -3,6 +3,7 @@
 // WinForms.
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -130,7 +131,14 @@ namespace DevExpress.XtraEditors
 
         protected override Control CreateInnerControl()
         {
-            var c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, IntegralHeight = false, MaxDropDownItems = 12 };
+            var c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, IntegralHeight = false, MaxDropDownItems = 12, DrawMode = DrawMode.OwnerDrawFixed };
+            // Mono's list leaves out an item whose text stands taller than the item (a character the font lacks, such as
+            // the "🟢" of the column mapping's fields, makes it so), so the items are drawn here from their corner.
+            c.DrawItem += (s, e) =>
+            {
+                e.DrawBackground();
+                if (e.Index >= 0) using (var b = new SolidBrush(e.ForeColor)) e.Graphics.DrawString(c.GetItemText(c.Items[e.Index]), e.Font, b, e.Bounds.Location);
+            };
             c.SelectedIndexChanged += (s, e) =>
             {
                 if (rebuilding || IsUpdatingDisplay) return;

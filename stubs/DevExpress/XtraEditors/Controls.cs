@@ -179,15 +179,39 @@ namespace DevExpress.XtraEditors
             set { toolTip = value ?? ""; ToolTipHelper.Set(this, toolTip); }
         }
 
-        /// <summary>Default and Horizontal grow the width with the text, Vertical wraps at the width and grows the height,
-        /// None keeps the set size.</summary>
+        /// <summary>Default and Horizontal grow the width with the text, Vertical wraps at the width the form gives and grows
+        /// the height (with no width given yet it keeps growing with the text), None keeps the set size (docked to a side, it
+        /// widens to its text).</summary>
         public LabelAutoSizeMode AutoSizeMode
         {
             get => autoSizeMode;
-            set { autoSizeMode = value; base.AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; FitHeight(); }
+            set
+            {
+                autoSizeMode = value;
+                base.AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Vertical && Width == 0 && Dock == DockStyle.None;
+                FitSize();
+            }
         }
 
-        /// <summary>When true, simple HTML tags (&lt;b&gt;, &lt;color=...&gt;, &lt;br&gt;...) are removed from the shown text.</summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            // A character the font lacks (an emoji) stands taller than the font's line, and Mono then draws none of the
+            // text: the label is as tall as its text measures.
+            var size = base.GetPreferredSize(proposedSize);
+            using (var g = Graphics.FromHwnd(IntPtr.Zero))
+                size.Height = Math.Max(size.Height, (int)Math.Ceiling(g.MeasureString(base.Text, Font).Height) + Padding.Vertical);
+            return size;
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            // A width from the form (not the text's own) ends the growing of a Vertical label that had none.
+            if (autoSizeMode == LabelAutoSizeMode.Vertical && base.AutoSize && (specified & BoundsSpecified.Width) != 0 && width != PreferredWidth) base.AutoSize = false;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        /// <summary>When true, simple HTML tags (&lt;b&gt;, &lt;color=...&gt;, &lt;br&gt;...) are removed from the shown text and its
+        /// entities (&amp;nbsp;...) decoded.</summary>
         public bool AllowHtmlString
         {
             get => allowHtmlString;
@@ -206,7 +230,7 @@ namespace DevExpress.XtraEditors
         }
 
         private static string StripTags(string s) =>
-            Regex.Replace(Regex.Replace(s, @"<br\s*/?>", "\n", RegexOptions.IgnoreCase), @"</?[a-zA-Z][^<>]*>", "");
+            System.Net.WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(s, @"<br\s*/?>", "\n", RegexOptions.IgnoreCase), @"</?[a-zA-Z][^<>]*>", ""));
 
         private void ApplyAppearance()
         {
@@ -220,21 +244,23 @@ namespace DevExpress.XtraEditors
             }
             if (t.Trimming == Trimming.EllipsisCharacter || t.Trimming == Trimming.EllipsisWord) AutoEllipsis = true;
             if (t.HotkeyPrefix == HKeyPrefix.None) UseMnemonic = false;
-            FitHeight();
+            FitSize();
         }
 
-        private void FitHeight()
+        private void FitSize()
         {
-            if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0) return;
+            if (autoSizeMode == LabelAutoSizeMode.None && (Dock == DockStyle.Left || Dock == DockStyle.Right))
+                Width = Math.Max(Width, TextRenderer.MeasureText(base.Text, Font).Width + Padding.Horizontal);
+            if (autoSizeMode != LabelAutoSizeMode.Vertical || base.AutoSize || Width <= 0) return;
             var size = TextRenderer.MeasureText(base.Text.Length == 0 ? " " : base.Text, Font, new Size(Math.Max(1, Width - Padding.Horizontal), int.MaxValue),
                 TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
             int h = size.Height + Padding.Vertical + 2;
             if (Height != h) Height = h;
         }
 
-        protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitHeight(); }
-        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitHeight(); }
-        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); FitHeight(); }
+        protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitSize(); }
+        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); FitSize(); }
     }
 
     public class PanelControl : Panel, ISupportInitialize

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -110,9 +111,52 @@ namespace DevExpress.XtraEditors
 
     public class DateEdit : ButtonEdit
     {
+        /// <summary>Mono's picker writes every typed digit into the selected part and passes over separators, so
+        /// "15.03.2024" typed in a row ended as day 24: a separator moves on to the next part, and the typed text, once it
+        /// reads as a whole date, becomes the value.</summary>
+        private sealed class TypedDatePicker : DateTimePicker
+        {
+            private readonly DateEdit owner;
+            private string typed = "";
+
+            public TypedDatePicker(DateEdit owner)
+            {
+                this.owner = owner;
+                // Mono's calendar gives each day a cell one Font.Height tall and draws no text taller than its cell.
+                DropDown += (s, e) => CalendarFont = CalendarFontFor(Font);
+            }
+
+            protected override void OnEnter(EventArgs e) { typed = ""; base.OnEnter(e); }
+            protected override void OnMouseDown(MouseEventArgs e) { typed = ""; base.OnMouseDown(e); }
+
+            protected override void OnKeyPress(KeyPressEventArgs e)
+            {
+                base.OnKeyPress(e);
+                if (char.IsControl(e.KeyChar) || char.IsLetter(e.KeyChar)) return;
+                typed += e.KeyChar;
+                if (!char.IsDigit(e.KeyChar)) OnKeyDown(new KeyEventArgs(Keys.Right));
+                string format = Regex.Replace(owner.Properties.DateFormat, "d+|M+", m => m.Length == 2 ? m.Value.Substring(1) : m.Value);
+                if (DateTime.TryParseExact(typed, format, CultureInfo.CurrentCulture, DateTimeStyles.None, out var d) && d >= MinDate && d <= MaxDate) { typed = ""; Value = d; }
+            }
+
+            /// <summary>The font's nearest smaller size whose digits fit a calendar cell.</summary>
+            private static Font CalendarFontFor(Font font)
+            {
+                using (var bmp = new Bitmap(1, 1))
+                using (var g = Graphics.FromImage(bmp))
+                    for (float size = font.SizeInPoints; size > 6; size -= 0.25f)
+                    {
+                        var f = new Font(font.FontFamily, size, font.Style);
+                        if (g.MeasureString("30", f).Height <= f.Height) return f;
+                        f.Dispose();
+                    }
+                return font;
+            }
+        }
+
         protected override Control CreateInnerControl()
         {
-            var p = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = " " };
+            var p = new TypedDatePicker(this) { Format = DateTimePickerFormat.Custom, CustomFormat = " " };
             p.ValueChanged += (s, e) => PickerChanged();
             p.KeyDown += (s, e) =>
             {

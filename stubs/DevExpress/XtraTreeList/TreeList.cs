@@ -137,6 +137,30 @@ namespace DevExpress.XtraTreeList
             }
         }
 
+        /// <summary>Shows only the nodes whose text holds the given text, with the nodes above them (an empty text shows
+        /// all), as a SearchControl whose Client is this tree asks.</summary>
+        public void ApplyFindFilter(string text)
+        {
+            text = text ?? "";
+            bool Show(TreeListNodes nodes, TreeNodeCollection shown)
+            {
+                shown.Clear();
+                foreach (TreeListNode n in nodes)
+                    if (Show(n.Nodes, n.TreeNode.Nodes) | CultureInfo.CurrentCulture.CompareInfo.IndexOf(n.TreeNode.Text, text, CompareOptions.IgnoreCase) >= 0)
+                        shown.Add(n.TreeNode);
+                return shown.Count > 0;
+            }
+            syncing = true;
+            tree.BeginUpdate();
+            try
+            {
+                Show(Nodes, tree.Nodes);
+                if (focusedNode?.TreeNode.TreeView != null) tree.SelectedNode = focusedNode.TreeNode;
+            }
+            finally { tree.EndUpdate(); syncing = false; }
+            ExpandAll();
+        }
+
         public void ExpandAll()
         {
             syncing = true;

@@ -168,7 +168,8 @@ namespace DevExpress.XtraPrinting.Native
                 sfd.Filter = sadecePdf
                     ? "PDF Belgesi (*.pdf)|*.pdf"
                     : "PDF Belgesi (*.pdf)|*.pdf|Excel Çalışma Kitabı (*.xlsx)|*.xlsx|CSV (*.csv)|*.csv|Web Sayfası (*.html)|*.html|Metin Belgesi (*.txt)|*.txt";
-                sfd.FileName = string.IsNullOrEmpty(_doc.Title) ? "Belge" : _doc.Title;
+                // A title such as "Tahsilat/Ödeme" holds characters a file name can't.
+                sfd.FileName = string.IsNullOrEmpty(_doc.Title) ? "Belge" : System.Text.RegularExpressions.Regex.Replace(_doc.Title, @"[\\/:*?""<>|\x00-\x1f]", "_");
                 if (sfd.ShowDialog(this) != DialogResult.OK) return;
                 try
                 {
