@@ -597,9 +597,8 @@ WHERE CekID = @CekID";
                         }
                         else if (yeniDurum == "Ciro Edildi" && cariyeIsle && ciroCariId.HasValue && ciroCariId.Value > 0)
                         {
-                            // Cari bizden tedarikçiye ciro vermiş oluyoruz (Alacak = Alacaklıyız, Borç = Borçluyuz)
-                            // Cariye cironu verdiğimiz için bize olan borcu bizim alacağımız oluyor (Alacak)
-                            CariHareketKaydet(conn, tran, ciroCariId.Value, islemTarihi, "Alacak", cek.Tutar, $"[Çek Cirosu] Portföy No: {cek.PortfoyNo} - Çek No: {cek.CekNo} ({cek.Kesideci}) Ciro Edildi");
+                            // Ciro edilen cariye (tedarikçiye) borç hareketi yansıtılır: ona olan borcumuz çek tutarı kadar azalır (senet cirosundaki gibi)
+                            CariHareketKaydet(conn, tran, ciroCariId.Value, islemTarihi, "Borç", cek.Tutar, $"[Çek Cirosu] Portföy No: {cek.PortfoyNo} - Çek No: {cek.CekNo} ({cek.Kesideci}) Ciro Edildi");
                         }
                         else if (yeniDurum == "Karşılıksız" && cariyeIsle && cek.CariID.HasValue && cek.CariID.Value > 0)
                         {

@@ -142,7 +142,7 @@ namespace LORBETOR._4
             string? desktopFile = KlasorIcindeYol(@"C:\Users\Ornek Kullanici\Desktop\velrelorvdsmobil", cleanPath);
             string? baseDirFile = KlasorIcindeYol(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wwwroot"), cleanPath);
 
-            if (projFile == null || projFile2 == null || desktopFile == null || baseDirFile == null)
+            if (projFile == null && projFile2 == null && desktopFile == null && baseDirFile == null)
             {
                 resp.StatusCode = 404;
                 resp.Close();

@@ -154,7 +154,7 @@ namespace LORBETOR._4
                             // balance after that row. If the two orders differ, the balances no
                             // longer match the row numbers.
                             SqlDataAdapter da = new SqlDataAdapter(@"SELECT ROW_NUMBER() OVER (ORDER BY Tarih ASC, HareketID ASC) AS [Sıra No],
-                                            Tarih, [Açıklama], Miktar, [B.Fiyat], [Toplam Tutar], Borc AS [Borç], Alacak,
+                                            Tarih, [Açıklama], Adet AS Miktar, [B.Fiyat], Borc + Alacak AS [Toplam Tutar], Borc AS [Borç], Alacak,
                                             SUM(Borc - Alacak) OVER (ORDER BY Tarih ASC, HareketID ASC ROWS UNBOUNDED PRECEDING) AS [Kalan Bakiye]
                                      FROM vw_CariEkstre WHERE CariID = @cid ORDER BY Tarih ASC, HareketID ASC", conn);
                             da.SelectCommand.Parameters.AddWithValue("@cid", cariId);

@@ -293,8 +293,9 @@ namespace LORBETOR._4
                 {
                     // -1 as the entry argument means no single entry was chosen, so the whole
                     // balance/statement is sent. The lists are reloaded only when the helper
-                    // reports true.
-                    if (WhatsAppYardimcisi.CariBakiyeEkstreGonder(seciliCariID, this, -1, gcHareketler, gvHareketler))
+                    // reports true. The statement grid is not passed: from the list it may still
+                    // hold another account's movements, so the PDF is built for this account.
+                    if (WhatsAppYardimcisi.CariBakiyeEkstreGonder(seciliCariID, this, -1))
                     {
                         TumSistemiYenile();
                     }

@@ -273,6 +273,7 @@ namespace LORBETOR._4
         private void RadioGroupFiltre_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (radioGroupFiltre == null || radioGroupFiltre.EditValue == null || gvCariler == null) return;
+            ListeyiDoldur();
             string filterValue = radioGroupFiltre.EditValue.ToString();
             gvCariler.ActiveFilter.Clear();
             if (filterValue.Contains("teri")) gvCariler.ActiveFilterString = "[Tipi] = 'Müşteri'";

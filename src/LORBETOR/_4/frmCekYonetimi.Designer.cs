@@ -72,6 +72,7 @@ namespace LORBETOR._4
             lblAltOzet.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
 
             gcCekler = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill, Parent = this };
+            gcCekler.BringToFront();
             gvCekler = new DevExpress.XtraGrid.Views.Grid.GridView(gcCekler);
             gcCekler.MainView = gvCekler;
             searchControl.Client = gcCekler;

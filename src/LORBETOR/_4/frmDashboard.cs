@@ -159,7 +159,7 @@ namespace LORBETOR._4
                                 ISNULL(SUM(CASE WHEN ((c.CariTipi = N'Tedarikçi' AND h.IslemTipi = N'Borç') OR (c.CariTipi = N'Kasa' AND h.IslemTipi = N'Alacak')) AND ISNULL(h.Aciklama, '') <> N'İSKONTO' THEN h.Tutar ELSE 0 END), 0) AS BugunOdeme
                             FROM CariHareketler h
                             INNER JOIN Cariler c ON h.CariID = c.CariID
-                            WHERE c.AktifMi = 1 AND CAST(h.Tarih AS DATE) = CAST(GETDATE() AS DATE)";
+                            WHERE c.AktifMi = 1 AND ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND CAST(h.Tarih AS DATE) = CAST(GETDATE() AS DATE)";
                         using (SqlCommand cmd = new SqlCommand(sqlGunluk, conn))
                         {
                             using (SqlDataReader rdr = cmd.ExecuteReader())

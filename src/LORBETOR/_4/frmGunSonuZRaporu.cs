@@ -278,6 +278,7 @@ namespace LORBETOR._4
                         INNER JOIN Cariler c ON c.CariID = h.CariID
                         WHERE h.Tarih >= @bas AND h.Tarih <= @bit
                           AND h.Aciklama NOT LIKE '%İSKONTO%'
+                          AND ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%'
                         ORDER BY h.Tarih ASC";
                     // The Gelir/Gider columns built in SQL use the same four CariTipi/IslemTipi
                     // pairs as the loop below. So the grid's Gelir footer equals cash + POS +
@@ -361,7 +362,7 @@ namespace LORBETOR._4
                         }
 
                         string sqlSenetler = @"SELECT ISNULL(SUM(CASE WHEN SenetTuru = 'Müşteri Senedi' THEN Tutar ELSE 0 END), 0) AS MustSenet,
-                                                      ISNULL(SUM(CASE WHEN SenetTuru = 'Borç Senedi' THEN Tutar ELSE 0 END), 0) AS FrmSenet
+                                                      ISNULL(SUM(CASE WHEN SenetTuru = 'Firma Senedi' THEN Tutar ELSE 0 END), 0) AS FrmSenet
                                                FROM Senetler WHERE GirisTarihi >= @bas AND GirisTarihi <= @bit";
                         using (var cmdS = new SqlCommand(sqlSenetler, conn))
                         {

@@ -80,9 +80,11 @@ namespace LORBETOR._4
                             // This gives one row per calendar day. Sales are debit rows on
                             // customers and purchases are credit rows on suppliers. KASA_TIP
                             // accounts count in both collections and payments according to their
-                            // transaction type. The net cash column repeats the two SUM
-                            // expressions instead of using the aliases, because SQL Server cannot
-                            // refer to aliases within the same SELECT.
+                            // transaction type; a cash row mirroring an account's collection or
+                            // payment (REF_CARI_HRK:) is left out, as that account's row counts it.
+                            // The net cash column repeats the two SUM expressions instead of using
+                            // the aliases, because SQL Server cannot refer to aliases within the
+                            // same SELECT.
                             sql = $@"SELECT CAST(h.Tarih AS DATE) AS [Tarih], 
                                 SUM(CASE WHEN c.CariTipi = N'{MUSTERI}' AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END) AS [{COL_SATISLAR}],
                                 SUM(CASE WHEN c.CariTipi = N'{TEDARIKCI}' AND h.IslemTipi = N'{ALACAK}' THEN h.Tutar ELSE 0 END) AS [{COL_ALISLAR}],
@@ -91,7 +93,7 @@ namespace LORBETOR._4
                                 (SUM(CASE WHEN (c.CariTipi = N'{MUSTERI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{ALACAK}' THEN h.Tutar ELSE 0 END) - 
                                  SUM(CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END)) AS [{COL_NETKASA}]
                          FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID
-                         WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
+                         WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
                          GROUP BY CAST(h.Tarih AS DATE) ORDER BY [Tarih] DESC";
                         }
                         else if (seciliRaporAdi == RAP_AYLIK_FINANS_OZET)
@@ -106,7 +108,7 @@ namespace LORBETOR._4
                                 (SUM(CASE WHEN (c.CariTipi = N'{MUSTERI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{ALACAK}' THEN h.Tutar ELSE 0 END) - 
                                  SUM(CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END)) AS [{COL_NETKASA}]
                          FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID
-                         WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
+                         WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
                          GROUP BY FORMAT(h.Tarih, 'yyyy-MM') ORDER BY [Dönem (Yıl-Ay)] DESC";
                         }
                         else if (seciliRaporAdi == RAP_ISLEMLER)
@@ -130,7 +132,7 @@ namespace LORBETOR._4
                             using (SqlCommand cmdD = new SqlCommand($@"SELECT ISNULL(SUM(CASE WHEN (c.CariTipi = N'{MUSTERI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{ALACAK}' THEN h.Tutar ELSE 0 END) - 
                                                     SUM(CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END), 0)
                                              FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID
-                                             WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) < '{d1}'", baglanti))
+                                             WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) < '{d1}'", baglanti))
                             {
                                 devir = Convert.ToDecimal(cmdD.ExecuteScalar());
                             }
@@ -155,7 +157,7 @@ namespace LORBETOR._4
                                    (CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END)
                                ) OVER (ORDER BY h.Tarih ASC, h.HareketID ASC) AS [{COL_KASA_YURUYEN}]
                         FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID 
-                        WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
+                        WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
                           AND (
                               (c.CariTipi = N'{MUSTERI}' AND h.IslemTipi = N'{ALACAK}') OR 
                               (c.CariTipi = N'{TEDARIKCI}' AND h.IslemTipi = N'{BORC}') OR

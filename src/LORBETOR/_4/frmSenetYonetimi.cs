@@ -609,6 +609,7 @@ namespace LORBETOR._4
                 Dock = DockStyle.Fill,
                 Parent = this
             };
+            gcSenetler.BringToFront();
 
             gvSenetler = new DevExpress.XtraGrid.Views.Grid.GridView(gcSenetler);
             gcSenetler.MainView = gvSenetler;
