@@ -363,7 +363,7 @@ namespace LORBETOR._4
 
                         string sqlSenetler = @"SELECT ISNULL(SUM(CASE WHEN SenetTuru = 'Müşteri Senedi' THEN Tutar ELSE 0 END), 0) AS MustSenet,
                                                       ISNULL(SUM(CASE WHEN SenetTuru = 'Firma Senedi' THEN Tutar ELSE 0 END), 0) AS FrmSenet
-                                               FROM Senetler WHERE GirisTarihi >= @bas AND GirisTarihi <= @bit";
+                                               FROM Senetler WHERE DuzenlemeTarihi >= @bas AND DuzenlemeTarihi <= @bit";
                         using (var cmdS = new SqlCommand(sqlSenetler, conn))
                         {
                             cmdS.Parameters.AddWithValue("@bas", bas);
