@@ -1,0 +1,164 @@
+using System.Globalization;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using LORBETOR._4;
+using Xunit;
+
+namespace LORBETOR.Tests;
+
+/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed.</summary>
+[Collection("db")]
+public class SlipTests2
+{
+    /// <summary>A cash collection of 300 (customer row plus its cash mirror) and a company note of 500, in the day's Z report.</summary>
+    [Fact]
+    public void ZReportCountsACashCollectionOnceAndShowsCompanyNotes()
+    {
+        var basliklar = new List<string>();
+        decimal nakit = 0, tahsilat = 0, senet = 0, kasa = 0;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            var frm = new frmHareketGirDegistirSil(cari, "Müşteri", -1, true);
+            frm.Show();
+            Ekran.Pompala(500);
+            Ekran.Alan<TextEdit>(frm, "txtFiyat").Text = "300";
+            Ekran.Alan<SimpleButton>(frm, "btnKaydet").PerformClick();
+            Ekran.Pompala(500);
+            frm.Dispose();
+            CekSenetServisi.SenetKaydet(new SenetModel { SenetTuru = "Firma Senedi", SenetNo = "F-1", Tutar = 500m, Borclu = "Firma", PortfoyNo = CekSenetServisi.SonrakiSenetPortfoyNoUret() });
+
+            var z = new frmGunSonuZRaporu();
+            z.Show();
+            Ekran.Pompala(500);
+            (nakit, tahsilat, senet, kasa) = (Ekran.Alan<decimal>(z, "_nakitTahsilat"), Ekran.Alan<decimal>(z, "_toplamTahsilat"), Ekran.Alan<decimal>(z, "_verilenSenetler"), Ekran.Alan<decimal>(z, "_kapanisKasaMevcudu"));
+            z.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Tutar = 300")));
+        Assert.Equal((300m, 300m, 500m, 300m), (nakit, tahsilat, senet, kasa));
+    }
+
+    /// <summary>Under Mono the C:\ roots of the mobile API never hold the path: a file under AppDir/wwwroot is still served.</summary>
+    [Fact]
+    public async Task MobileApiServesWwwrootFilesAndTheSetupDownload()
+    {
+        TestDb.Fresh();
+        TestLisans.DenemeBaslat();
+        var bos = new TcpListener(IPAddress.Loopback, 0);
+        bos.Start();
+        int port = ((IPEndPoint)bos.LocalEndpoint).Port;
+        bos.Stop();
+        if (!MobilApiSunucusu.CalisiyorMu) MobilApiSunucusu.Baslat(port);
+        for (int i = 0; i < 100 && !MobilApiSunucusu.CalisiyorMu; i++) Thread.Sleep(100);
+        // Another test class may have started the server already: its own port is the one listened on.
+        var dinleyici = (HttpListener)typeof(MobilApiSunucusu).GetField("_listener", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        port = new Uri(dinleyici.Prefixes.First().Replace("*", "127.0.0.1")).Port;
+
+        string kok = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wwwroot");
+        Directory.CreateDirectory(kok);
+        File.WriteAllText(Path.Combine(kok, "saha.js"), "var saha = 1;");
+        using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri($"http://127.0.0.1:{port}") };
+        try
+        {
+            Assert.Equal("var saha = 1;", await http.GetStringAsync("/saha.js"));
+            using (var r = await http.GetAsync("/indir"))
+            {
+                Assert.Equal(HttpStatusCode.Found, r.StatusCode);
+                Assert.EndsWith("/VELRELOR_v1.4_Pro_Setup.exe", r.Headers.Location.ToString());
+            }
+            File.WriteAllText(Path.Combine(kok, "VELRELOR_v1.4_Pro_Setup.exe"), "MZ kurulum");
+            using (var r = await http.GetAsync("/indir"))
+            {
+                Assert.Equal(HttpStatusCode.OK, r.StatusCode);
+                Assert.Equal("MZ kurulum", await r.Content.ReadAsStringAsync());
+            }
+        }
+        finally { Directory.Delete(kok, true); }
+    }
+
+    /// <summary>
+    /// Account list → "WhatsApp ile Bakiye / Ekstre Gönder" → "PDF Ekstre Kopyala" for a supplier, after a customer's
+    /// statement was open: the PDF holds the supplier's movements only.
+    /// </summary>
+    [Fact]
+    public void PdfStatementFromTheListHoldsTheChosenAccountsMovements()
+    {
+        string klasor = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "VELRELOR_Ekstreler");
+        if (Directory.Exists(klasor)) Directory.Delete(klasor, true);
+        var basliklar = new List<string>();
+        Exception hata = null;
+        var t = new Thread(() =>
+        {
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("tr-TR");
+                TestDb.Fresh();
+                TestLisans.DenemeBaslat();
+                KullaniciSession.OturumAyarla(1, "admin", "Sistem Yöneticisi", "Admin", "");
+                int alfa = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'ALFA', 'Müşteri', 1)"));
+                int beta = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('T000001', 'BETA', 'Tedarikçi', 1)"));
+                TestDb.Scalar($"INSERT INTO CariHareketler (CariID, IslemTipi, Tutar, Aciklama) VALUES ({alfa}, 'Borç', 111, 'ALFA SATIS'), ({beta}, 'Alacak', 222, 'BETA ALIS')");
+
+                // The WhatsApp box: its "PDF Ekstre" button is pressed once (outside the tick, which does not run again while
+                // its handler waits), then every box is closed.
+                var basilan = new HashSet<Form>();
+                var cevaplayici = new System.Windows.Forms.Timer { Interval = 150 };
+                cevaplayici.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        basliklar.Add(f.Text);
+                        var pdf = Tum(f).OfType<Button>().FirstOrDefault(b => b.Text.StartsWith("PDF Ekstre"));
+                        if (pdf != null && basilan.Add(f)) f.BeginInvoke(new Action(pdf.PerformClick)); else f.Close();
+                    }
+                };
+                cevaplayici.Start();
+
+                var frm = new frmCariYonetimi();
+                frm.Show();
+                Ekran.Pompala(800);
+                frm.CariSec(alfa);
+                Ekran.Pompala(300);
+                frm.btnGeri.PerformClick();
+                Ekran.Alan<RadioGroup>(frm, "radioGroupFiltre").SelectedIndex = 0; // "Tümü"
+                var gv = Ekran.Alan<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "gvCariler");
+                gv.FocusedRowHandle = gv.LocateByValue("CariID", beta);
+                var link = Ekran.Alan<PopupMenu>(frm, "popupCariler").ItemLinks.Cast<BarItemLink>().First(l => l.Item.Caption.StartsWith("WhatsApp"));
+                typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link.Item, new object[] { link });
+                Ekran.Pompala(300);
+                cevaplayici.Stop();
+                frm.Dispose();
+            }
+            catch (Exception ex) { hata = ex; }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(hata);
+
+        Assert.Contains("PDF Ekstre Kopyalandı", basliklar);
+        string metin = File.ReadAllText(Directory.GetFiles(klasor, "BETA_Ekstre_*.pdf").Single());
+        Assert.Contains("BETA ALIS", metin);
+        Assert.DoesNotContain("ALFA SATIS", metin);
+    }
+
+    private static IEnumerable<Control> Tum(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Tum(k)));
+
+    /// <summary>Çek Yönetimi → F4 → "Ciro Edildi" to a supplier, booked to the account as the box says: Borç (Ödeme).</summary>
+    [Fact]
+    public void ChequeEndorsedToASupplierIsBookedAsItsDebit()
+    {
+        TestDb.Fresh();
+        int tedarikci = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('T000001', 'Deneme Tedarik', 'Tedarikçi', 1)"));
+        int cekId = CekSenetServisi.CekKaydet(new CekModel { CekNo = "0012345", Tutar = 700m, VadeTarihi = DateTime.Today.AddDays(30) });
+        CekSenetServisi.CekDurumGuncelle(cekId, "Ciro Edildi", DateTime.Now, tedarikci, "", cariyeIsle: true);
+
+        Assert.Equal("Borç", TestDb.Scalar($"SELECT IslemTipi FROM CariHareketler WHERE CariID = {tedarikci} AND Tutar = 700"));
+    }
+}
