@@ -169,8 +169,9 @@ namespace LORBETOR._4
                         {
                             // This has the same columns and ordering as the general cash report,
                             // but the running sum starts from zero instead of a carry-over. It
-                            // therefore shows only the movement inside the chosen range. A totals
-                            // row is appended after the query instead of an opening row.
+                            // therefore shows only the movement inside the chosen range; mirror cash
+                            // rows are left out as there. A totals row is appended after the query
+                            // instead of an opening row.
                             sql = $@"SELECT h.HareketID, h.Tarih, c.CariID AS [Cari ID], c.CariKodu AS [Cari Kodu], c.CariTipi AS [Tipi], c.AdSoyad AS [{COL_FIRMA}], h.Aciklama AS [{COL_ISLEM_DETAYI}], 
                                CASE WHEN (c.CariTipi = N'{MUSTERI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{ALACAK}' THEN h.Tutar ELSE 0 END AS [Tahsilatlar],
                                CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END AS [{COL_OÖDEMELER}],
@@ -179,7 +180,7 @@ namespace LORBETOR._4
                                    (CASE WHEN (c.CariTipi = N'{TEDARIKCI}' OR c.CariTipi = N'{KASA_TIP}') AND h.IslemTipi = N'{BORC}' THEN h.Tutar ELSE 0 END)
                                ) OVER (ORDER BY h.Tarih ASC, h.HareketID ASC) AS [{COL_KASA_YURUYEN}]
                         FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID 
-                        WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
+                        WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
                           AND (
                               (c.CariTipi = N'{MUSTERI}' AND h.IslemTipi = N'{ALACAK}') OR 
                               (c.CariTipi = N'{TEDARIKCI}' AND h.IslemTipi = N'{BORC}') OR
