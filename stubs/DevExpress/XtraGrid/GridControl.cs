@@ -138,7 +138,8 @@ namespace DevExpress.XtraGrid
                 if (value.GridControl != this) value.GridControl = this;
                 if (!ViewCollection.Contains(value)) ViewCollection.Add(value);
                 value.Attach(this);
-                if (dataSource != null) value.OnDataSourceChanged();
+                // a view set on a grid not shown yet gets the fields as columns only if it has none when shown
+                if (dataSource != null) value.OnDataSourceChanged(IsHandleCreated);
             }
         }
 
@@ -182,6 +183,7 @@ namespace DevExpress.XtraGrid
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            if (mainView is ColumnView cv && cv.Columns.Count == 0 && dataSource != null) cv.PopulateColumns();
             (mainView as GridView)?.SyncUI();
         }
 

@@ -57,7 +57,12 @@ namespace DevExpress.XtraGrid.Columns
             get => View != null ? View.IsColumnVisible(this) : visible;
             set
             {
-                if (View != null) View.SetColumnVisible(this, value, -1);
+                // a hidden column keeps its last visible index and comes back there when shown again
+                if (View != null)
+                {
+                    if (!value && Visible) pendingVisibleIndex = VisibleIndex;
+                    View.SetColumnVisible(this, value, value && !Visible ? pendingVisibleIndex : -1);
+                }
                 else
                 {
                     visible = value;

@@ -64,8 +64,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
         internal void RaiseMouseWheel(MouseEventArgs e) => MouseWheel?.Invoke(this, e);
 
-        /// <summary>Called by the grid when its DataSource (or DataMember) changes.</summary>
-        internal virtual void OnDataSourceChanged() { }
+        /// <summary>Called by the grid when its DataSource (or DataMember) changes; populate: a view without columns gets the fields.</summary>
+        internal virtual void OnDataSourceChanged(bool populate = true) { }
 
         /// <summary>Called by the grid when this view becomes (or stops being) its main view.</summary>
         internal virtual void Attach(GridControl grid) { }

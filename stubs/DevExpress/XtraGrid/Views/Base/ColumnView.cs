@@ -70,7 +70,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object DataSource => GridControl?.DataSource;
 
-        internal override void OnDataSourceChanged()
+        internal override void OnDataSourceChanged(bool populate = true)
         {
             UnhookList();
             sourceDirty = true;
@@ -79,7 +79,7 @@ namespace DevExpress.XtraGrid.Views.Base
             selectedItems.Clear();
             modifiedItem = null;
             EnsureSource();
-            if (Columns.Count == 0 && properties != null && properties.Count > 0) PopulateColumns();
+            if (populate && Columns.Count == 0 && properties != null && properties.Count > 0) PopulateColumns();
             EnsureRows();
             int prev = focusedRowHandle;
             focusedRowHandle = rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;

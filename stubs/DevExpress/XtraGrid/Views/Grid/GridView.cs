@@ -326,9 +326,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 // the grid is rebuilt once the editor closes; now only the model and the painted rows follow
                 ApplyDataChange();
-                dgv.Invalidate();
-                attached.InvalidateFooter();
-                return;
+                // an editor whose row moved away from it or is gone is dropped unposted, and the grid rebuilt now
+                if (dgv.CurrentCell?.RowIndex == editRowHandle)
+                {
+                    dgv.Invalidate();
+                    attached.InvalidateFooter();
+                    return;
+                }
+                CloseEditorCore(false);
             }
             ApplyDataChange();
             if (dgv == null) return;
@@ -589,7 +594,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void SyncFocusToGrid(int firstRow = -1)
         {
             if (dgv == null || syncing || dgv.Columns.Count == 0) return;
-            if (uiRowsDirty || uiColumnsDirty) { ScheduleUI(); return; }
+            if (uiRowsDirty || uiColumnsDirty) { if (activeEditor == null) ScheduleUI(); return; }
             int h = FocusedRowHandle;
             syncing = true;
             try
@@ -1408,9 +1413,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 int h = editRowHandle;
                 if (h < 0) return true;
-                SetRowCellValue(h, editColumn, converted);
                 editOriginalValue = converted;
                 activeEditor.IsModified = false;
+                SetRowCellValue(h, editColumn, converted);
             }
             catch (Exception ex)
             {

@@ -1,0 +1,113 @@
+using System.Data;
+using System.Reflection;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using LORBETOR._4;
+using Xunit;
+
+namespace LORBETOR.Tests;
+
+/// <summary>The line grids of the receipt and transfer screens while a cell editor is open.</summary>
+[Collection("db")]
+public class GridTests
+{
+    private static object Cagir(object frm, string ad, params object[] args) =>
+        frm.GetType().GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
+
+    [Fact]
+    public void SavedReceiptOpenedWhileTheProductCellIsEditedFinishesLoading()
+    {
+        var basliklar = new List<string>();
+        bool yuklendi = false;
+        int satir = -1;
+        object urun = null;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            TestDb.Scalar(@"INSERT INTO Fisler (FisTuru, FisNo, GenelToplam) VALUES (N'Satış Fatura', 'SF-1', 30);
+                INSERT INTO FisKalemleri (FisID, UrunAdi, Miktar, BirimFiyat, ToplamTutar) VALUES (last_insert_rowid(), N'KALEM', 3, 10, 30)");
+            var frm = new frmFisGiris("Satış Fatura", 0, 0);
+            frm.Show();
+            Ekran.Pompala(1000);
+            var gv = Ekran.Alan<GridView>(frm, "gvKalemler");
+            Assert.True(gv.IsEditing); // a new receipt starts with the "Ürün Adı" cell in edit mode
+            yuklendi = frm.FisNoIleYukle("SF-1"); // as after a choice in the receipt list
+            Ekran.Pompala(500);
+            satir = gv.RowCount;
+            urun = gv.GetRowCellValue(0, "UrunAdi");
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.True(yuklendi);
+        Assert.Equal(1, satir);
+        Assert.Equal("KALEM", urun);
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
+
+    [Fact]
+    public void QuantityTypedIntoTheTransferCellIsPostedOnce()
+    {
+        var basliklar = new List<string>();
+        object miktar = null, tutar = null;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int merkez;
+            using (var conn = TestDb.Open())
+            {
+                merkez = StokDepoServisi.VarsayilanDepoIdGetir(conn);
+                int stok = StokDepoServisi.StokIdBulVeyaOlustur("TEST UN 5 KG", 80m, 1m, "8690000000222", conn);
+                StokDepoServisi.StokHareketiKaydet(stok, merkez, "GİRİŞ", "Alış Fatura", 10, 80m, 800m, 1m, null, null, null, "alış", 1, conn, null);
+            }
+            var frm = new frmDepoTransfer(0, 0, merkez, 0, 0m);
+            frm.Show();
+            Ekran.Pompala(500);
+            var barkod = Ekran.Alan<TextEdit>(frm, "txtBarkod");
+            barkod.Text = "8690000000222";
+            Cagir(frm, "TxtBarkod_KeyDown", barkod, new KeyEventArgs(Keys.Enter));
+            var gv = Ekran.Alan<GridView>(frm, "gvKalemler");
+            gv.FocusedRowHandle = 0;
+            gv.FocusedColumn = gv.Columns["Miktar"];
+            gv.ShowEditor();
+            gv.ActiveEditor.EditValue = 4m;
+            gv.CloseEditor();
+            Ekran.Pompala(300);
+            miktar = gv.GetRowCellValue(0, "Miktar");
+            tutar = gv.GetRowCellValue(0, "ToplamTutar");
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.Equal(4m, miktar);
+        Assert.Equal(320m, tutar);
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
+
+    [Fact]
+    public void ProductPickedFromTheNamePopupIsTheOnlyLineAdded()
+    {
+        var basliklar = new List<string>();
+        var urunler = new List<string>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            StokDepoServisi.StokIdBulVeyaOlustur("KALEM", 10m, 20m);
+            var frm = new frmFisGiris("Satış Fatura", 0, 0);
+            frm.Show();
+            Ekran.Pompala(1000);
+            var gv = Ekran.Alan<GridView>(frm, "gvKalemler");
+            var hucre = (TextEdit)gv.ActiveEditor;
+            hucre.Text = "Kal"; // half typed; the popup offers "KALEM"
+            Cagir(frm, "PopupGetirForCell", hucre, false);
+            Cagir(frm, "ActiveEditor_KeyDown", hucre, new KeyEventArgs(Keys.Enter));
+            Ekran.Pompala(800);
+            gv.CloseEditor();
+            gv.UpdateCurrentRow();
+            foreach (DataRow r in Ekran.Alan<DataTable>(frm, "dtKalemler").Rows) urunler.Add(r["UrunAdi"].ToString());
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.Equal(new[] { "KALEM" }, urunler);
+        Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Stoklar WHERE StokAdi = 'Kal'")));
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
+}
