@@ -340,8 +340,9 @@ namespace DevExpress.XtraGrid
 
             protected override bool ProcessDialogKey(Keys keyData)
             {
-                if ((keyData & Keys.KeyCode) == Keys.Enter && owner.mainView is GridView gv && !gv.IsEditing)
-                    return gv.HandleEnterKey(keyData);
+                // Enter in an open cell editor reaches the editor's KeyDown (the view's keys), not the grid's or the form's
+                if ((keyData & Keys.KeyCode) == Keys.Enter && owner.mainView is GridView gv)
+                    return !gv.IsEditing && gv.HandleEnterKey(keyData);
                 return base.ProcessDialogKey(keyData);
             }
 
