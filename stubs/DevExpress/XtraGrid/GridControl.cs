@@ -138,7 +138,8 @@ namespace DevExpress.XtraGrid
                 if (value.GridControl != this) value.GridControl = this;
                 if (!ViewCollection.Contains(value)) ViewCollection.Add(value);
                 value.Attach(this);
-                if (dataSource != null) value.OnDataSourceChanged();
+                // a view set on a grid not shown yet gets the fields as columns only if it has none when shown
+                if (dataSource != null) value.OnDataSourceChanged(IsHandleCreated);
             }
         }
 
@@ -182,6 +183,7 @@ namespace DevExpress.XtraGrid
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            if (mainView is ColumnView cv && cv.Columns.Count == 0 && dataSource != null) cv.PopulateColumns();
             (mainView as GridView)?.SyncUI();
         }
 
@@ -338,8 +340,9 @@ namespace DevExpress.XtraGrid
 
             protected override bool ProcessDialogKey(Keys keyData)
             {
-                if ((keyData & Keys.KeyCode) == Keys.Enter && owner.mainView is GridView gv && !gv.IsEditing)
-                    return gv.HandleEnterKey(keyData);
+                // Enter in an open cell editor reaches the editor's KeyDown (the view's keys), not the grid's or the form's
+                if ((keyData & Keys.KeyCode) == Keys.Enter && owner.mainView is GridView gv)
+                    return !gv.IsEditing && gv.HandleEnterKey(keyData);
                 return base.ProcessDialogKey(keyData);
             }
 
