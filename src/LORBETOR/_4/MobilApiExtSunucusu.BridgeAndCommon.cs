@@ -197,7 +197,7 @@ namespace LORBETOR._4
 		/// Sets the status, serializes with camelCase names, writes the UTF-8 body with its length
 		/// and closes the response, so nothing can be written after this call.
 		/// </summary>
-		private static void WriteJson(Net.HttpListenerResponse resp, object data, int statusCode = 200)
+		internal static void WriteJson(Net.HttpListenerResponse resp, object data, int statusCode = 200)
         {
             resp.StatusCode = statusCode;
             string json = JsonSerializer.Serialize(data, _jsonOutOpts);
@@ -207,7 +207,7 @@ namespace LORBETOR._4
             resp.Close();
         }
 
-        private static async Task<JsonElement> ReadBodyElementAsync(Net.HttpListenerRequest req)
+        internal static async Task<JsonElement> ReadBodyElementAsync(Net.HttpListenerRequest req)
         {
             using var sr = new StreamReader(req.InputStream, Encoding.UTF8);
             string raw = await sr.ReadToEndAsync();
@@ -224,7 +224,7 @@ namespace LORBETOR._4
         /// Keys are tried in order and the first one with a usable value wins; a key whose value
         /// has the wrong type is skipped, not treated as empty.
         /// </summary>
-        private static string GetStr(JsonElement el, params string[] keys)
+        internal static string GetStr(JsonElement el, params string[] keys)
         {
             if (el.ValueKind != JsonValueKind.Object) return string.Empty;
             foreach (var k in keys)
@@ -237,7 +237,7 @@ namespace LORBETOR._4
             return string.Empty;
         }
 
-        private static int GetInt(JsonElement el, params string[] keys) => GetIntN(el, keys) ?? 0;
+        internal static int GetInt(JsonElement el, params string[] keys) => GetIntN(el, keys) ?? 0;
 
         private static int? GetIntN(JsonElement el, params string[] keys)
         {
@@ -253,7 +253,7 @@ namespace LORBETOR._4
             return null;
         }
 
-        private static decimal GetDec(JsonElement el, params string[] keys) => GetDecN(el, keys) ?? 0m;
+        internal static decimal GetDec(JsonElement el, params string[] keys) => GetDecN(el, keys) ?? 0m;
 
         private static decimal? GetDecN(JsonElement el, params string[] keys)
         {
@@ -269,7 +269,7 @@ namespace LORBETOR._4
             return null;
         }
 
-        private static bool GetBool(JsonElement el, params string[] keys)
+        internal static bool GetBool(JsonElement el, params string[] keys)
         {
             if (el.ValueKind != JsonValueKind.Object) return false;
             foreach (var k in keys)

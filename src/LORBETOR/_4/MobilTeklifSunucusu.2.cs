@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text.Json;
 using System.Threading.Tasks;
+using static LORBETOR._4.MobilApiExtSunucusu;
 
 namespace LORBETOR._4
 {
@@ -240,7 +241,7 @@ namespace LORBETOR._4
         /// </summary>
         private static async Task HandleCariEkleAsync(HttpListenerRequest req, HttpListenerResponse resp, SqlConnection conn)
         {
-            JsonElement root = await ReadBodyAsync(req);
+            JsonElement root = await ReadBodyElementAsync(req);
             string ad = GetStr(root, "adSoyad", "unvan", "cariAdi");
             if (string.IsNullOrWhiteSpace(ad))
             {
@@ -305,7 +306,7 @@ namespace LORBETOR._4
         private static async Task<int> CariIdAsync(string path, string uc, HttpListenerRequest req)
         {
             int id = YolId(path, uc + "/");
-            return id > 0 ? id : GetInt(await ReadBodyAsync(req), "cariId", "id");
+            return id > 0 ? id : GetInt(await ReadBodyElementAsync(req), "cariId", "id");
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text.Json;
 using System.Threading.Tasks;
+using static LORBETOR._4.MobilApiExtSunucusu;
 
 namespace LORBETOR._4
 {
@@ -23,7 +24,7 @@ namespace LORBETOR._4
         /// </summary>
         private static async Task HandleMobilSayimKaydetAsync(HttpListenerRequest req, HttpListenerResponse resp, SqlConnection conn)
         {
-            JsonElement root = await ReadBodyAsync(req);
+            JsonElement root = await ReadBodyElementAsync(req);
             var kalemler = new List<MobilSayimKalemModel>();
             foreach (JsonElement k in Dizi(root, "kalemler"))
             {
@@ -150,7 +151,7 @@ namespace LORBETOR._4
         /// </summary>
         private static async Task HandleDepoTransferKaydetAsync(HttpListenerRequest req, HttpListenerResponse resp, SqlConnection conn)
         {
-            JsonElement root = await ReadBodyAsync(req);
+            JsonElement root = await ReadBodyElementAsync(req);
             int kaynakDepoId = GetInt(root, "kaynakDepoId", "cikisDepoId");
             int hedefDepoId = GetInt(root, "hedefDepoId", "girisDepoId");
             if (kaynakDepoId <= 0) { Hata(resp, "Lütfen çıkış yapılacak Kaynak Depoyu seçiniz.", 400); return; }

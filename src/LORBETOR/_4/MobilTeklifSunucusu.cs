@@ -9,6 +9,7 @@ using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
+using static LORBETOR._4.MobilApiExtSunucusu;
 
 namespace LORBETOR._4
 {
@@ -73,7 +74,7 @@ namespace LORBETOR._4
         /// </summary>
         private static async Task HandleTeklifOlusturAsync(HttpListenerRequest req, HttpListenerResponse resp, SqlConnection conn)
         {
-            JsonElement root = await ReadBodyAsync(req);
+            JsonElement root = await ReadBodyElementAsync(req);
             string musteriAdi = GetStr(root, "musteriAdi", "customerName", "cariAdi");
             int cariId = GetInt(root, "cariId");
             string odemeTuru = GetStr(root, "odemeTuru", "odemeSekli");
@@ -295,7 +296,7 @@ namespace LORBETOR._4
         /// </summary>
         private static async Task HandleTeslimEtAsync(HttpListenerRequest req, HttpListenerResponse resp, SqlConnection conn)
         {
-            JsonElement root = await ReadBodyAsync(req);
+            JsonElement root = await ReadBodyElementAsync(req);
             int emirId = GetInt(root, "emirId");
             var kalemler = Dizi(root, "kalemler").Select(k => new TeslimatYonetimi.TeslimKalemModel
             {
@@ -390,24 +391,8 @@ namespace LORBETOR._4
             return path.Length > onEk.Length ? Uri.UnescapeDataString(path.Substring(onEk.Length).Trim('/')).Trim() : "";
         }
 
-        private static void WriteJson(HttpListenerResponse resp, object data, int statusCode = 200)
-        {
-            resp.StatusCode = statusCode;
-            byte[] buffer = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(data, _jsonOpts));
-            resp.ContentLength64 = buffer.Length;
-            resp.OutputStream.Write(buffer, 0, buffer.Length);
-            resp.Close();
-        }
-
         private static void Hata(HttpListenerResponse resp, string mesaj, int statusCode)
             => WriteJson(resp, new { ok = false, message = mesaj, error = mesaj }, statusCode);
-
-        private static async Task<JsonElement> ReadBodyAsync(HttpListenerRequest req)
-        {
-            using var sr = new StreamReader(req.InputStream, Encoding.UTF8);
-            string raw = await sr.ReadToEndAsync();
-            return JsonDocument.Parse(string.IsNullOrWhiteSpace(raw) ? "{}" : raw).RootElement.Clone();
-        }
 
         private static IEnumerable<JsonElement> Dizi(JsonElement el, string anahtar)
             => el.ValueKind == JsonValueKind.Object && el.TryGetProperty(anahtar, out JsonElement d) && d.ValueKind == JsonValueKind.Array
@@ -420,20 +405,6 @@ namespace LORBETOR._4
                 if (el.TryGetProperty(a, out JsonElement p) && p.ValueKind != JsonValueKind.Null) return p;
             return null;
         }
-
-        private static string GetStr(JsonElement el, params string[] anahtarlar)
-        {
-            JsonElement? p = Deger(el, anahtarlar);
-            if (p == null) return string.Empty;
-            return (p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText())?.Trim() ?? string.Empty;
-        }
-
-        private static int GetInt(JsonElement el, params string[] anahtarlar) => (int)Ondalik(GetStr(el, anahtarlar));
-
-        private static decimal GetDec(JsonElement el, params string[] anahtarlar) => Ondalik(GetStr(el, anahtarlar));
-
-        private static bool GetBool(JsonElement el, params string[] anahtarlar)
-            => Deger(el, anahtarlar) is JsonElement p && (p.ValueKind == JsonValueKind.True || (p.ValueKind == JsonValueKind.String && p.GetString() == "true"));
 
         private static DateTime? Tarih(string raw)
             => DateTime.TryParse(raw, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out DateTime d) || DateTime.TryParse(raw, _tr, DateTimeStyles.AssumeLocal, out d) ? d : (DateTime?)null;
