@@ -46,9 +46,10 @@ internal static class Ekran
 {
     /// <summary>
     /// Runs the test body on a fresh database. Every modal dialog's caption goes into basliklar; a stock warning is
-    /// answered Yes, a dialog holding a button whose text contains dugme gets that button clicked, any other is closed.
+    /// answered Yes, a dialog holding a button whose text contains dugme gets that button clicked, any other is closed;
+    /// cevap, when given, answers a dialog first (true: answered).
     /// </summary>
-    public static void Calistir(List<string> basliklar, string dugme, Action govde)
+    public static void Calistir(List<string> basliklar, string dugme, Action govde, Func<Form, bool> cevap = null)
     {
         Exception hata = null;
         var t = new Thread(() =>
@@ -66,6 +67,7 @@ internal static class Ekran
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                     {
                         basliklar.Add(f.Text);
+                        if (cevap != null && cevap(f)) continue;
                         var btn = dugme == null ? null : Kontroller(f).OfType<Button>().FirstOrDefault(b => b.Text.Contains(dugme));
                         if (f.Text.Contains("Yetersiz Stok")) f.DialogResult = DialogResult.Yes;
                         else if (btn != null) btn.PerformClick();
@@ -84,7 +86,7 @@ internal static class Ekran
         Assert.Null(hata);
     }
 
-    private static IEnumerable<Control> Kontroller(Control c) =>
+    public static IEnumerable<Control> Kontroller(Control c) =>
         c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Kontroller(k)));
 
     public static void Pompala(int ms)

@@ -92,63 +92,41 @@ public class SlipTests2
         string klasor = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "VELRELOR_Ekstreler");
         if (Directory.Exists(klasor)) Directory.Delete(klasor, true);
         var basliklar = new List<string>();
-        Exception hata = null;
-        var t = new Thread(() =>
+        var basilan = new HashSet<Form>();
+        // The WhatsApp box: its "PDF Ekstre" button is pressed once (outside the tick, which does not run again while its
+        // handler waits), then every box is closed.
+        Ekran.Calistir(basliklar, null, () =>
         {
-            try
-            {
-                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("tr-TR");
-                TestDb.Fresh();
-                TestLisans.DenemeBaslat();
-                KullaniciSession.OturumAyarla(1, "admin", "Sistem Yöneticisi", "Admin", "");
-                int alfa = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'ALFA', 'Müşteri', 1)"));
-                int beta = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('T000001', 'BETA', 'Tedarikçi', 1)"));
-                TestDb.Scalar($"INSERT INTO CariHareketler (CariID, IslemTipi, Tutar, Aciklama) VALUES ({alfa}, 'Borç', 111, 'ALFA SATIS'), ({beta}, 'Alacak', 222, 'BETA ALIS')");
+            int alfa = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'ALFA', 'Müşteri', 1)"));
+            int beta = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('T000001', 'BETA', 'Tedarikçi', 1)"));
+            TestDb.Scalar($"INSERT INTO CariHareketler (CariID, IslemTipi, Tutar, Aciklama) VALUES ({alfa}, 'Borç', 111, 'ALFA SATIS'), ({beta}, 'Alacak', 222, 'BETA ALIS')");
 
-                // The WhatsApp box: its "PDF Ekstre" button is pressed once (outside the tick, which does not run again while
-                // its handler waits), then every box is closed.
-                var basilan = new HashSet<Form>();
-                var cevaplayici = new System.Windows.Forms.Timer { Interval = 150 };
-                cevaplayici.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                    {
-                        basliklar.Add(f.Text);
-                        var pdf = Tum(f).OfType<Button>().FirstOrDefault(b => b.Text.StartsWith("PDF Ekstre"));
-                        if (pdf != null && basilan.Add(f)) f.BeginInvoke(new Action(pdf.PerformClick)); else f.Close();
-                    }
-                };
-                cevaplayici.Start();
-
-                var frm = new frmCariYonetimi();
-                frm.Show();
-                Ekran.Pompala(800);
-                frm.CariSec(alfa);
-                Ekran.Pompala(300);
-                frm.btnGeri.PerformClick();
-                Ekran.Alan<RadioGroup>(frm, "radioGroupFiltre").SelectedIndex = 0; // "Tümü"
-                var gv = Ekran.Alan<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "gvCariler");
-                gv.FocusedRowHandle = gv.LocateByValue("CariID", beta);
-                var link = Ekran.Alan<PopupMenu>(frm, "popupCariler").ItemLinks.Cast<BarItemLink>().First(l => l.Item.Caption.StartsWith("WhatsApp"));
-                typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link.Item, new object[] { link });
-                Ekran.Pompala(300);
-                cevaplayici.Stop();
-                frm.Dispose();
-            }
-            catch (Exception ex) { hata = ex; }
+            var frm = new frmCariYonetimi();
+            frm.Show();
+            Ekran.Pompala(800);
+            frm.CariSec(alfa);
+            Ekran.Pompala(300);
+            frm.btnGeri.PerformClick();
+            Ekran.Alan<RadioGroup>(frm, "radioGroupFiltre").SelectedIndex = 0; // "Tümü"
+            var gv = Ekran.Alan<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "gvCariler");
+            gv.FocusedRowHandle = gv.LocateByValue("CariID", beta);
+            var link = Ekran.Alan<PopupMenu>(frm, "popupCariler").ItemLinks.Cast<BarItemLink>().First(l => l.Item.Caption.StartsWith("WhatsApp"));
+            typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link.Item, new object[] { link });
+            Ekran.Pompala(300);
+            frm.Dispose();
+        }, f =>
+        {
+            var pdf = Ekran.Kontroller(f).OfType<Button>().FirstOrDefault(b => b.Text.StartsWith("PDF Ekstre"));
+            if (pdf == null || !basilan.Add(f)) return false;
+            f.BeginInvoke(new Action(pdf.PerformClick));
+            return true;
         });
-        t.SetApartmentState(ApartmentState.STA);
-        t.Start();
-        t.Join();
-        Assert.Null(hata);
 
         Assert.Contains("PDF Ekstre Kopyalandı", basliklar);
         string metin = File.ReadAllText(Directory.GetFiles(klasor, "BETA_Ekstre_*.pdf").Single());
         Assert.Contains("BETA ALIS", metin);
         Assert.DoesNotContain("ALFA SATIS", metin);
     }
-
-    private static IEnumerable<Control> Tum(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Tum(k)));
 
     /// <summary>Çek Yönetimi → F4 → "Ciro Edildi" to a supplier, booked to the account as the box says: Borç (Ödeme).</summary>
     [Fact]
