@@ -109,4 +109,50 @@ public class ShimTests
             da.Fill(dt);
         Assert.Equal(new object[] { 80m, 12.50m }, dt.Rows.Cast<DataRow>().Select(r => r["BirimAlisFiyati"]).ToArray());
     }
+
+    [Fact]
+    public void UpdateAliasFromJoinSetsTheAliasedRowsFromTheJoinedRow()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        TestDb.Scalar("INSERT INTO FisKalemleri (KalemID, FisID, UrunAdi, Miktar) VALUES (1, 10, 'A', 5), (2, 11, 'B', 9)", conn);
+        TestDb.Scalar("INSERT INTO CariHareketler (CariID, IslemTipi, FisKalemID, KalanTeslimMiktar, Aciklama) VALUES (1, 'Satış', 1, 0, 'x (Kısmi Sevk - Kalanlar Yüklemede)'), (1, 'Satış', 2, 0, 'y')", conn);
+        // TeslimatYonetimi.TeslimatiGeriAlByFisId, as it puts an original fiş back to the loading point.
+        using var cmd = new SqlCommand(@"
+                                        UPDATE ch
+                                        SET ch.KalanTeslimMiktar = fk.Miktar,
+                                            ch.TeslimAciklama = N'(Yükleme Noktasına Gönderildi) - kalan ' + CAST(fk.Miktar AS NVARCHAR(20)),
+                                            ch.Aciklama = REPLACE(REPLACE(ch.Aciklama, ' (Kısmi Sevk - Kalanlar Yüklemede)', ''), ' (Kısmi Teslim Edildi - Kalanlar Yüklemede)', '')
+                                        FROM CariHareketler ch
+                                        INNER JOIN FisKalemleri fk ON ch.FisKalemID = fk.KalemID
+                                        WHERE fk.FisID = @ofid", conn);
+        cmd.Parameters.AddWithValue("@ofid", 10);
+        Assert.Equal(1, cmd.ExecuteNonQuery());
+        Assert.Equal("5|(Yükleme Noktasına Gönderildi) - kalan 5|x;0||y", TestDb.Scalar("SELECT GROUP_CONCAT(CAST(KalanTeslimMiktar AS TEXT) || '|' || IFNULL(TeslimAciklama, '') || '|' || Aciklama, ';') FROM CariHareketler", conn));
+    }
+
+    [Fact]
+    public void DeleteAliasFromJoinDeletesOnlyTheSelectedRows()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        TestDb.Scalar("INSERT INTO CariHareketler (HareketID, CariID, IslemTipi, Miktar, KalanTeslimMiktar) VALUES (1, 1, 'Satış', 5, 5), (2, 1, 'Satış', 5, 2)", conn);
+        TestDb.Scalar("INSERT INTO TeslimatHareketleri (HareketID, IslemTuru, TeslimMiktar) VALUES (1, 'Teslim', 3), (2, 'Teslim', 3)", conn);
+        // TeslimatYonetimi.TemizleYetimTeslimatLoglari: the log of a movement with nothing delivered goes.
+        using var cmd = new SqlCommand(@"
+                        DELETE th
+                        FROM dbo.TeslimatHareketleri th
+                        INNER JOIN CariHareketler ch ON th.HareketID = ch.HareketID
+                        WHERE th.EmirID IS NULL
+                          AND th.EmirKalemID IS NULL
+                          AND th.HareketID IS NOT NULL
+                          AND th.TeslimMiktar > 0
+                          AND ch.KalanTeslimMiktar IS NOT NULL
+                          AND ch.KalanTeslimMiktar >= ch.Miktar
+                          AND NOT EXISTS (
+                              SELECT 1 FROM Fisler f WHERE f.FisNo LIKE 'HRK-' + CAST(ch.HareketID AS VARCHAR) + '-T%' AND f.FisTuru = 'Teslim Edilen'
+                          );", conn);
+        Assert.Equal(1, cmd.ExecuteNonQuery());
+        Assert.Equal(2, TestDb.Scalar("SELECT HareketID FROM TeslimatHareketleri", conn));
+    }
 }

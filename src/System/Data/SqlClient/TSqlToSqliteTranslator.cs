@@ -77,6 +77,7 @@ namespace System.Data.SqlClient
             sqlVal = RewriteDateOnlyComparisons(sqlVal, stringParamNames);
             sqlVal = RewriteOutputInserted(sqlVal);
             sqlVal = RewriteSelectTop(sqlVal);
+            sqlVal = RewriteAliasedUpdateDelete(sqlVal);
 
             // Rewrites above change the text, so tokens are built again before string typing. The
             // older IsStringExpr flags do not carry over; MarkStringExpressions sets them again.
@@ -881,6 +882,27 @@ namespace System.Data.SqlClient
             {
                 return head + " RETURNING " + colName;
             }
+        }
+
+        /// <summary>
+        /// "UPDATE a SET a.c = … FROM T a [JOIN …] WHERE w" updates T's rows that the FROM, the
+        /// joins and w select: the FROM becomes a subquery over T that carries each row's rowid (a
+        /// joined table's rowid is not visible in UPDATE … FROM), so the SET may still read the
+        /// joined tables. "DELETE a FROM T a [JOIN …] WHERE w" deletes the rowids that the same
+        /// FROM selects. Only these forms with a WHERE are handled; the input holds one statement.
+        /// </summary>
+        private static string RewriteAliasedUpdateDelete(string sql)
+        {
+            var m = Regex.Match(sql, @"^UPDATE\s+(\w+)\s+SET\s+([\s\S]*?)\s+FROM\s+(\w+)\s+\1\b([\s\S]*?)\bWHERE\b([\s\S]*?);?\s*$", RegexOptions.IgnoreCase);
+            if (m.Success)
+            {
+                string a = m.Groups[1].Value, t = m.Groups[3].Value;
+                string sets = Regex.Replace(m.Groups[2].Value, @"(^|,)(\s*)" + a + @"\.(\w+\s*=)", "$1$2$3", RegexOptions.IgnoreCase);
+                return $"UPDATE {t} SET {sets} FROM (SELECT rowid, * FROM {t}) {a}{m.Groups[4].Value}WHERE {t}.rowid = {a}.rowid AND ({m.Groups[5].Value})";
+            }
+            m = Regex.Match(sql, @"^DELETE\s+(\w+)\s+FROM\s+(\w+)\s+\1\b([\s\S]*?);?\s*$", RegexOptions.IgnoreCase);
+            if (!m.Success) return sql;
+            return $"DELETE FROM {m.Groups[2].Value} WHERE rowid IN (SELECT {m.Groups[1].Value}.rowid FROM {m.Groups[2].Value} {m.Groups[1].Value}{m.Groups[3].Value})";
         }
 
         /// <summary>
