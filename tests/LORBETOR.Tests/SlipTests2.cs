@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed.</summary>
+/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed; issue 25: the dashboard payments and the transaction list footer.</summary>
 [Collection("db")]
 public class SlipTests2
 {
@@ -138,5 +138,72 @@ public class SlipTests2
         CekSenetServisi.CekDurumGuncelle(cekId, "Ciro Edildi", DateTime.Now, tedarikci, "", cariyeIsle: true);
 
         Assert.Equal("Borç", TestDb.Scalar($"SELECT IslemTipi FROM CariHareketler WHERE CariID = {tedarikci} AND Tutar = 700"));
+    }
+
+    /// <summary>Issue 25: a cash-book income of 2.000, a cash expense of 300 and a supplier payment of 1.000 on the Akış Paneli.</summary>
+    [Fact]
+    public void DashboardCountsTheCashExpenseButNotTheCashIncomeAsPayment()
+    {
+        var basliklar = new List<string>();
+        string satir = null;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int kasa = Convert.ToInt32(TestDb.Scalar("SELECT CariID FROM Cariler WHERE CariTipi = 'Kasa'"));
+            int tedarikci = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('T000001', 'Deneme Tedarik', 'Tedarikçi', 1)"));
+            HareketGir(new frmHareketGirDegistirSil(kasa, "Kasa", 0, false), "2000", "Gelir");
+            HareketGir(new frmHareketGirDegistirSil(kasa, "Kasa", 0, false), "300", "Gider");
+            HareketGir(new frmHareketGirDegistirSil(tedarikci, "Tedarikçi", -1, true), "1000");
+            var panel = new frmDashboard();
+            panel.Show();
+            Ekran.Pompala(1500);
+            satir = Ekran.Alan<LabelControl>(panel, "lblSub5").Text;
+            panel.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal("Tahsilat: 0,00 TL │ Ödeme: 1.300,00 TL", satir);
+    }
+
+    /// <summary>Issue 25: Veri Ambarı → İşlemler Listesi after cash collections of 2.000 and 500 (each with its cash mirror).</summary>
+    [Fact]
+    public void TransactionListCountsACashCollectionOnce()
+    {
+        var basliklar = new List<string>();
+        string alt = null;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            HareketGir(new frmHareketGirDegistirSil(cari, "Müşteri", -1, true), "2000");
+            HareketGir(new frmHareketGirDegistirSil(cari, "Müşteri", -1, true), "500");
+            var frm = new frmRaporlar();
+            frm.Show();
+            Ekran.Pompala(500);
+            var agac = Ekran.Alan<DevExpress.XtraTreeList.TreeList>(frm, "treeRaporlar");
+            DevExpress.XtraTreeList.Nodes.TreeListNode Bul(IEnumerable<DevExpress.XtraTreeList.Nodes.TreeListNode> d) =>
+                d.Select(n => n.Tag as string == "İşlemler Listesi" ? n : Bul(n.Nodes)).FirstOrDefault(n => n != null);
+            agac.FocusedNode = Bul(agac.Nodes);
+            Ekran.Pompala(500);
+            alt = Ekran.Alan<LabelControl>(frm, "lblNetBakiye").Text;
+            frm.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal("Tahsilat: 2.500,00 TL | Ödeme: 0,00 TL", alt);
+    }
+
+    /// <summary>Enters an amount in the movement form as the program opens it; tip picks Gelir or Gider on the cash book.</summary>
+    private static void HareketGir(frmHareketGirDegistirSil frm, string tutar, string tip = null)
+    {
+        frm.Show();
+        Ekran.Pompala(500);
+        if (tip != null)
+        {
+            Ekran.Alan<ComboBoxEdit>(frm, "cmbIslemTipi").EditValue = tip;
+            Ekran.Alan<TextEdit>(frm, "txtAciklama").Text = "KASA " + tip;
+        }
+        Ekran.Alan<TextEdit>(frm, "txtFiyat").Text = tutar;
+        Ekran.Alan<SimpleButton>(frm, "btnKaydet").PerformClick();
+        Ekran.Pompala(500);
+        frm.Dispose();
     }
 }

@@ -156,7 +156,7 @@ namespace LORBETOR._4
                             SELECT 
                                 ISNULL(SUM(CASE WHEN c.CariTipi = N'Müşteri' AND h.IslemTipi = N'Borç' AND ISNULL(h.Aciklama, '') <> N'İSKONTO' THEN h.Tutar ELSE 0 END), 0) AS BugunSatis,
                                 ISNULL(SUM(CASE WHEN c.CariTipi = N'Müşteri' AND h.IslemTipi = N'Alacak' AND ISNULL(h.Aciklama, '') <> N'İSKONTO' THEN h.Tutar ELSE 0 END), 0) AS BugunTahsilat,
-                                ISNULL(SUM(CASE WHEN ((c.CariTipi = N'Tedarikçi' AND h.IslemTipi = N'Borç') OR (c.CariTipi = N'Kasa' AND h.IslemTipi = N'Alacak')) AND ISNULL(h.Aciklama, '') <> N'İSKONTO' THEN h.Tutar ELSE 0 END), 0) AS BugunOdeme
+                                ISNULL(SUM(CASE WHEN ((c.CariTipi = N'Tedarikçi' AND h.IslemTipi = N'Borç') OR (c.CariTipi = N'Kasa' AND h.IslemTipi = N'Borç')) AND ISNULL(h.Aciklama, '') <> N'İSKONTO' THEN h.Tutar ELSE 0 END), 0) AS BugunOdeme
                             FROM CariHareketler h
                             INNER JOIN Cariler c ON h.CariID = c.CariID
                             WHERE c.AktifMi = 1 AND ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND CAST(h.Tarih AS DATE) = CAST(GETDATE() AS DATE)";

@@ -115,11 +115,12 @@ namespace LORBETOR._4
                         {
                             // Rows whose description contains İSKONTO are left out here, as they
                             // are in the cash and summary reports. They appear only in the
-                            // discount report.
+                            // discount report. Mirror cash rows (REF_CARI_HRK:) are left out too,
+                            // as in the cash reports, since the account's own row lists that money.
                             sql = $@"SELECT h.HareketID, h.Tarih, c.CariID AS [Cari ID], c.CariKodu AS [Cari Kodu], c.CariTipi AS [Tipi], c.AdSoyad AS [{COL_FIRMA}], h.IslemTipi AS [{COL_ISLEM_TIPI}], h.Aciklama AS [{COL_ISLEM_DETAYI}], 
                                 h.Miktar, h.BirimFiyat AS [Fiyat], h.Tutar AS [Toplam Tutar]
                          FROM CariHareketler h INNER JOIN Cariler c ON h.CariID = c.CariID 
-                         WHERE h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
+                         WHERE ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%' AND h.Aciklama NOT LIKE '%İSKONTO%' AND CAST(h.Tarih AS DATE) >= '{d1}' AND CAST(h.Tarih AS DATE) <= '{d2}'
                          ORDER BY h.Tarih DESC";
                         }
                         else if (seciliRaporAdi == RAP_GENEL_KASA)
