@@ -258,6 +258,18 @@ namespace DevExpress.XtraEditors
             if (Height != h) Height = h;
         }
 
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            // The fonts here run wider than the designer's: a caption grown over the control to its right goes behind it,
+            // so that the value there stays readable.
+            int i = -1;
+            if (Parent != null)
+                foreach (Control c in Parent.Controls)
+                    if (c.Left > Left && c.Visible && c.Bounds.IntersectsWith(Bounds)) i = Math.Max(i, Parent.Controls.GetChildIndex(c));
+            if (i > Parent?.Controls.GetChildIndex(this)) Parent.Controls.SetChildIndex(this, i);
+            base.OnPaint(e);
+        }
+
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitSize(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
         protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); FitSize(); }

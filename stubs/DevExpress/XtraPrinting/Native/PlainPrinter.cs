@@ -174,6 +174,10 @@ namespace DevExpress.XtraPrinting.Native
                 try
                 {
                     string ext = System.IO.Path.GetExtension(sfd.FileName).ToLowerInvariant();
+                    // A name that ends in a date ("… 13.12.2026") has ".2026" for an extension, so the dialog adds none:
+                    // the chosen type's goes on.
+                    if (!new[] { ".pdf", ".xlsx", ".csv", ".html", ".htm", ".txt" }.Contains(ext))
+                        sfd.FileName += ext = sfd.Filter.Split('|')[sfd.FilterIndex * 2 - 1].Substring(1);
                     switch (ext)
                     {
                         case ".xlsx": _doc.WriteXlsx(sfd.FileName); break;
