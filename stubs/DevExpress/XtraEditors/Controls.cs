@@ -180,8 +180,8 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Default and Horizontal grow the width with the text, Vertical wraps at the width the form gives and grows
-        /// the height (with no width given yet it keeps growing with the text), None keeps the set size (docked to a side, it
-        /// widens to its text).</summary>
+        /// the height (with no width given yet it keeps growing with the text; docked Fill, Left or Right it keeps the height
+        /// its dock gives), None keeps the set size (docked to a side, it widens to its text).</summary>
         public LabelAutoSizeMode AutoSizeMode
         {
             get => autoSizeMode;
@@ -251,7 +251,7 @@ namespace DevExpress.XtraEditors
         {
             if (autoSizeMode == LabelAutoSizeMode.None && (Dock == DockStyle.Left || Dock == DockStyle.Right))
                 Width = Math.Max(Width, TextRenderer.MeasureText(base.Text, Font).Width + Padding.Horizontal);
-            if (autoSizeMode != LabelAutoSizeMode.Vertical || base.AutoSize || Width <= 0) return;
+            if (autoSizeMode != LabelAutoSizeMode.Vertical || base.AutoSize || Width <= 0 || Dock == DockStyle.Fill || Dock == DockStyle.Left || Dock == DockStyle.Right) return;
             var size = TextRenderer.MeasureText(base.Text.Length == 0 ? " " : base.Text, Font, new Size(Math.Max(1, Width - Padding.Horizontal), int.MaxValue),
                 TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
             int h = size.Height + Padding.Vertical + 2;
