@@ -138,21 +138,8 @@ public class ShimTests
         using var conn = TestDb.Open();
         TestDb.Scalar("INSERT INTO CariHareketler (HareketID, CariID, IslemTipi, Miktar, KalanTeslimMiktar) VALUES (1, 1, 'Satış', 5, 5), (2, 1, 'Satış', 5, 2)", conn);
         TestDb.Scalar("INSERT INTO TeslimatHareketleri (HareketID, IslemTuru, TeslimMiktar) VALUES (1, 'Teslim', 3), (2, 'Teslim', 3)", conn);
-        // TeslimatYonetimi.TemizleYetimTeslimatLoglari: the log of a movement with nothing delivered goes.
-        using var cmd = new SqlCommand(@"
-                        DELETE th
-                        FROM dbo.TeslimatHareketleri th
-                        INNER JOIN CariHareketler ch ON th.HareketID = ch.HareketID
-                        WHERE th.EmirID IS NULL
-                          AND th.EmirKalemID IS NULL
-                          AND th.HareketID IS NOT NULL
-                          AND th.TeslimMiktar > 0
-                          AND ch.KalanTeslimMiktar IS NOT NULL
-                          AND ch.KalanTeslimMiktar >= ch.Miktar
-                          AND NOT EXISTS (
-                              SELECT 1 FROM Fisler f WHERE f.FisNo LIKE 'HRK-' + CAST(ch.HareketID AS VARCHAR) + '-T%' AND f.FisTuru = 'Teslim Edilen'
-                          );", conn);
-        Assert.Equal(1, cmd.ExecuteNonQuery());
+        // As opening Yükleme Noktası runs it: the log of a movement with nothing delivered goes (errors are only logged).
+        LB::LORBETOR._4.TeslimatYonetimi.TemizleYetimTeslimatLoglari();
         Assert.Equal(2, TestDb.Scalar("SELECT HareketID FROM TeslimatHareketleri", conn));
     }
 }
