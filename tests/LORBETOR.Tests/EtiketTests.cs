@@ -28,6 +28,23 @@ public class EtiketTests
         });
     }
 
+    /// <summary>Kasa Yönetimi: the docked "TOPLAM GELİR … NET KASA" label keeps its place in the bottom bar's docking order when painted.</summary>
+    [Fact]
+    public void CashBottomBarKeepsItsDockingOrder()
+    {
+        var basliklar = new List<string>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            var frm = new frmKasaYonetimi();
+            frm.Show();
+            Ekran.Pompala(1000);
+            var lbl = Ekran.Alan<LabelControl>(frm, "lblKasaBakiye");
+            Assert.Equal(0, lbl.Parent.Controls.GetChildIndex(lbl));
+            frm.Close();
+            frm.Dispose();
+        });
+    }
+
     /// <summary>Veri Ambarı → Yazdır → "PDF Olarak Kaydet..." under the suggested name "… - Tarih_ dd.MM.yyyy": a .pdf.</summary>
     [Fact]
     public void PreviewSavesAPdfUnderASuggestedNameEndingInADate()

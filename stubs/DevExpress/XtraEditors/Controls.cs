@@ -261,9 +261,9 @@ namespace DevExpress.XtraEditors
         protected override void OnPaint(PaintEventArgs e)
         {
             // The fonts here run wider than the designer's: a caption grown over the control to its right goes behind it,
-            // so that the value there stays readable.
+            // so that the value there stays readable. A docked label keeps its place: that is its place in the docking order.
             int i = -1;
-            if (Parent != null)
+            if (Parent != null && Dock == DockStyle.None)
                 foreach (Control c in Parent.Controls)
                     if (c.Left > Left && c.Visible && c.Bounds.IntersectsWith(Bounds)) i = Math.Max(i, Parent.Controls.GetChildIndex(c));
             if (i > Parent?.Controls.GetChildIndex(this)) Parent.Controls.SetChildIndex(this, i);
