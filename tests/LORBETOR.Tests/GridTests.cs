@@ -110,4 +110,31 @@ public class GridTests
         Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Stoklar WHERE StokAdi = 'Kal'")));
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
     }
+
+    [Fact]
+    public void BarcodeTypedIntoTheProductCellAndEnterLeavesTheCardsName()
+    {
+        var basliklar = new List<string>();
+        var urunler = new List<string>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            StokDepoServisi.StokIdBulVeyaOlustur("ZEYTINYAGI 1L", 90m, 20m, "8690001000011");
+            var frm = new frmFisGiris("Alış Fatura", 0, 0);
+            frm.Show();
+            Ekran.Pompala(1000);
+            var gv = Ekran.Alan<GridView>(frm, "gvKalemler");
+            var hucre = (TextEdit)gv.ActiveEditor;
+            hucre.Text = "8690001000011"; // as a scanner types it
+            Cagir(hucre, "OnKeyDown", new KeyEventArgs(Keys.Enter)); // the program's handler, then the grid's
+            Ekran.Pompala(500);
+            gv.CloseEditor();
+            gv.UpdateCurrentRow();
+            foreach (DataRow r in Ekran.Alan<DataTable>(frm, "dtKalemler").Rows) urunler.Add(r["UrunAdi"].ToString());
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.Equal(new[] { "ZEYTINYAGI 1L" }, urunler);
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
 }

@@ -256,6 +256,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             MarkRowModified(rowHandle);
             OnRowInvalidated(rowHandle);
+            // a value code sets into the cell being edited is what its editor then shows and keeps
+            if (activeEditor == null || postingEditor || column != editColumn || rowHandle != editRowHandle) return;
+            editOriginalValue = GetRowCellValue(rowHandle, column);
+            try { activeEditor.EditValue = editOriginalValue is DBNull ? null : editOriginalValue; } catch (Exception) { }
+            activeEditor.IsModified = false;
         }
 
         private int paintedFocusedRow = -1;
@@ -1255,7 +1260,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private GridColumn editColumn;
         private object editOriginalValue;
         private RepositoryItemTextEdit defaultTextItem;
-        private bool closingEditor;
+        private bool closingEditor, postingEditor;
 
         /// <summary>The editor open in a cell, or null.</summary>
         public BaseEdit ActiveEditor => activeEditor;
@@ -1415,12 +1420,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (h < 0) return true;
                 editOriginalValue = converted;
                 activeEditor.IsModified = false;
+                postingEditor = true;
                 SetRowCellValue(h, editColumn, converted);
             }
             catch (Exception ex)
             {
                 return ReportInvalidValue(ex.Message, ex, value);
             }
+            finally { postingEditor = false; }
             return true;
         }
 
