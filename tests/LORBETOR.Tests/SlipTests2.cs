@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed; issue 25: the dashboard payments and the transaction list footer.</summary>
+/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed; issue 25: the dashboard payments and the transaction list footer; issue 29: a quick sale on account in the Z report.</summary>
 [Collection("db")]
 public class SlipTests2
 {
@@ -42,6 +42,48 @@ public class SlipTests2
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
         Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Tutar = 300")));
         Assert.Equal((300m, 300m, 500m, 300m), (nakit, tahsilat, senet, kasa));
+    }
+
+    /// <summary>Issue 29: a Hızlı Satış of 3 × 100 on account counts once in the Z report, a debit of 500 entered on an account counts too.</summary>
+    [Fact]
+    public void ZReportCountsAQuickSaleOnAccountOnceAndADirectDebit()
+    {
+        var basliklar = new List<string>();
+        (decimal ciro, int adet) z = default;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            int cari2 = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000002', 'Örnek Yapı', 'Müşteri', 1)"));
+            StokDepoServisi.StokIdBulVeyaOlustur("TEST ÇİMENTO", 100m, 0m, "8690000000222");
+            var hs = new frmHizliSatis();
+            hs.Show();
+            Ekran.Pompala(1000);
+            var barkod = Ekran.Alan<TextEdit>(hs, "txtBarkod");
+            barkod.Text = "3*8690000000222";
+            typeof(frmHizliSatis).GetMethod("TxtBarkod_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hs, new object[] { barkod, new KeyEventArgs(Keys.Enter) });
+            typeof(frmHizliSatis).GetField("_seciliCariId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, cari);
+            typeof(frmHizliSatis).GetField("_seciliCariAdi", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, "Deneme Ticaret");
+            hs.SatisTamamla("Veresiye");
+            Ekran.Pompala(500);
+            hs.Dispose();
+            var frm = new frmHareketGirDegistirSil(cari2, "Müşteri", -1, false);
+            frm.Show();
+            Ekran.Pompala(500);
+            Ekran.Alan<TextEdit>(frm, "txtAciklama").Text = "ELDEN SATIŞ";
+            Ekran.Alan<TextEdit>(frm, "txtFiyat").Text = "500";
+            Ekran.Alan<SimpleButton>(frm, "btnKaydet").PerformClick();
+            Ekran.Pompala(500);
+            frm.Dispose();
+
+            var rapor = new frmGunSonuZRaporu();
+            rapor.Show();
+            Ekran.Pompala(500);
+            z = (Ekran.Alan<decimal>(rapor, "_toplamCiro"), Ekran.Alan<int>(rapor, "_satisFisAdedi"));
+            rapor.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal((800m, 2), z);
     }
 
     /// <summary>Under Mono the C:\ roots of the mobile API never hold the path: a file under AppDir/wwwroot is still served.</summary>

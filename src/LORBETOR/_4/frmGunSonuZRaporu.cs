@@ -210,7 +210,7 @@ namespace LORBETOR._4
                         }
                     }
 
-                    // Veresiye / Açık Hesap olarak cariye işlenen ek satışları topla
+                    // Fişe bağlı olmadan doğrudan cariye işlenen satışları topla
                     string sqlAcikHesapSatis = @"
                         SELECT ISNULL(SUM(h.Tutar), 0) AS EkSatis, COUNT(1) AS EkAdet
                         FROM CariHareketler h
@@ -220,10 +220,12 @@ namespace LORBETOR._4
                           AND h.Tarih >= @bas AND h.Tarih <= @bit
                           AND h.Aciklama NOT LIKE '%İSKONTO%'
                           AND h.Aciklama NOT LIKE '%FİŞ NO:%'
-                          AND h.Aciklama NOT LIKE '%Fİ NO:%'";
+                          AND h.Aciklama NOT LIKE '%Fİ NO:%'
+                          AND h.FisKalemID IS NULL";
                     // This adds customer debit entries for the day that were posted straight to
-                    // the account. Entries whose description carries a discount or a fiş number
-                    // marker are left out of this extra sum.
+                    // the account. Entries tied to a receipt line (Hızlı Satış and the like) or
+                    // whose description carries a discount or a fiş number marker are left out,
+                    // as their receipt is already counted above.
                     using (var cmd = new SqlCommand(sqlAcikHesapSatis, conn))
                     {
                         cmd.Parameters.AddWithValue("@bas", bas);
