@@ -33,6 +33,17 @@ public class StokDepoServisiTests
         Assert.Equal(8.5m, StokDepoServisi.StokBakiyeGetir(stok, null, conn));
     }
 
+    /// <summary>A name typed in another case finds its card, Turkish i/İ included (Satış Hareketi Gir upper-cases it).</summary>
+    [Fact]
+    public void NameInAnotherCaseFindsTheCard()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        int stok = StokDepoServisi.StokIdBulVeyaOlustur("Cimento 50kg", 100m, 20m, null, conn);
+
+        Assert.Equal(stok, StokDepoServisi.StokIdBulVeyaOlustur("CİMENTO 50KG", 100m, 20m, null, conn));
+    }
+
     [Fact]
     public void BarcodeWithMultiplierResolvesToStockAndUnit()
     {

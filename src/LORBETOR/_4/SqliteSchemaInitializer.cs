@@ -47,11 +47,11 @@ namespace LORBETOR._4
         // ---------------------------------------------------------------------------------
         public static void RegisterCustomFunctions(SqliteConnection conn)
         {
-            // 1. TR_NOCASE COLLATION
-            conn.CreateCollation("TR_NOCASE", (x, y) => string.Compare(x, y, TrCulture, CompareOptions.IgnoreCase));
+            // 1. TR_NOCASE COLLATION (both sides upper-cased the Turkish way: Mono's IgnoreCase does not match i with İ)
+            conn.CreateCollation("TR_NOCASE", (x, y) => string.Compare(x.ToUpper(TrCulture), y.ToUpper(TrCulture), TrCulture, CompareOptions.None));
             
             // Türkçe özel collation: TSQL (MSSQL) 'Turkish_CI_AS' (Türkçe, Büyük/Küçük Duyarsız) için karşılık
-            conn.CreateCollation("Turkish_CI_AS", (x, y) => string.Compare(x, y, TrCulture, CompareOptions.IgnoreCase));
+            conn.CreateCollation("Turkish_CI_AS", (x, y) => string.Compare(x.ToUpper(TrCulture), y.ToUpper(TrCulture), TrCulture, CompareOptions.None));
 
             // 2. UPPER ve LOWER (TÜRKÇE KÜLTÜRLÜ)
             conn.CreateFunction("UPPER", (string s) => s?.ToUpper(TrCulture));
