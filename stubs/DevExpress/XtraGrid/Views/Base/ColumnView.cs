@@ -238,7 +238,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 else focusedRowHandle = Math.Min(Math.Max(focusedRowHandle, 0), rows.Count - 1);
             }
             else if (focusedRowHandle >= rows.Count) focusedRowHandle = rows.Count > 0 ? rows.Count - 1 : GridControl.InvalidRowHandle;
-            else if (focusedRowHandle < 0 && focusedRowHandle != GridControl.InvalidRowHandle && rows.Count > 0) focusedRowHandle = 0;
+            // rows shown again after none (a filter that matched nothing) focus the first one, as on binding
+            else if (focusedRowHandle < 0 && rows.Count > 0) focusedRowHandle = 0;
             focusedItem = focusedRowHandle >= 0 && focusedRowHandle < rows.Count ? rows[focusedRowHandle] : null;
             if (selectedItems.Count > 0)
             {
