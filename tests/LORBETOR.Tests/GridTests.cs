@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>The line grids of the receipt and transfer screens while a cell editor is open.</summary>
+/// <summary>The line grids of the receipt and transfer screens while a cell editor is open; issue 32: the account list after a search that matched nothing.</summary>
 [Collection("db")]
 public class GridTests
 {
@@ -135,6 +135,38 @@ public class GridTests
         });
 
         Assert.Equal(new[] { "ZEYTINYAGI 1L" }, urunler);
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
+
+    [Fact]
+    public void SearchWithNoMatchThenAMatchShowsTheMatchingAccount()
+    {
+        var basliklar = new List<string>();
+        string ad = null, bakiye = null;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int ahmet = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Ahmet Yilmaz', 'Müşteri', 1)"));
+            int isik = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000002', 'Işık İnşaat', 'Müşteri', 1)"));
+            TestDb.Scalar($"INSERT INTO CariHareketler (CariID, IslemTipi, Tutar, Aciklama) VALUES ({ahmet}, 'Borç', 1400, 'SATIS')");
+
+            var frm = new frmCariYonetimi(); // as Cari Hesap Yönetimi opens it
+            frm.Show();
+            Ekran.Pompala(800);
+            var gv = Ekran.Alan<GridView>(frm, "gvCariler");
+            gv.FocusedRowHandle = gv.LocateByValue("CariID", isik);
+            Ekran.Pompala(200);
+            var ara = Ekran.Alan<SearchControl>(frm, "searchControl1");
+            ara.Text = "ILKER"; // matches no account
+            Ekran.Pompala(200);
+            ara.Text = "ahmet";
+            Ekran.Pompala(300);
+            ad = frm.lblMusteriAdi.Text;
+            bakiye = frm.lblCanliBakiye.Text;
+            frm.Dispose();
+        });
+
+        Assert.Equal("Ahmet Yilmaz", ad);
+        Assert.Equal("1.400,00 TL", bakiye);
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
     }
 }
