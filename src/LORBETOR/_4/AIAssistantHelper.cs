@@ -587,9 +587,12 @@ namespace LORBETOR._4
         {
             string sql = args.GetProperty("sqlKodu").GetString();
 
+            if (!KullaniciSession.YetkiVarMi("Kasa") && !KullaniciSession.YetkiVarMi("Cari") && !KullaniciSession.YetkiVarMi("Stok"))
+                return "⛔ Veritabanı sorgusu çalıştırmak için yetkiniz bulunmamaktadır.";
+
             string sqlUpper = sql.Trim().ToUpper();
             if (System.Text.RegularExpressions.Regex.IsMatch(sqlUpper,
-                    @"\b(INSERT|UPDATE|DELETE|DROP|ALTER|CREATE|EXEC|EXECUTE|TRUNCATE)\b",
+                    @"\b(INSERT|UPDATE|DELETE|DROP|ALTER|CREATE|EXEC|EXECUTE|TRUNCATE|COMMIT|ROLLBACK|MERGE|GRANT|REVOKE|DENY)\b",
                     System.Text.RegularExpressions.RegexOptions.IgnoreCase))
             {
                 return "GÜVENLİK HATASI: Sadece SELECT sorgusu çalıştırılabilir!";
@@ -1432,7 +1435,7 @@ namespace LORBETOR._4
             }
 
             // Genel operasyonel arama komutunu yakalar
-            if (lower.Contains("ara") || lower.Contains("bul") || lower.Contains("seç") || lower.Contains("filtrele"))
+            if (System.Text.RegularExpressions.Regex.IsMatch(lower, @"\b(ara|bul|seç|filtrele)"))
             {
                 return $"ℹ️ '{clean}' aramasıyla eşleşen herhangi bir aktif cari veya stok kartı bulunamadı. Lütfen adı veya kodu kontrol ediniz.";
             }
