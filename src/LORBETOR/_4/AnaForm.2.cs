@@ -212,12 +212,12 @@ namespace LORBETOR._4
                 if (ribbonStatusBar != null)
                 {
                     // The Any check keeps a restored layout that already holds these links from
-                    // gaining duplicates. Insert at 2 and 3 throws if the status bar has fewer
-                    // links, and the outer catch then stops the rest of the ribbon setup.
+                    // gaining duplicates. Positions 2 and 3 are capped at the current link count,
+                    // so a status bar with fewer links gets them appended at the end.
                     if (bsiSonYedek != null && !ribbonStatusBar.ItemLinks.Any(l => l.Item == bsiSonYedek))
-                        ribbonStatusBar.ItemLinks.Insert(2, bsiSonYedek);
+                        ribbonStatusBar.ItemLinks.Insert(Math.Min(2, ribbonStatusBar.ItemLinks.Count), bsiSonYedek);
                     if (btnYedekDiziniAc != null && !ribbonStatusBar.ItemLinks.Any(l => l.Item == btnYedekDiziniAc))
-                        ribbonStatusBar.ItemLinks.Insert(3, btnYedekDiziniAc);
+                        ribbonStatusBar.ItemLinks.Insert(Math.Min(3, ribbonStatusBar.ItemLinks.Count), btnYedekDiziniAc);
                 }
 
                 if (btnRibbonHizliSatis != null)
