@@ -37,7 +37,7 @@ namespace LORBETOR._4
                     }
                     return "✅ Mobil Saha ve VDS Bağlantı Ayarları ekranı açıldı.";
                 }
-                if (m.Contains("cari") || m.Contains("müşteri") || m.Contains("musteri") || m.Contains("tedarikçi") || m.Contains("tedarikci"))
+                if ((m.Contains("cari") || m.Contains("müşteri") || m.Contains("musteri") || m.Contains("tedarikçi") || m.Contains("tedarikci")) && !m.Contains("cari birleştir") && !m.Contains("cari birlestir") && !m.Contains("caribirlestir"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Cari")) return "⛔ Cari Hesap Yönetimine erişim yetkiniz bulunmamaktadır.";
                     // The screen is opened first, so it stays open even when the search that
@@ -57,7 +57,7 @@ namespace LORBETOR._4
                     OpenKasaYonetimi();
                     return "✅ Kasa Yönetimi ekranı açıldı.";
                 }
-                if (m.Contains("stok") || m.Contains("ürün") || m.Contains("urun") || m.Contains("envanter"))
+                if ((m.Contains("stok") || m.Contains("ürün") || m.Contains("urun") || m.Contains("envanter")) && !m.Contains("stok birleştir") && !m.Contains("stok birlestir") && !m.Contains("stokbirlestir"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Stok")) return "⛔ Stok Yönetimine erişim yetkiniz bulunmamaktadır.";
                     OpenStokYonetimi();
@@ -76,15 +76,14 @@ namespace LORBETOR._4
                     OpenFormInTab(new frmDepoYonetimi());
                     return "✅ Çoklu Depo ve Envanter Yönetimi ekranı açıldı.";
                 }
-                if (m.Contains("rapor") || m.Contains("veri ambar") || m.Contains("ambar") || m.Contains("analiz"))
+                if ((m.Contains("rapor") || m.Contains("veri ambar") || m.Contains("ambar") || m.Contains("analiz")) && !m.Contains("z rapor") && !m.Contains("zrapor") && !m.Contains("gün sonu") && !m.Contains("gun sonu"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Raporlar")) return "⛔ Gelişmiş Raporlar ve Veri Ambarına erişim yetkiniz bulunmamaktadır.";
                     OpenRaporlar();
                     return "✅ Veri Ambarı ve Gelişmiş Raporlar ekranı açıldı.";
                 }
-                // This screen has no permission check here. The same is true for the barcode,
-                // help, shortcut, support, quote, pending, delivered, loading and voucher
-                // branches.
+                // This screen has no permission check here. The same is true for the help,
+                // shortcut, support, quote, pending, delivered, loading and voucher branches.
                 if (m.Contains("hızlı satış") || m.Contains("hizli satis") || m.Contains("pos"))
                 {
                     OpenFormInTab(new frmHizliSatis());
@@ -104,7 +103,7 @@ namespace LORBETOR._4
                     OpenSenetYonetimi();
                     return "✅ Senet Yönetimi ekranı açıldı.";
                 }
-                if (m.Contains("z rapor") || m.Contains("gün sonu") || m.Contains("gun sonu"))
+                if (m.Contains("z rapor") || m.Contains("zrapor") || m.Contains("gün sonu") || m.Contains("gun sonu"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Raporlar")) return "⛔ Gün Sonu Z Raporuna erişim yetkiniz bulunmamaktadır.";
                     OpenGunSonuZRaporu();
@@ -112,6 +111,7 @@ namespace LORBETOR._4
                 }
                 if (m.Contains("barkod") || m.Contains("etiket"))
                 {
+                    if (!KullaniciSession.YetkiVarMi("ofis.stokFiyat")) return "⛔ Barkod & Etiket Basımına erişim yetkiniz bulunmamaktadır.";
                     OpenFormInTab(new frmBarkodEtiketBasimi());
                     return "✅ Barkod & Etiket Basım ekranı açıldı.";
                 }
@@ -121,13 +121,13 @@ namespace LORBETOR._4
                     OpenFormInTab(new frmYedekle());
                     return "✅ Veritabanı Yedekleme ve Geri Yükleme ekranı açıldı.";
                 }
-                if (m.Contains("stok birleştir") || m.Contains("stok birlestir"))
+                if (m.Contains("stok birleştir") || m.Contains("stok birlestir") || m.Contains("stokbirlestir"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Admin")) return "⛔ Stok Birleştirme aracına sadece Sistem Yöneticisi erişebilir.";
                     OpenFormInTab(new frmStokBirlestir());
                     return "✅ Stok Birleştirme ekranı açıldı.";
                 }
-                if (m.Contains("cari birleştir") || m.Contains("cari birlestir"))
+                if (m.Contains("cari birleştir") || m.Contains("cari birlestir") || m.Contains("caribirlestir"))
                 {
                     if (!KullaniciSession.YetkiVarMi("Admin")) return "⛔ Cari Birleştirme aracına sadece Sistem Yöneticisi erişebilir.";
                     OpenFormInTab(new frmCariBirlestir());
