@@ -93,7 +93,7 @@ namespace LORBETOR._4
                 // The field tab is shown when any one of the mobile permissions is held; this must
                 // stay a superset of the button rules below, or a visible button could sit on a
                 // hidden tab.
-                bool mobilGorebilir = V("ofis.mobilSahaGor") || V("ofis.mobilBekleyenOnay") || V("ofis.mobilYukleme") || V("ofis.mobilSayimOnay") || V("ofis.mobilMutabakatMesaj") || V("ofis.mobilAyarlar");
+                bool mobilGorebilir = V("ofis.mobilSahaGor") || V("ofis.mobilBekleyenOnay") || V("ofis.mobilYukleme") || V("ofis.mobilSayimOnay") || V("ofis.mobilMutabakatMesaj") || V("ofis.mobilAyarlar") || V("ofis.depoSayim") || V("ofis.depoTransfer");
                 SetVis(btnBekleyenIslemler, V("ofis.mobilBekleyenOnay") || V("ofis.mobilSahaGor"));
                 SetVis(btnHariciTeklifler, V("ofis.mobilBekleyenOnay") || V("ofis.mobilSahaGor"));
                 SetVis(btnTeslimEdilenler, V("ofis.mobilYukleme") || V("ofis.mobilSahaGor"));
@@ -235,7 +235,7 @@ namespace LORBETOR._4
         {
             // Each handler checks permission first, then licence; the licence check with true and
             // this may show its own message, and either failing stops the screen from opening.
-            if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilSayimOnay", "Mobil Depo Transferleri")) return;
+            if (!KullaniciSession.YetkiVarMi("ofis.depoTransfer") && !KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilSayimOnay", "Mobil Depo Transferleri")) return;
             if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
             OpenFormInTab(new frmMobilTransferListesi());
         }
