@@ -102,6 +102,7 @@ namespace LORBETOR._4
         private const int BUFFER_SIZE = 3200; // 100ms ses verisi (16000 Hz x 2 bayt x 0.1 sn)
         private IntPtr[] _headerPtrs;
         private IntPtr[] _dataPtrs;
+        private int _nextBufferIndex; // Akışa yazılan son tamponun ardından gelen indeks
 
         // Sessizlik bitişi eventi
         public event Action OnSpeechSilenceDetected;
@@ -125,6 +126,7 @@ namespace LORBETOR._4
                     _hasSpoken = false;
                     _silenceFired = false;
                     _lastSpeechTime = DateTime.MinValue;
+                    _nextBufferIndex = 0;
 
                     WAVEFORMATEX wfx = new WAVEFORMATEX
                     {
@@ -248,9 +250,12 @@ namespace LORBETOR._4
                             // 1. Veriyi kilit altında ses akışına yaz
                             lock (_stateLock)
                             {
-                                if (_audioStream != null)
+                                if (_audioStream != null && _headerPtrs != null)
                                 {
                                     _audioStream.Write(managedBuffer, 0, (int)bytesRecorded);
+                                    hdr.dwFlags &= ~WHDR_DONE;
+                                    Marshal.StructureToPtr(hdr, hdrPtr, false);
+                                    _nextBufferIndex = (i + 1) % bufferCount;
                                 }
                             }
 
@@ -352,6 +357,24 @@ namespace LORBETOR._4
                         // cleanup then frees the buffers.
                         _workerThread.Join(400);
                         _workerThread = null;
+                    }
+
+                    // Buffers returned by stop/reset that the worker has not copied yet hold the
+                    // final audio, so they are appended before cleanup frees them.
+                    if (_headerPtrs != null && _audioStream != null)
+                    {
+                        for (int n = 0; n < _headerPtrs.Length; n++)
+                        {
+                            IntPtr hdrPtr = _headerPtrs[(_nextBufferIndex + n) % _headerPtrs.Length];
+                            if (hdrPtr == IntPtr.Zero) continue;
+                            WAVEHDR hdr = Marshal.PtrToStructure<WAVEHDR>(hdrPtr);
+                            if ((hdr.dwFlags & WHDR_DONE) != 0 && hdr.dwBytesRecorded > 0 && hdr.lpData != IntPtr.Zero)
+                            {
+                                byte[] tail = new byte[hdr.dwBytesRecorded];
+                                Marshal.Copy(hdr.lpData, tail, 0, tail.Length);
+                                _audioStream.Write(tail, 0, tail.Length);
+                            }
+                        }
                     }
 
                     CleanupResources();
