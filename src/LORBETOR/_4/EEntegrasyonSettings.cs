@@ -69,12 +69,12 @@ namespace LORBETOR._4
             try
             {
                 string json = File.ReadAllText(ConfigFile);
-                // A null result or any read or parse error caches the defaults, so the file is not
-                // tried again.
+                // A null result caches the defaults; a read or parse error returns them without
+                // caching, so the file is tried again on the next call.
                 _cached = JsonSerializer.Deserialize<EEntegrasyonSettings>(json) ?? new EEntegrasyonSettings();
                 return _cached;
             }
-            catch { _cached = new EEntegrasyonSettings(); return _cached; }
+            catch { return new EEntegrasyonSettings(); }
         }
 
         public static void AyarlariKaydet(EEntegrasyonSettings settings)
