@@ -188,7 +188,7 @@ namespace LORBETOR._4
                 }
                 catch { }
             }
-            catch { }
+            catch { throw; }
         }
 
         public static void CacheTemizle() { _cachedFirma = null; }
