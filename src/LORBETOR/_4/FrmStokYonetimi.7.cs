@@ -203,18 +203,20 @@ namespace LORBETOR._4
                         // Barcode rows are removed before the stock row. If the database enforces
                         // a key from StokBarkodlari to Stoklar, reversing this order would fail
                         // the second delete.
+                        var tx = baglanti.BeginTransaction();
                         using (var cmdBar = new System.Data.SqlClient.SqlCommand(
-                            "DELETE FROM dbo.StokBarkodlari WHERE StokID = @id", baglanti))
+                            "DELETE FROM dbo.StokBarkodlari WHERE StokID = @id", baglanti, tx))
                         {
                             cmdBar.Parameters.AddWithValue("@id", id);
                             cmdBar.ExecuteNonQuery();
                         }
                         using (var cmdSil = new System.Data.SqlClient.SqlCommand(
-                            "DELETE FROM dbo.Stoklar WHERE StokID = @id", baglanti))
+                            "DELETE FROM dbo.Stoklar WHERE StokID = @id", baglanti, tx))
                         {
                             cmdSil.Parameters.AddWithValue("@id", id);
                             cmdSil.ExecuteNonQuery();
                         }
+                        tx.Commit();
                         // When the deleted card was a variant, its parent stays marked as a
                         // variant master only while at least one child remains. For example, if a
                         // parent had two variants and this was the last of them, the count is 0
