@@ -55,10 +55,15 @@ namespace LORBETOR._4
                 {
                     // Lines are deleted before the header in a single batch, for the same id.
                     string sqlDel = "DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;";
-                    using (var cmdDel = new SqlCommand(sqlDel, conn))
+                    using (var tranDel = conn.BeginTransaction())
                     {
-                        cmdDel.Parameters.AddWithValue("@id", fisId);
-                        await cmdDel.ExecuteNonQueryAsync();
+                        StokDepoServisi.FisStokHareketleriniSil(fisId, conn, tranDel);
+                        using (var cmdDel = new SqlCommand(sqlDel, conn, tranDel))
+                        {
+                            cmdDel.Parameters.AddWithValue("@id", fisId);
+                            await cmdDel.ExecuteNonQueryAsync();
+                        }
+                        tranDel.Commit();
                     }
                 }
                 WriteJson(resp, new { success = true, message = "Kayıt silindi." }, 200);
@@ -223,12 +228,19 @@ namespace LORBETOR._4
                         // (collected, mobile payment or credit), with the time.
                         string suffix = islem == "Tahsil" ? $" - Tahsil Edildi ({fPay}){(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : (mobVar ? $" - {fPay} tahsil edildi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : $" - Veresiye işlendi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})");
 
-                        string upd = "UPDATE Fisler SET FisTuru = N'Saha Siparişi', Aciklama = ISNULL(Aciklama,'') + @ek WHERE FisID = @id";
+                        string upd = "UPDATE Fisler SET FisTuru = N'Saha Siparişi', Aciklama = ISNULL(Aciklama,'') + @ek WHERE FisID = @id AND ISNULL(FisTuru, N'') <> N'Saha Siparişi'";
+                        int updRows;
                         using (var cmd = new SqlCommand(upd, conn, tran))
                         {
                             cmd.Parameters.AddWithValue("@ek", suffix);
                             cmd.Parameters.AddWithValue("@id", fisId);
-                            cmd.ExecuteNonQuery();
+                            updRows = cmd.ExecuteNonQuery();
+                        }
+                        if (updRows == 0)
+                        {
+                            tran.Rollback();
+                            WriteJson(resp, new { success = false, message = "Fiş zaten onaylanmış." }, 400);
+                            return;
                         }
 
                         int carId = 0;
