@@ -67,7 +67,7 @@ namespace LORBETOR._4
                     }
                     else
                     {
-                        using var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn);
+                        using var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id AND EXISTS (SELECT 1 FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%'); DELETE FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%';", conn);
                         cmd.Parameters.AddWithValue("@id", fisId);
                         await cmd.ExecuteNonQueryAsync();
                     }
