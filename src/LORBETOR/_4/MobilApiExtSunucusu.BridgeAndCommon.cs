@@ -99,7 +99,7 @@ namespace LORBETOR._4
                 FROM dbo.SahaTeklifleri
                 WHERE COALESCE(TeklifTuru, N'BekleyenTeklif') <> N'HariciTeklif'
                   AND COALESCE(Durum, N'') <> N'Iptal'
-                  AND ({(cariId > 0 ? "CariID = @cid OR " : "")}UPPER(COALESCE(MobilCariAdi, N'')) = UPPER(@ad))
+                  AND ({(cariId > 0 ? "CariID = @cid OR " : "")}(@ad <> N'' AND UPPER(COALESCE(MobilCariAdi, N'')) = UPPER(@ad)))
                 ORDER BY Tarih DESC, TeklifID DESC {lim5}";
 			using var cmdT = new SqlCommand(sqlT, conn);
             if (cariId > 0)
@@ -114,9 +114,9 @@ namespace LORBETOR._4
 			}
 
 			// Legacy documents are only fetched by customer id, so a request that matched by name
-			// alone returns field quotes only. The loop below stops once five headers exist, so
-			// the legacy query only tops up what the quote query left.
-			if (headers.Count < 5 && cariId > 0)
+			// alone returns field quotes only. The five newest legacy documents are added next to
+			// the quotes, and the merge below keeps the latest five of both.
+			if (cariId > 0)
 			{
 				string sqlF = @"
                     SELECT " + top5 + @" FisID, FisNo, Tarih, GenelToplam, FisTuru
@@ -129,7 +129,6 @@ namespace LORBETOR._4
 				while (await drF.ReadAsync())
 				{
 					headers.Add((Convert.ToInt32(drF["FisID"]), "LEGACY_FIS", drF["FisNo"]?.ToString() ?? "", Convert.ToDateTime(drF["Tarih"]), Convert.ToDecimal(drF["GenelToplam"]), drF["FisTuru"]?.ToString() ?? ""));
-					if (headers.Count >= 5) break;
 				}
 			}
 
