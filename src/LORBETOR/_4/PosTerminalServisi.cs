@@ -551,7 +551,7 @@ public static partial class PosTerminalServisi
         }
 
         var arpHosts = GetDynamicArpNeighbors();
-        var arpMacMap = arpHosts.ToDictionary(x => x.ip, x => x.mac, StringComparer.OrdinalIgnoreCase);
+        var arpMacMap = arpHosts.GroupBy(x => x.ip, StringComparer.OrdinalIgnoreCase).ToDictionary(g => g.Key, g => g.First().mac, StringComparer.OrdinalIgnoreCase);
 
         var portlarToTest = new List<int>(YayginPosTcpPortlari);
         if (ekTestTcpPort > 0 && !portlarToTest.Contains(ekTestTcpPort))
@@ -1212,7 +1212,7 @@ public static partial class PosTerminalServisi
     {
         if (string.IsNullOrWhiteSpace(metin)) return false;
         string l = metin.ToUpperInvariant();
-        return l.Contains("DECLIN") || l.Contains("REJECT") || l.Contains("RED:") || l.Contains("ERR") || l.Contains("FAIL") || l.Contains("CANCEL") || l.Contains("IPTAL") || l.Contains("ABORT") || l.Contains("TIMEOUT") || l.Contains("RC:05") || l.Contains("RC:51") || l.Contains("RC:55");
+        return l.Contains("DECLIN") || l.Contains("REJECT") || l.Contains("RED:") || l.Contains("ERR") || l.Contains("FAIL") || l.Contains("CANCEL") || l.Contains("IPTAL") || l.Contains("ABORT") || l.Contains("TIMEOUT") || l.Contains("RC:05") || l.Contains("RC:51") || l.Contains("RC:55") || l.Contains("ONAYLANMADI");
     }
 
     private static bool YanitOnayMi(string metin, out string onayKodu, out string refNo)
