@@ -41,9 +41,9 @@ namespace LORBETOR._4
             DetailBand mainDetailBand = new DetailBand() { Dpi = repDpi, HeightF = 0 };
             report.Bands.Add(mainDetailBand);
             var xrlCurrentPage = new XRLabel() { Dpi = repDpi, LocationF = new PointF(contentWidth - 300, 10), SizeF = new SizeF(300, 40), Font = new DXFont("Segoe UI", 8f), TextAlignment = TextAlignment.MiddleRight };
-            // PageNo and TotalPages are filled only while the document is built, so the text is
-            // set through an expression rather than a fixed string.
-            xrlCurrentPage.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "Concat('Sayfa: ', [PageNo], ' / ', [TotalPages])"));
+            // The page index and page count are known only when each page is printed, so the text is
+            // set through a PrintOnPage expression rather than a fixed string.
+            xrlCurrentPage.ExpressionBindings.Add(new DevExpress.XtraReports.UI.ExpressionBinding("PrintOnPage", "Text", "Concat('Sayfa: ', ToStr([Arguments.PageIndex] + 1), ' / ', ToStr([Arguments.PageCount]))"));
             bottomBand.Controls.Add(xrlCurrentPage);
 
             // The header's 430 height must cover the logistics panel that starts at 175 and is 230
