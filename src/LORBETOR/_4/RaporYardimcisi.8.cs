@@ -521,9 +521,10 @@ namespace LORBETOR._4
                                         ISNULL(S.Kategori, '') AS Kategori,
                                         ISNULL(SB.Carpan, 1) AS Carpan
                                      FROM FisKalemleri FK
-                                     LEFT JOIN Stoklar S ON (FK.StokID IS NOT NULL AND FK.StokID > 0 AND FK.StokID = S.StokID)
-                                                         OR (S.Barkod IS NOT NULL AND S.Barkod <> '' AND S.Barkod = FK.Barkod)
-                                                         OR (S.StokAdi = FK.UrunAdi)
+                                     LEFT JOIN Stoklar S ON S.StokID = COALESCE(
+                                                  (SELECT TOP 1 S0.StokID FROM Stoklar S0 WHERE FK.StokID > 0 AND FK.StokID = S0.StokID),
+                                                  (SELECT TOP 1 S0.StokID FROM Stoklar S0 WHERE S0.Barkod <> '' AND S0.Barkod = FK.Barkod ORDER BY S0.StokID),
+                                                  (SELECT TOP 1 S0.StokID FROM Stoklar S0 WHERE S0.StokAdi = FK.UrunAdi ORDER BY S0.StokID))
                                      LEFT JOIN StokBarkodlari SB ON (SB.Barkod = FK.Barkod AND FK.Barkod IS NOT NULL AND FK.Barkod <> '')
                                      WHERE FK.FisID = @id
                                      ORDER BY FK.KalemID";
