@@ -87,7 +87,9 @@ namespace LORBETOR._4
                                        ISNULL(S.RafKodu, '') AS RafKodu, ISNULL(S.Kategori, '') AS Kategori,
                                        ISNULL(SB.Carpan, 1) AS Carpan
                                 FROM dbo.SahaTeklifKalemleri K
-                                LEFT JOIN Stoklar S ON (K.StokID IS NOT NULL AND K.StokID > 0 AND K.StokID = S.StokID) OR (S.StokAdi = K.UrunAdi)
+                                LEFT JOIN Stoklar S ON S.StokID = COALESCE(
+                                             (SELECT TOP 1 S0.StokID FROM Stoklar S0 WHERE K.StokID > 0 AND K.StokID = S0.StokID),
+                                             (SELECT TOP 1 S0.StokID FROM Stoklar S0 WHERE S0.StokAdi = K.UrunAdi ORDER BY S0.StokID))
                                 LEFT JOIN StokBarkodlari SB ON (SB.Barkod = K.Barkod AND K.Barkod IS NOT NULL AND K.Barkod <> '')
                                 WHERE K.TeklifID = @id
                                 ORDER BY K.TeklifKalemID";
