@@ -372,8 +372,9 @@ END CATCH";
             if (req.Kalemler == null || req.Kalemler.Count == 0) throw new InvalidOperationException("Teklif kalemleri boş olamaz.");
 
             // Schema upkeep runs before this method opens or enlists its own transaction, on the
-            // caller's connection when one is given.
-            Yol1SemasiniGarantile(extConn, null, false);
+            // caller's connection when one is given without a transaction. With a caller's
+            // transaction the batch cannot join it, so it runs on a separate connection.
+            Yol1SemasiniGarantile(extTran == null ? extConn : null, null, false);
 
             // Ownership decides cleanup: only a connection or transaction created here is
             // committed, rolled back or disposed. A caller's transaction is left for the caller to
