@@ -1260,6 +1260,8 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
                         cmdMig.CommandText = $@"
                         PRAGMA foreign_keys = OFF;
 
+                        DROP TABLE IF EXISTS Fisler_mig_temp;
+
                         CREATE TABLE Fisler_mig_temp (
                             FisID INTEGER PRIMARY KEY AUTOINCREMENT,
                             FisTuru TEXT NOT NULL COLLATE TR_NOCASE,
@@ -1297,7 +1299,15 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
 
                         PRAGMA foreign_keys = ON;
                     ";
-                        try { cmdMig.ExecuteNonQuery(); } catch { }
+                        try { cmdMig.ExecuteNonQuery(); }
+                        catch
+                        {
+                            using (var cmdFk = conn.CreateCommand())
+                            {
+                                cmdFk.CommandText = "PRAGMA foreign_keys = ON;";
+                                try { cmdFk.ExecuteNonQuery(); } catch { }
+                            }
+                        }
                     }
                 }
 
@@ -1334,6 +1344,8 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
                         cmdMigSh.CommandText = $@"
                         PRAGMA foreign_keys = OFF;
 
+                        DROP TABLE IF EXISTS StokHareketleri_mig_temp;
+
                         CREATE TABLE StokHareketleri_mig_temp (
                             HareketID INTEGER PRIMARY KEY AUTOINCREMENT,
                             StokID INTEGER NOT NULL,
@@ -1356,6 +1368,8 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
                         INSERT INTO StokHareketleri_mig_temp ({shColsStr})
                         SELECT {shColsStr} FROM StokHareketleri;
 
+                        DROP VIEW IF EXISTS vw_StokListesi;
+
                         DROP TABLE StokHareketleri;
 
                         ALTER TABLE StokHareketleri_mig_temp RENAME TO StokHareketleri;
@@ -1365,7 +1379,15 @@ WHERE NOT EXISTS (SELECT 1 FROM MesajSablonlari WHERE SablonAdi = 'Kampanya Duyu
 
                         PRAGMA foreign_keys = ON;
                     ";
-                        try { cmdMigSh.ExecuteNonQuery(); } catch { }
+                        try { cmdMigSh.ExecuteNonQuery(); }
+                        catch
+                        {
+                            using (var cmdFkSh = conn.CreateCommand())
+                            {
+                                cmdFkSh.CommandText = "PRAGMA foreign_keys = ON;";
+                                try { cmdFkSh.ExecuteNonQuery(); } catch { }
+                            }
+                        }
                     }
                 }
 
