@@ -1912,7 +1912,8 @@ namespace LORBETOR._4
                 if (aciklama.IndexOf("Teklif", StringComparison.OrdinalIgnoreCase) >= 0) return "Bekleyen Teklif";
                 // Matching "Al" ignores case, so it also matches many unrelated words. This test
                 // is reached only when the earlier patterns failed.
-                if (aciklama.IndexOf("Alış", StringComparison.OrdinalIgnoreCase) >= 0 || aciklama.IndexOf("Al", StringComparison.OrdinalIgnoreCase) >= 0) return "Alış Faturası";
+                string alAciklama = System.Text.RegularExpressions.Regex.Replace(aciklama, @"\s*\((K[ıiIİ]smi\s+Sevk|K[ıiIİ]smi\s+Teslim\s+Edildi)\s*-\s*Kalanlar\s+Y[üuÜU]klemede\)", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (alAciklama.IndexOf("Alış", StringComparison.OrdinalIgnoreCase) >= 0 || alAciklama.IndexOf("Al", StringComparison.OrdinalIgnoreCase) >= 0) return "Alış Faturası";
             }
 
             // 3. Stok Hareketlerinden Oku (Fiş üzerindeki ilk satırdan anla)
@@ -2061,11 +2062,12 @@ namespace LORBETOR._4
                                 if (kalem.TeslimMiktar <= 0) continue;
                                 int ekId = kalem.EmirKalemID;
                                 decimal kalanIade = kalem.TeslimMiktar;
+                                HashSet<int> dokunulanKalemler = new HashSet<int>();
 
                                 // 1. Log kayıtlarını ID'ye göre azalan sırayla (son logdan başa) topla
-                                List<(int LogId, decimal Miktar, int EmirId)> logs = new List<(int LogId, decimal Miktar, int EmirId)>();
+                                List<(int LogId, decimal Miktar, int EmirId, int EmirKalemId)> logs = new List<(int LogId, decimal Miktar, int EmirId, int EmirKalemId)>();
                                 using (SqlCommand cmd = new SqlCommand(@"
-                                    SELECT TeslimatID, TeslimMiktar, ISNULL(EmirID, 0)
+                                    SELECT TeslimatID, TeslimMiktar, ISNULL(EmirID, 0), ISNULL(EmirKalemID, 0)
                                     FROM dbo.TeslimatHareketleri WITH (UPDLOCK, HOLDLOCK)
                                     WHERE TeslimatGrupNo = @grp AND (@ekid = 0 OR EmirKalemID = @ekid) AND TeslimMiktar > 0
                                     ORDER BY TeslimatID DESC", conn, tran))
@@ -2076,7 +2078,7 @@ namespace LORBETOR._4
                                     {
                                         while (r.Read())
                                         {
-                                            logs.Add((Convert.ToInt32(r[0]), Convert.ToDecimal(r[1]), Convert.ToInt32(r[2])));
+                                            logs.Add((Convert.ToInt32(r[0]), Convert.ToDecimal(r[1]), Convert.ToInt32(r[2]), Convert.ToInt32(r[3])));
                                         }
                                     }
                                 }
@@ -2085,6 +2087,7 @@ namespace LORBETOR._4
                                 foreach (var log in logs)
                                 {
                                     if (kalanIade <= 0) break;
+                                    dokunulanKalemler.Add(log.EmirKalemId);
 
                                     // The return is taken from the newest log first. A log with at
                                     // most the remaining return plus the tolerance is deleted; a
@@ -2120,6 +2123,14 @@ namespace LORBETOR._4
                                 {
                                     int emirIdFallback = YenidenHesaplaEmirKalemVeCariHareket(conn, tran, ekId);
                                     if (emirIdFallback > 0) etkilenenEmirlerHeaders.Add(emirIdFallback);
+                                }
+                                else
+                                {
+                                    foreach (int dkId in dokunulanKalemler.Where(x => x > 0))
+                                    {
+                                        int emirIdDk = YenidenHesaplaEmirKalemVeCariHareket(conn, tran, dkId);
+                                        if (emirIdDk > 0) etkilenenEmirlerHeaders.Add(emirIdDk);
+                                    }
                                 }
                             }
 
