@@ -564,9 +564,10 @@ namespace LORBETOR._4
                             ISNULL(s.Sezon, '') AS Sezon,
                             ISNULL(s.RafKodu, '') AS RafKodu
                         FROM dbo.FisKalemleri fk
-                        LEFT JOIN dbo.Stoklar s ON (fk.StokID IS NOT NULL AND fk.StokID > 0 AND s.StokID = fk.StokID)
-                                                OR (fk.Barkod IS NOT NULL AND fk.Barkod <> '' AND s.Barkod = fk.Barkod)
-                                                OR (s.StokAdi = fk.UrunAdi)
+                        LEFT JOIN dbo.Stoklar s ON s.StokID = COALESCE(
+                            (SELECT TOP 1 st.StokID FROM dbo.Stoklar st WHERE fk.StokID > 0 AND st.StokID = fk.StokID),
+                            (SELECT TOP 1 st.StokID FROM dbo.Stoklar st WHERE fk.Barkod <> '' AND st.Barkod = fk.Barkod ORDER BY st.StokID),
+                            (SELECT TOP 1 st.StokID FROM dbo.Stoklar st WHERE st.StokAdi = fk.UrunAdi ORDER BY st.StokID))
                         WHERE fk.FisID = @fid";
 
                     using (SqlCommand cmd = new SqlCommand(q, conn))
