@@ -186,9 +186,13 @@ namespace LORBETOR._4
             gv.Appearance.Row.Font = new Font("Tahoma", 9.5F);
             gv.Appearance.HeaderPanel.Font = new Font("Tahoma", 9F, FontStyle.Bold);
 
-            // Double-clicking a column header also lands here; FisiSecVeKapat ignores it because
-            // no data row is focused then.
-            gv.DoubleClick += (s, e) => FisiSecVeKapat();
+            // Double-clicking a column header also lands here; only a double-click on a data row
+            // cell picks the focused receipt.
+            gv.DoubleClick += (s, e) =>
+            {
+                var hi = gv.CalcHitInfo(gc.PointToClient(Control.MousePosition));
+                if (hi.InRowCell) FisiSecVeKapat();
+            };
 
             // KeyDown handler
             this.KeyDown += (s, e) =>
