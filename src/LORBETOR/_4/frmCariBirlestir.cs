@@ -299,6 +299,8 @@ namespace LORBETOR._4
             catch (Exception ex)
             {
                 XtraMessageBox.Show("Detaylar alınırken hata: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (isKaynak) sluKaynak.EditValue = null;
+                else sluHedef.EditValue = null;
             }
         }
 
