@@ -468,15 +468,15 @@ namespace LORBETOR._4
                             {
                                 // Order matters here. The linked stock movement is reversed first,
                                 // then the automatic counter entries are removed, and the entry
-                                // itself goes last. The steps are separate commands, not one
-                                // transaction.
+                                // itself goes last. The steps run inside one transaction.
                                 conn.Open();
+                                SqlTransaction tran = conn.BeginTransaction();
 
                                 // AKILLI STOK SENKRONİZASYONU: Bağlantılı Stok Hareketini Geri Al
-                                StokDepoServisi.CariHareketStokHareketiniSil(hareketID, conn);
+                                StokDepoServisi.CariHareketStokHareketiniSil(hareketID, conn, tran);
 
                                 // Otomatik üretilmiş olan karşı hareket (Tahsilat/Ödeme) kaydını da sil
-                                using (SqlCommand cmd2 = new SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn))
+                                using (SqlCommand cmd2 = new SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn, tran))
                                 {
                                     // Automatically created counter entries are found by the
                                     // marker "REF_CARI_HRK:" plus this entry's ID kept in their
@@ -487,9 +487,10 @@ namespace LORBETOR._4
                                     cmd2.ExecuteNonQuery();
                                 }
 
-                                SqlCommand cmd = new SqlCommand("DELETE FROM CariHareketler WHERE HareketID = @hid", conn);
+                                SqlCommand cmd = new SqlCommand("DELETE FROM CariHareketler WHERE HareketID = @hid", conn, tran);
                                 cmd.Parameters.AddWithValue("@hid", hareketID);
                                 cmd.ExecuteNonQuery();
+                                tran.Commit();
                             }
                             // Both grids are reloaded because deleting an entry changes the
                             // account's balance shown in the account list.
