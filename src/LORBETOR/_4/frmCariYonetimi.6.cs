@@ -122,8 +122,9 @@ namespace LORBETOR._4
 
                 // Tüm hücrelerin yazı rengini Kırmızı ve yazı tipini kalın yap
                 e.Appearance.ForeColor = Color.Crimson;
-                // A new Font is created on each draw of a blacklisted cell.
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                // The bold font is created once and reused on every draw of a blacklisted cell.
+                if (_kalinFontCari == null) _kalinFontCari = new Font(e.Appearance.Font, FontStyle.Bold);
+                e.Appearance.Font = _kalinFontCari;
             }
 
             // 2. "Güncel Bakiye" sütunu:
@@ -165,7 +166,8 @@ namespace LORBETOR._4
         private void GvHatirlatmalar_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
             e.Appearance.ForeColor = Color.Crimson;
-            e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+            if (_kalinFontHatirlatma == null) _kalinFontHatirlatma = new Font(e.Appearance.Font, FontStyle.Bold);
+            e.Appearance.Font = _kalinFontHatirlatma;
         }
 
         private void BtnPlanListesi_Click(object sender, EventArgs e)
@@ -212,11 +214,21 @@ namespace LORBETOR._4
             }
         }
 
+        private Font _kalinFontCari;
+        private Font _kalinFontHatirlatma;
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _kalinFontCari?.Dispose();
+                _kalinFontCari = null;
+                _kalinFontHatirlatma?.Dispose();
+                _kalinFontHatirlatma = null;
             }
             base.Dispose(disposing);
         }
