@@ -656,11 +656,10 @@ namespace LORBETOR._4
                 TransferOnizlemeAc(kaydedilenFisId);
             }
 
-            // With this choice the form stays open, showing the saved slip in edit mode.
+            // With this choice the form stays open and is reset for a new slip.
             if (sonuc == FisBittiSonuc.KaydetOnizleVeYeniFis)
             {
-                this.Text = "Depo Transfer Fişi Düzenle - " + txtFisNo.Text;
-                HesaplaOzet();
+                YeniFisSifirla();
                 return;
             }
 
