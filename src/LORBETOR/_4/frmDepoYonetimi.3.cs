@@ -99,6 +99,21 @@ namespace LORBETOR._4
             {
                 EkstreBelgesiniVeyaKartiniAc();
             };
+
+            gvEkstre.CustomSummaryCalculate += (s, e) =>
+            {
+                // Only real movement rows are summed; the carry-forward (0) and closing (-1) rows are skipped.
+                if (e.SummaryProcess == DevExpress.Data.CustomSummaryProcess.Start)
+                {
+                    e.TotalValue = 0m;
+                }
+                else if (e.SummaryProcess == DevExpress.Data.CustomSummaryProcess.Calculate)
+                {
+                    int hareketId = Convert.ToInt32(gvEkstre.GetRowCellValue(e.RowHandle, "HareketID") ?? 0);
+                    if (hareketId != 0 && hareketId != -1 && e.FieldValue != null && e.FieldValue != DBNull.Value)
+                        e.TotalValue = Convert.ToDecimal(e.TotalValue) + Convert.ToDecimal(e.FieldValue);
+                }
+            };
         }
 
         public void ListeleDepoEkstresi(int depoId, int stokIdFiltresi = 0)
@@ -356,9 +371,8 @@ namespace LORBETOR._4
                         gvEkstre.Columns["Birim"].AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
                         gvEkstre.Columns["Birim"].Width = 55;
                     }
-                    // The grid footer Sum adds every visible row, including the carry-forward and
-                    // closing rows. The footer can therefore differ from the period totals shown
-                    // in the labels below.
+                    // The grid footer adds only movement rows, skipping the carry-forward and
+                    // closing rows, so it matches the period totals shown in the labels below.
                     if (gvEkstre.Columns["Giren Miktar"] != null)
                     {
                         gvEkstre.Columns["Giren Miktar"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
@@ -366,7 +380,7 @@ namespace LORBETOR._4
                         gvEkstre.Columns["Giren Miktar"].AppearanceCell.Font = new Font("Segoe UI", 9f, FontStyle.Bold);
                         gvEkstre.Columns["Giren Miktar"].AppearanceCell.ForeColor = Color.ForestGreen;
                         gvEkstre.Columns["Giren Miktar"].Summary.Clear();
-                        gvEkstre.Columns["Giren Miktar"].Summary.Add(DevExpress.Data.SummaryItemType.Sum, "Giren Miktar", "{0:N2}");
+                        gvEkstre.Columns["Giren Miktar"].Summary.Add(DevExpress.Data.SummaryItemType.Custom, "Giren Miktar", "{0:N2}");
                     }
                     if (gvEkstre.Columns["Çıkan Miktar"] != null)
                     {
@@ -375,7 +389,7 @@ namespace LORBETOR._4
                         gvEkstre.Columns["Çıkan Miktar"].AppearanceCell.Font = new Font("Segoe UI", 9f, FontStyle.Bold);
                         gvEkstre.Columns["Çıkan Miktar"].AppearanceCell.ForeColor = Color.Firebrick;
                         gvEkstre.Columns["Çıkan Miktar"].Summary.Clear();
-                        gvEkstre.Columns["Çıkan Miktar"].Summary.Add(DevExpress.Data.SummaryItemType.Sum, "Çıkan Miktar", "{0:N2}");
+                        gvEkstre.Columns["Çıkan Miktar"].Summary.Add(DevExpress.Data.SummaryItemType.Custom, "Çıkan Miktar", "{0:N2}");
                     }
                     if (gvEkstre.Columns["Kalan Depo Mevcudu"] != null)
                     {
