@@ -436,7 +436,8 @@ namespace LORBETOR._4
             int kdvOrani = IsTransferFisi() ? 0 : 20;
             if (kdvOraniObj != DBNull.Value && kdvOraniObj != null && !IsTransferFisi())
             {
-                int.TryParse(kdvOraniObj.ToString(), out kdvOrani);
+                int kdvTmp = ToIntSafe(kdvOraniObj, 20);
+                if (kdvTmp > 0) kdvOrani = kdvTmp;
             }
 
             int row = gvKalemler.FocusedRowHandle;
