@@ -68,9 +68,10 @@ namespace LORBETOR._4
                             if (!string.IsNullOrEmpty(_eskiFisNo))
                             {
                                 // Matches account movements whose description ends with the old
-                                // receipt number. It runs only when that number is known;
+                                // receipt number as a separate token, not as the tail of a longer
+                                // number. It runs only when that number is known;
                                 // otherwise account movements are left as they are.
-                                SqlCommand komCariSil = new SqlCommand("DELETE FROM CariHareketler WHERE Aciklama LIKE '%' + @fno", con, tx);
+                                SqlCommand komCariSil = new SqlCommand("DELETE FROM CariHareketler WHERE Aciklama = @fno OR Aciklama LIKE '%[^0-9A-Za-z]' + @fno", con, tx);
                                 komCariSil.Parameters.AddWithValue("@fno", _eskiFisNo);
                                 komCariSil.ExecuteNonQuery();
                             }
