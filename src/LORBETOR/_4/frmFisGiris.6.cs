@@ -274,11 +274,10 @@ namespace LORBETOR._4
 						StokDepoServisi.FisStokHareketleriniSil(this._fisId, connection, transaction);
 						if (!string.IsNullOrEmpty(this._eskiFisNo))
 						{
-							// Old customer entries are matched by a substring of the previous
-							// voucher number in the description. Any other entry whose description
-							// contains that text is removed too.
-							SqlCommand cmdDelCari = new SqlCommand("DELETE FROM CariHareketler WHERE Aciklama LIKE '%' + @eskiNo + '%'", connection, transaction);
-							cmdDelCari.Parameters.AddWithValue("@eskiNo", this._eskiFisNo);
+							// Old customer entries are matched by the exact description written
+							// for this voucher type and the previous voucher number.
+							SqlCommand cmdDelCari = new SqlCommand("DELETE FROM CariHareketler WHERE Aciklama = @eskiAck", connection, transaction);
+							cmdDelCari.Parameters.AddWithValue("@eskiAck", fisTuru + " - Fiş No: " + this._eskiFisNo);
 							cmdDelCari.ExecuteNonQuery();
 						}
 					}
