@@ -383,6 +383,7 @@ namespace LORBETOR._4
                     catch { /* Çek/Senet tablosu yoksa atla */ }
 
                     // 5. TESLİM EDİLEN SİPARİŞLER (Z Raporu İşlem Hacmi)
+                    _teslimEdilenAdet = 0;
                     try
                     {
                         // In the non-SQLite text, OBJECT_ID lets the query run when
