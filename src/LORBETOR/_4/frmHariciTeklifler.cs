@@ -31,6 +31,7 @@ namespace LORBETOR._4
         private DevExpress.XtraEditors.SimpleButton btnHizliIsle;
         private DevExpress.XtraGrid.GridControl gcTeklifler;
         private DevExpress.XtraGrid.Views.Grid.GridView gvTeklifler;
+        private bool sonYuklemeHatali;
 
         public frmHariciTeklifler()
         {
@@ -42,9 +43,10 @@ namespace LORBETOR._4
             
             this.Text = "Harici Teklif Fişleri (Saha Teklifleri)";
             this.Load += FrmHariciTeklifler_Load;
-            // The list reloads on every activation, including return from the child dialogs. That
-            // call already refreshes, so the list loads twice in those cases.
-            this.Activated += (s, e) => VerileriGetir();
+            // The list reloads on every activation, including return from the child dialogs, except
+            // the one that follows closing a load error message. Those dialogs already refresh, so
+            // the list loads twice in those cases.
+            this.Activated += (s, e) => { if (sonYuklemeHatali) sonYuklemeHatali = false; else VerileriGetir(); };
 
             btnYenile.Click += (s, e) => VerileriGetir();
             btnFiltrele.Click += (s, e) => VerileriGetir();
@@ -330,6 +332,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                sonYuklemeHatali = true;
                 XtraMessageBox.Show("Harici teklifler yüklenirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -385,16 +388,25 @@ namespace LORBETOR._4
                     }
                     else
                     {
-                        using (var conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
+                        try
                         {
-                            conn.Open();
-                            // Item lines are deleted before the header in one batch. The two
-                            // statements run without a transaction.
-                            using (var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn))
+                            using (var conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                             {
-                                cmd.Parameters.AddWithValue("@id", fisId);
-                                cmd.ExecuteNonQuery();
+                                conn.Open();
+                                // Item lines are deleted before the header in one batch. The two
+                                // statements run inside one transaction.
+                                using (var trans = conn.BeginTransaction())
+                                using (var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn, trans))
+                                {
+                                    cmd.Parameters.AddWithValue("@id", fisId);
+                                    cmd.ExecuteNonQuery();
+                                    trans.Commit();
+                                }
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            XtraMessageBox.Show("Teklif silinirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     VerileriGetir();
@@ -580,6 +592,8 @@ namespace LORBETOR._4
                             }
                         }
 
+                        int kullaniciId = KullaniciSession.ID > 0 ? KullaniciSession.ID : 1;
+
                         // Tüm veritabanı işlemleri başarıyla denetlendiyse TRANSACTION başlat
                         using (var trans = conn.BeginTransaction())
                         {
@@ -636,7 +650,7 @@ namespace LORBETOR._4
 
                                     using (var chCmd = new SqlCommand(@"INSERT INTO CariHareketler 
                                 (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID, FisKalemID, KalanTeslimMiktar, TeslimAciklama) 
-                                VALUES (@cid, 'Borç', @ack, @mik, @bf, @tutar, GETDATE(), 0, 0, @tutar, 1, @fkid, @kalanMik, @tesAck)", conn, trans))
+                                VALUES (@cid, 'Borç', @ack, @mik, @bf, @tutar, GETDATE(), 0, 0, @tutar, @kid, @fkid, @kalanMik, @tesAck)", conn, trans))
                                     {
                                         chCmd.Parameters.AddWithValue("@cid", cariId);
                                         chCmd.Parameters.AddWithValue("@ack", hAciklama);
@@ -646,6 +660,7 @@ namespace LORBETOR._4
                                         chCmd.Parameters.AddWithValue("@fkid", k.KalemID);
                                         chCmd.Parameters.AddWithValue("@kalanMik", kalanMik);
                                         chCmd.Parameters.AddWithValue("@tesAck", tesAck_fis);
+                                        chCmd.Parameters.AddWithValue("@kid", kullaniciId);
                                         chCmd.ExecuteNonQuery();
                                     }
 
@@ -672,7 +687,7 @@ namespace LORBETOR._4
                                         StokDepoServisi.StokHareketiKaydet(
                                             resolvedStokId, resolvedDepoId,
                                             "ÇIKIŞ", "Saha Siparişi", k.Miktar, k.BirimFiyat, k.Tutar, 0,
-                                            fisId, k.KalemID, cariId, hAciklama, 1,
+                                            fisId, k.KalemID, cariId, hAciklama, kullaniciId,
                                             conn, trans);
                                     }
                                 }
@@ -686,11 +701,12 @@ namespace LORBETOR._4
 
                                     using (var tahsilCmd = new SqlCommand(@"INSERT INTO CariHareketler 
                                 (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID) 
-                                VALUES (@cid, 'Alacak', @ack, 1, @tutar, @tutar, GETDATE(), 0, 0, @tutar, 1)", conn, trans))
+                                VALUES (@cid, 'Alacak', @ack, 1, @tutar, @tutar, GETDATE(), 0, 0, @tutar, @kid)", conn, trans))
                                     {
                                         tahsilCmd.Parameters.AddWithValue("@cid", cariId);
                                         tahsilCmd.Parameters.AddWithValue("@ack", tAciklama);
                                         tahsilCmd.Parameters.AddWithValue("@tutar", tahsilatTutari);
+                                        tahsilCmd.Parameters.AddWithValue("@kid", kullaniciId);
                                         tahsilCmd.ExecuteNonQuery();
                                     }
 
@@ -709,11 +725,12 @@ namespace LORBETOR._4
 
                                         using (var tahKasaCmd = new SqlCommand(@"INSERT INTO CariHareketler 
                                     (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID) 
-                                    VALUES (@kcid, 'Alacak', @kack, 1, @ktutar, @ktutar, GETDATE(), 0, 0, @ktutar, 1)", conn, trans))
+                                    VALUES (@kcid, 'Alacak', @kack, 1, @ktutar, @ktutar, GETDATE(), 0, 0, @ktutar, @kid)", conn, trans))
                                         {
                                             tahKasaCmd.Parameters.AddWithValue("@kcid", kasaCariId);
                                             tahKasaCmd.Parameters.AddWithValue("@kack", kasaAciklama);
                                             tahKasaCmd.Parameters.AddWithValue("@ktutar", tahsilatTutari);
+                                            tahKasaCmd.Parameters.AddWithValue("@kid", kullaniciId);
                                             tahKasaCmd.ExecuteNonQuery();
                                         }
                                     }
