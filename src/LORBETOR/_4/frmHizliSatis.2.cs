@@ -615,6 +615,7 @@ namespace LORBETOR._4
                 {
                     decimal yeniMiktar = Convert.ToDecimal(row["Miktar"]) + miktar;
                     row["Miktar"] = yeniMiktar;
+                    row["BirimFiyat"] = birimFiyat;
 
                     decimal iskontoOrani = Convert.ToDecimal(row["IskontoOrani"]);
                     decimal toplam = yeniMiktar * birimFiyat * (1 - (iskontoOrani / 100m));
