@@ -43,11 +43,21 @@ namespace LORBETOR._4
             };
         }
 
+        private static void KartiTemizle(Control card)
+        {
+            var fontlar = card.Controls.OfType<SimpleButton>().Select(b => b.Appearance.Font)
+                .Concat(card.Controls.OfType<LabelControl>().Select(l => l.Font)).ToArray();
+            card.Dispose();
+            foreach (var f in fontlar) f?.Dispose();
+        }
+
         private void FiltreleKisayollari(string query)
         {
             // Every call rebuilds all cards from scratch, both on each search change and on each
             // resize of pnlBody.
+            var eskiKartlar = pnlBody.Controls.Cast<Control>().ToArray();
             pnlBody.Controls.Clear();
+            foreach (var eski in eskiKartlar) KartiTemizle(eski);
             pnlBody.SuspendLayout();
 
             // A null query becomes empty. Matching is a case-insensitive substring test on the
