@@ -79,11 +79,14 @@ namespace LORBETOR._4
             };
         }
 
+        private static readonly ConditionalWeakTable<GridView, HashSet<string>> _sifirlananlar = new ConditionalWeakTable<GridView, HashSet<string>>();
+
         /// <summary>
         /// The custom name replaces view.Name in the file key, so different uses of one view can
-        /// keep separate layouts. Errors are only logged.
+        /// keep separate layouts. Errors are only logged. A save on close skips a layout this view
+        /// reset since its last explicit save.
         /// </summary>
-        public static void SaveLayout(GridView view, string formName, string customViewName = null)
+        public static void SaveLayout(GridView view, string formName, string customViewName = null, bool kapanis = false)
         {
             try
             {
@@ -91,6 +94,9 @@ namespace LORBETOR._4
                 if (view != null && !string.IsNullOrEmpty(viewName))
                 {
                     string path = GetLayoutFilePath(formName, viewName);
+                    HashSet<string> sifirlanan = _sifirlananlar.GetOrCreateValue(view);
+                    if (kapanis && sifirlanan.Contains(path)) return;
+                    sifirlanan.Remove(path);
                     view.SaveLayoutToXml(path, GetSaveOptions());
                 }
             }
@@ -182,6 +188,7 @@ namespace LORBETOR._4
                 if (!string.IsNullOrEmpty(viewName))
                 {
                     string path = GetLayoutFilePath(formName, viewName);
+                    if (view != null) _sifirlananlar.GetOrCreateValue(view).Add(path);
                     if (File.Exists(path))
                     {
                         File.Delete(path);
@@ -195,7 +202,7 @@ namespace LORBETOR._4
         /// Walks the control tree recursively and saves every GridControl whose main view is a
         /// GridView, using view.Name as the key.
         /// </summary>
-        public static void SaveAllLayouts(Control parent, string formName)
+        public static void SaveAllLayouts(Control parent, string formName, bool kapanis = false)
         {
             if (parent == null) return;
 
@@ -205,13 +212,13 @@ namespace LORBETOR._4
                 {
                     if (gridControl.MainView is GridView view)
                     {
-                        SaveLayout(view, formName);
+                        SaveLayout(view, formName, null, kapanis);
                     }
                 }
 
                 if (c.HasChildren)
                 {
-                    SaveAllLayouts(c, formName);
+                    SaveAllLayouts(c, formName, kapanis);
                 }
             }
         }
