@@ -43,8 +43,8 @@ namespace LORBETOR._4
             this.FormClosing += (s, e) =>
             {
                 // All grid layouts of this form are saved on every close, not only when the user
-                // asks.
-                GridLayoutHelper.SaveAllLayouts(this, this.Name);
+                // asks, except a layout reset and not saved since.
+                GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
             };
             btnFiltrele.Click += BtnFiltrele_Click;
         }
