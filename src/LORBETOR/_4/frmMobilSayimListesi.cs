@@ -40,6 +40,7 @@ namespace LORBETOR._4
         // Sağ Tık Menüsü
         private DevExpress.Utils.Menu.DXPopupMenu rightClickMenu;
         private IContainer components = null;
+        private bool aktiflesmeYenilemeAtla;
 
         public frmMobilSayimListesi()
         {
@@ -51,8 +52,13 @@ namespace LORBETOR._4
             // Form Lifecycle ve Otomatik Yenileme olayları
             this.Load += FrmMobilSayimListesi_Load;
             // The list reloads every time the form gets focus, so counts sent from devices or
-            // changes made in other windows show up without pressing Refresh.
-            this.Activated += (s, e) => VerileriGetir();
+            // changes made in other windows show up without pressing Refresh. The reactivation
+            // that follows closing a load error message does not reload again.
+            this.Activated += (s, e) =>
+            {
+                if (aktiflesmeYenilemeAtla) { aktiflesmeYenilemeAtla = false; return; }
+                VerileriGetir();
+            };
             this.btnYenile.Click += (s, e) => VerileriGetir();
             this.btnFiltrele.Click += (s, e) => VerileriGetir();
             this.btnTemizle.Click += BtnTemizle_Click;
@@ -254,6 +260,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                aktiflesmeYenilemeAtla = true;
                 XtraMessageBox.Show("Mobil sayım fişleri yüklenirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
