@@ -361,7 +361,7 @@ namespace LORBETOR._4
                                 gvHareketler.Columns.Clear();
                                 gvHareketler.PopulateColumns();
                             }
-                            GridLayoutHelper.RestoreLayout(gvHareketler, this.Name, "gvHareketlerV4");
+                            GridLayoutHelper.RestoreLayout(gvHareketler, this.Name, "gvHareketlerV2");
                             UygulaCariTarziGridGorunumu();
 
                             // HareketID is returned only for ordering. It stays hidden and out of
