@@ -1937,10 +1937,10 @@ namespace LORBETOR._4
             // "Gömlek Slim", "Gömlek (3 adet)" becomes "Gömlek Slim (3 adet)". At most 500
             // characters of the tail are kept.
             string sqlUpdTxt = @"
-                UPDATE dbo.FisKalemleri SET UrunAdi = @yeni WHERE StokID = @id OR UrunAdi = @eski;
+                UPDATE dbo.FisKalemleri SET UrunAdi = @yeni WHERE StokID = @id OR (ISNULL(StokID, 0) = 0 AND UrunAdi = @eski);
                 UPDATE dbo.CariHareketler SET Aciklama = @yeni WHERE StokID = @id AND Aciklama = @eski;
-                UPDATE dbo.CariHareketler SET Aciklama = @yeni + SUBSTRING(Aciklama, LEN(@eski) + 1, 500) WHERE Aciklama LIKE @eski + N' (%';
-                UPDATE dbo.CariHareketler SET Aciklama = @yeni + SUBSTRING(Aciklama, LEN(@eski) + 1, 500) WHERE Aciklama LIKE @eski + N' - Yükleme%';
+                UPDATE dbo.CariHareketler SET Aciklama = @yeni + SUBSTRING(Aciklama, LEN(@eski) + 1, 500) WHERE ISNULL(StokID, 0) IN (0, @id) AND Aciklama LIKE @eski + N' (%';
+                UPDATE dbo.CariHareketler SET Aciklama = @yeni + SUBSTRING(Aciklama, LEN(@eski) + 1, 500) WHERE ISNULL(StokID, 0) IN (0, @id) AND Aciklama LIKE @eski + N' - Yükleme%';
                 UPDATE dbo.StokHareketleri SET Aciklama = @yeni WHERE StokID = @id AND Aciklama = @eski;";
             using (SqlCommand cmd = new SqlCommand(sqlUpdTxt, conn, tran))
             {
