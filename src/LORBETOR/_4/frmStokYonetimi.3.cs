@@ -101,7 +101,11 @@ namespace LORBETOR._4
                         }
                     }
                 }
-                catch { }
+                catch
+                {
+                    lblToplamGiris.Text = "Top. Giriş: -"; lblToplamCikis.Text = "Top. Çıkış: -";
+                    lblDepoDagilimi.Text = "";
+                }
             }
         }
 
