@@ -22,7 +22,17 @@ namespace LORBETOR._4
         {
             // Rebuilt on every pnlBody resize, so old cards are removed first to avoid stacking
             // duplicates.
+            var eskiKartlar = new Control[pnlBody.Controls.Count];
+            pnlBody.Controls.CopyTo(eskiKartlar, 0);
             pnlBody.Controls.Clear();
+            foreach (var eski in eskiKartlar)
+            {
+                var eskiFontlar = new System.Collections.Generic.List<Font>();
+                foreach (Control c in eski.Controls)
+                    eskiFontlar.Add(c is SimpleButton sb ? sb.Appearance.Font : c.Font);
+                eski.Dispose();
+                foreach (var f in eskiFontlar) f.Dispose();
+            }
             pnlBody.SuspendLayout();
 
             // Read once per rebuild; the WhatsApp link, card text and copy action all capture this
