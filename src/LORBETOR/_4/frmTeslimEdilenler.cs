@@ -32,6 +32,7 @@ namespace LORBETOR._4
         private DevExpress.XtraEditors.SimpleButton btnYenile;
         private DevExpress.XtraGrid.GridControl gcTeslim;
         private DevExpress.XtraGrid.Views.Grid.GridView gvTeslim;
+        private bool yuklemeHatasiGosterildi;
 
         public frmTeslimEdilenler()
         {
@@ -163,11 +164,17 @@ namespace LORBETOR._4
         }
 
         /// <summary>
-        /// Reloads every time the form regains focus, for example when returning from another
-        /// screen. Data changed elsewhere then appears without pressing Refresh.
+        /// Reloads when the form regains focus, for example when returning from another
+        /// screen, except for the activation that follows closing a load error message.
+        /// Data changed elsewhere then appears without pressing Refresh.
         /// </summary>
         private void FrmTeslimEdilenler_Activated(object sender, EventArgs e)
         {
+            if (yuklemeHatasiGosterildi)
+            {
+                yuklemeHatasiGosterildi = false;
+                return;
+            }
             VerileriGetir();
         }
 
@@ -333,6 +340,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                yuklemeHatasiGosterildi = true;
                 XtraMessageBox.Show("Veriler yüklenirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -501,9 +509,8 @@ namespace LORBETOR._4
             bool isKısmi = Regex.IsMatch(raw, @"K[ıiIİ]smi\s+Teslim", RegexOptions.IgnoreCase);
             bool isIade = Regex.IsMatch(raw, @"K[ıiIİ]smi\s+[İI]ade", RegexOptions.IgnoreCase);
 
-            // The current user's name is used only when the text does not name the person who made
-            // the delivery.
-            string personName = !string.IsNullOrWhiteSpace(KullaniciSession.AdSoyad) ? KullaniciSession.AdSoyad : "MEHMET DEMİR";
+            // No person is named when the text does not name the person who made the delivery.
+            string personName = "";
             var m = Regex.Match(raw, @"(?:\s*-\s*|\s+|^)([\w\s\(\)]+?)\s+taraf[ıiIİ]ndan", RegexOptions.IgnoreCase);
             if (m.Success)
             {
@@ -521,9 +528,10 @@ namespace LORBETOR._4
             int ks = kalemSayisi > 0 ? kalemSayisi : 1;
             // A partial return is checked before a partial delivery, so text that mentions both is
             // labeled as a return.
-            if (isIade) return $"{personName} tarafından ({ks} Kalem) Teslim Edildi (Kısmi İade)";
-            if (isKısmi) return $"{personName} tarafından ({ks} Kalem) Kısmi Teslim Edildi";
-            return $"{personName} tarafından ({ks} Kalem) Teslim Edildi";
+            string kim = string.IsNullOrWhiteSpace(personName) ? "" : personName + " tarafından ";
+            if (isIade) return $"{kim}({ks} Kalem) Teslim Edildi (Kısmi İade)";
+            if (isKısmi) return $"{kim}({ks} Kalem) Kısmi Teslim Edildi";
+            return $"{kim}({ks} Kalem) Teslim Edildi";
         }
         protected override void Dispose(bool disposing)
         {
