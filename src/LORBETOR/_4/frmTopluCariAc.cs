@@ -523,7 +523,12 @@ namespace LORBETOR._4
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                // Without the database codes no safe sequence is known, so no codes are produced.
+                OzetGuncelle();
+                return;
+            }
 
             // 2. Grid üzerindeki mevcut kodları topla
             foreach (DataRow r0 in _dtCariler.Rows)
@@ -715,26 +720,13 @@ namespace LORBETOR._4
                     conn.Open();
                     using (SqlTransaction tx = conn.BeginTransaction())
                     {
-                        // Önceki/fazla mükerrer açılış bakiyesi hareketlerini her cari için tek satıra indir
-                        using (SqlCommand cmdCleanup = new SqlCommand(@"
-                    DELETE FROM CariHareketler
-                    WHERE Aciklama LIKE N'DEVİR / AÇILIŞ BAKİYESİ%'
-                      AND HareketID NOT IN (
-                          SELECT MIN(HareketID)
-                          FROM CariHareketler
-                          WHERE Aciklama LIKE N'DEVİR / AÇILIŞ BAKİYESİ%'
-                          GROUP BY CariID
-                      )", conn, tx))
-                        {
-                            cmdCleanup.ExecuteNonQuery();
-                        }
-
                         foreach (DataRow r in _dtCariler.Rows)
                         {
                             string ad = (r["AdSoyad"]?.ToString() ?? "").Trim().ToUpper(TrCulture);
                             string kod = (r["CariKodu"]?.ToString() ?? "").Trim().ToUpperInvariant();
 
                             if (string.IsNullOrWhiteSpace(ad)) continue;
+                            if ((r["Durum"]?.ToString() ?? "").StartsWith("Hata", StringComparison.OrdinalIgnoreCase)) continue;
 
                             string tip = string.Equals(r["CariTipi"]?.ToString(), "Tedarikçi", StringComparison.OrdinalIgnoreCase) ? "Tedarikçi" : "Müşteri";
                             string tel = (r["Telefon"]?.ToString() ?? "").Trim();
@@ -856,6 +848,20 @@ namespace LORBETOR._4
                                 // IslemTipi is stored only as "Alacak" or "Borç". The amount stays
                                 // positive and the direction carries the side.
                                 string islemTipi = devirYonu.IndexOf("Alacak", StringComparison.OrdinalIgnoreCase) >= 0 ? "Alacak" : "Borç";
+
+                                // Önceki/fazla mükerrer açılış bakiyesi hareketlerini bu cari için tek satıra indir
+                                using (SqlCommand cmdCleanup = new SqlCommand(@"
+                            DELETE FROM CariHareketler
+                            WHERE CariID = @cid AND Aciklama LIKE N'DEVİR / AÇILIŞ BAKİYESİ%'
+                              AND HareketID NOT IN (
+                                  SELECT MIN(HareketID)
+                                  FROM CariHareketler
+                                  WHERE CariID = @cid AND Aciklama LIKE N'DEVİR / AÇILIŞ BAKİYESİ%'
+                              )", conn, tx))
+                                {
+                                    cmdCleanup.Parameters.AddWithValue("@cid", cariId);
+                                    cmdCleanup.ExecuteNonQuery();
+                                }
 
                                 int existingHareketId = 0;
                                 decimal existingTutar = 0m;
