@@ -31,6 +31,7 @@ namespace LORBETOR._4
         private DevExpress.XtraEditors.SimpleButton btnYenile;
         private DevExpress.XtraGrid.GridControl gcTeklifler;
         private DevExpress.XtraGrid.Views.Grid.GridView gvTeklifler;
+        private bool islemSuruyor;
 
         public frmTopluOnay()
         {
@@ -43,8 +44,9 @@ namespace LORBETOR._4
             // Events
             this.Load += new EventHandler(FrmTopluOnay_Load); // Load is called only once
             // This reloads on every activation, including returning from a dialog this form
-            // opened. The selection and any unsaved filter typing are refreshed with it.
-            this.Activated += (s, e) => VerileriGetir(); // Called every time form is focused/opened
+            // opened, except while a posting transaction is open. The selection and any unsaved
+            // filter typing are refreshed with it.
+            this.Activated += (s, e) => { if (!islemSuruyor) VerileriGetir(); }; // Called every time form is focused/opened
             btnYenile.Click += (s, e) => VerileriGetir();
             btnFiltrele.Click += (s, e) => VerileriGetir();
             btnTemizle.Click += BtnTemizle_Click;
@@ -530,6 +532,7 @@ namespace LORBETOR._4
             {
                 conn.Open();
                 SqlTransaction tran = conn.BeginTransaction();
+                islemSuruyor = true;
                 try
                 {
                     // 1) Fişi güncelle
@@ -798,6 +801,10 @@ namespace LORBETOR._4
                     tran.Rollback();
                     XtraMessageBox.Show("Hata: " + ex.Message);
                 }
+                finally
+                {
+                    islemSuruyor = false;
+                }
             }
             VerileriGetir();
         }
@@ -859,10 +866,12 @@ namespace LORBETOR._4
                 }
 
                 yontem = match.Groups[1].Value.Trim();
-                // Commas are turned into dots before parsing with the invariant culture. For
-                // example, "250,50" becomes 250.50. With thousands groups it goes differently:
-                // "1.250,50" becomes "1.250.50" and fails to parse, which returns false.
-                if (!decimal.TryParse(match.Groups[2].Value.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out tutar))
+                // Dots are dropped as thousands separators when a comma is present. Commas are
+                // then turned into dots before parsing with the invariant culture. For example,
+                // "250,50" becomes 250.50 and "1.250,50" 1250.50.
+                string tutarMetni = match.Groups[2].Value;
+                if (tutarMetni.Contains(",")) tutarMetni = tutarMetni.Replace(".", "");
+                if (!decimal.TryParse(tutarMetni.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out tutar))
                 {
                     return false;
                 }
