@@ -428,7 +428,14 @@ namespace LORBETOR._4
 
             // Old groups are removed first so that the new groups start from an empty panel.
             // Layout stays suspended until every group is added, then runs once at the end.
+            var eskiGruplar = pnlContentContainer.Controls.Cast<Control>().ToList();
             pnlContentContainer.Controls.Clear();
+            foreach (var eski in eskiGruplar)
+            {
+                var eskiFontlar = eski.Controls.OfType<LabelControl>().Select(l => l.Font).ToList();
+                eski.Dispose();
+                foreach (var f in eskiFontlar) f?.Dispose();
+            }
             pnlContentContainer.SuspendLayout();
 
             // yOffset is the top of the next group. Each group advances it by its own height plus
