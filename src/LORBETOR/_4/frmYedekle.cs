@@ -139,6 +139,7 @@ namespace LORBETOR._4
                 string walFile = dbFilePath + "-wal";
                 string shmFile = dbFilePath + "-shm";
                 string tempRollbackFile = dbFilePath + ".bak_before_restore";
+                string tempRollbackWal = tempRollbackFile + "-wal";
 
                 // Mevcut veritabanını yedekle (Güvenlik için)
                 if (File.Exists(dbFilePath))
@@ -147,6 +148,14 @@ namespace LORBETOR._4
                     // replaces any copy left by an earlier restore. If no database file exists, no
                     // copy is made, so a later failure leaves the restored file in place.
                     File.Copy(dbFilePath, tempRollbackFile, true);
+                    if (File.Exists(walFile))
+                    {
+                        File.Copy(walFile, tempRollbackWal, true);
+                    }
+                    else if (File.Exists(tempRollbackWal))
+                    {
+                        File.Delete(tempRollbackWal);
+                    }
                 }
 
                 try
@@ -176,6 +185,7 @@ namespace LORBETOR._4
                         // Only reached after schema setup succeeds. If the delete fails, the file
                         // stays on disk until the next restore overwrites it.
                         try { File.Delete(tempRollbackFile); } catch { }
+                        try { if (File.Exists(tempRollbackWal)) File.Delete(tempRollbackWal); } catch { }
                     }
                 }
                 catch
@@ -187,6 +197,18 @@ namespace LORBETOR._4
                         // the error and the application does not exit. If this copy throws, that
                         // exception replaces the original one.
                         File.Copy(tempRollbackFile, dbFilePath, true);
+                        if (File.Exists(tempRollbackWal))
+                        {
+                            File.Copy(tempRollbackWal, walFile, true);
+                        }
+                        else if (File.Exists(walFile))
+                        {
+                            File.Delete(walFile);
+                        }
+                        if (File.Exists(shmFile))
+                        {
+                            try { File.Delete(shmFile); } catch { }
+                        }
                     }
                     throw;
                 }
