@@ -179,8 +179,15 @@ namespace LORBETOR._4
         // Formu her aktif ettiğimizde (başka ekrandan yeni geri dönüldüğünde) veritabanından aktifleri tazele
         private void FrmYuklemeNoktasi_Activated(object? sender, EventArgs e)
         {
+            if (_hataSonrasiAktiflesme)
+            {
+                _hataSonrasiAktiflesme = false;
+                return;
+            }
             VerileriGetir();
         }
+
+        private bool _hataSonrasiAktiflesme;
 
         private void BtnTemizle_Click(object? sender, EventArgs e)
         {
@@ -197,6 +204,7 @@ namespace LORBETOR._4
         {
             try
             {
+                _hataSonrasiAktiflesme = false;
                 // Both calls run before every load. The form reloads on each activation, so this
                 // happens often.
                 SahaSiparisYonetimi.Yol1SemasiniGarantile();
@@ -618,6 +626,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                _hataSonrasiAktiflesme = true;
                 XtraMessageBox.Show($"Yükleme listesi alınırken hata oluştu: {ex.Message}", "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
