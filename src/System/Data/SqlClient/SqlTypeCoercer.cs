@@ -162,9 +162,9 @@ internal static class SqlTypeCoercer
 
     /// <summary>
     /// Null, DBNull and unparsable text give 0. Floating values are rounded to 4 decimal places.
-    /// Text is parsed with the invariant culture first and NumberStyles.Any, which accepts
-    /// thousands separators, so "1,5" is read as 15. The tr-TR culture is tried only if that parse
-    /// fails.
+    /// Text is parsed with the invariant culture first without thousands separators, then with the
+    /// tr-TR culture, so "1,5" is read as 1.5. The invariant culture with NumberStyles.Any is tried
+    /// last.
     /// </summary>
     public static decimal ToDecimal(object? v)
     {
@@ -175,10 +175,12 @@ internal static class SqlTypeCoercer
         if (v is long l) return (decimal)l;
         if (v is int i) return (decimal)i;
         string s = v.ToString()?.Trim() ?? "";
-        if (decimal.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var inv))
+        if (decimal.TryParse(s, System.Globalization.NumberStyles.Any & ~System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out var inv))
             return inv;
         if (decimal.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.GetCultureInfo("tr-TR"), out var tr))
             return tr;
+        if (decimal.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var invGrouped))
+            return invGrouped;
         return 0m;
     }
 
