@@ -19,6 +19,7 @@ namespace DevExpress.Data
         public object TotalValue { get; set; }
         public bool IsTotalSummary { get; set; } = true;
         public object Item { get; set; }
+        public object FieldValue { get; set; }
     }
 
     public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);

@@ -958,6 +958,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     {
                         e.SummaryProcess = CustomSummaryProcess.Calculate;
                         e.RowHandle = i;
+                        e.FieldValue = GetRowCellValue(i, fieldCol);
                         CustomSummaryCalculate(this, e);
                     }
                     e.SummaryProcess = CustomSummaryProcess.Finalize;
