@@ -53,4 +53,46 @@ public class FisGirisTests
         Assert.Equal(36m, Convert.ToDecimal(r["ToplamTutar"]));
         Assert.False(r.Read());
     }
+
+    [Fact]
+    public void DeletedReceiptTakesOnlyItsOwnAccountEntry()
+    {
+        var basliklar = new List<string>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int fis12 = 0;
+            using (var conn = TestDb.Open())
+            {
+                int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES (N'AHMET YILMAZ', N'Müşteri', 1)", conn));
+                foreach (var no in new[] { "12", "112" })
+                {
+                    using (var cmd = new SqlCommand("INSERT INTO Fisler (FisTuru, FisNo, CariID, GenelToplam) OUTPUT INSERTED.FisID VALUES (N'Satış Fatura', @no, @cid, 50)", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@no", no);
+                        cmd.Parameters.AddWithValue("@cid", cari);
+                        int id = Convert.ToInt32(cmd.ExecuteScalar());
+                        if (no == "12") fis12 = id;
+                    }
+                    using (var cmd = new SqlCommand("INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih) VALUES (@cid, N'Borç', @ack, 1, 50, 50, GETDATE())", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@cid", cari);
+                        cmd.Parameters.AddWithValue("@ack", "Satış Fatura - Fiş No: " + no);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+            var frm = new frmFisGiris("Satış Fatura", fis12, 0);
+            frm.Show();
+            Ekran.Pompala(1000);
+            Ekran.Alan<SimpleButton>(frm, "btnFisiSil").PerformClick();
+            Ekran.Pompala(500);
+            frm.Close();
+            frm.Dispose();
+        }, f => { if (f.Text != "Silme Onayı") return false; f.DialogResult = DialogResult.Yes; return true; });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Fisler WHERE FisNo = '12'")));
+        Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Aciklama = N'Satış Fatura - Fiş No: 12'")));
+        Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Aciklama = N'Satış Fatura - Fiş No: 112'")));
+    }
 }
