@@ -73,4 +73,30 @@ public class ProgramTests
 
     private static Control Alan(Form form, string ad) =>
         (Control)form.GetType().GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+    [Fact]
+    public void StartMakesStokHareketleriCariNullableAndKeepsItsRows()
+    {
+        TestDb.Fresh();
+        using (var conn = new Microsoft.Data.Sqlite.SqliteConnection(SqliteSchemaInitializer.GetDefaultConnectionString()))
+        {
+            conn.Open();
+            SqliteSchemaInitializer.RegisterCustomFunctions(conn);
+            using var cmd = conn.CreateCommand();
+            cmd.CommandText = @"DROP TABLE StokHareketleri;
+                CREATE TABLE StokHareketleri (HareketID INTEGER PRIMARY KEY AUTOINCREMENT, StokID INTEGER NOT NULL, DepoID INTEGER NOT NULL,
+                    Tarih DATETIME NOT NULL DEFAULT (datetime('now', 'localtime')), HareketYonu TEXT NOT NULL, HareketTuru TEXT NOT NULL,
+                    Miktar DECIMAL(18, 2) NOT NULL DEFAULT 1, BirimFiyat DECIMAL(18, 2) NOT NULL DEFAULT 0, ToplamTutar DECIMAL(18, 2) NOT NULL DEFAULT 0,
+                    KdvOrani DECIMAL(18, 2) NOT NULL DEFAULT 0, FisID INTEGER, KalemID INTEGER, CariID INTEGER NOT NULL, CariHareketID INTEGER,
+                    Aciklama TEXT, KullaniciID INTEGER);
+                INSERT INTO StokHareketleri (StokID, DepoID, HareketYonu, HareketTuru, Miktar, CariID) VALUES (1, 1, 'GİRİŞ', 'ALIŞ', 5, 1);";
+            cmd.ExecuteNonQuery();
+        }
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+        SqliteSchemaInitializer.ResetInitializationFlag();
+        SqliteSchemaInitializer.EnsureDatabaseInitialized();
+
+        Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM StokHareketleri")));
+        Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT \"notnull\" FROM pragma_table_info('StokHareketleri') WHERE name = 'CariID'")));
+    }
 }
