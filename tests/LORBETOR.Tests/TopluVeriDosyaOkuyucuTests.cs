@@ -4,6 +4,7 @@ using Xunit;
 namespace LORBETOR.Tests;
 
 /// <summary>Bulk import of account and stock lists (frmTopluCariAc, frmTopluStokAc).</summary>
+[Collection("db")]
 public class TopluVeriDosyaOkuyucuTests
 {
     [Fact]
@@ -61,5 +62,27 @@ public class TopluVeriDosyaOkuyucuTests
     public void AmountsParseInTurkishAndInvariantForms(string metin, double beklenen)
     {
         Assert.Equal((decimal)beklenen, TopluVeriDosyaOkuyucu.ParseDecimalSafe(metin, 7m));
+    }
+
+    /// <summary>A list naming the same account twice, with balances 500 and 800: the second row is an in-list duplicate.</summary>
+    [Fact]
+    public void BulkAccountImportSavesAnInListDuplicateOnce()
+    {
+        var basliklar = new List<string>();
+        Ekran.Calistir(basliklar, "OK", () =>
+        {
+            var frm = new frmTopluCariAc();
+            frm.Show();
+            Ekran.Pompala(300);
+            var dt = Ekran.Alan<System.Data.DataTable>(frm, "_dtCariler");
+            dt.Rows.Add(null, "ÖRNEK YAPI", "Müşteri", null, null, null, null, null, null, null, null, 10000m, 500m, "Borçlu");
+            dt.Rows.Add(null, "ÖRNEK YAPI", "Müşteri", null, null, null, null, null, null, null, null, 10000m, 800m, "Borçlu");
+            Ekran.Alan<DevExpress.XtraEditors.SimpleButton>(frm, "_btnKaydet").PerformClick();
+            Ekran.Pompala(300);
+            frm.Dispose();
+        });
+
+        Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Cariler WHERE AdSoyad = 'ÖRNEK YAPI'")));
+        Assert.Equal(500m, Convert.ToDecimal(TestDb.Scalar("SELECT SUM(h.Tutar) FROM CariHareketler h JOIN Cariler c ON c.CariID = h.CariID WHERE c.AdSoyad = 'ÖRNEK YAPI'")));
     }
 }
