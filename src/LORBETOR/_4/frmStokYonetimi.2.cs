@@ -241,14 +241,14 @@ namespace LORBETOR._4
             { 
                 // The statement grid layout is saved under its own key, separate from the stock
                 // list layout on the same form, and save and reset must use the same key.
-                GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV2"); 
+                GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV4"); 
                 XtraMessageBox.Show("Stok ekstresi sütun ve görünüm ayarları kaydedildi.", "Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Information); 
             };
 
             var btnEkstreResetMenu = new BarButtonItem(barManager1, "Görünümü Sıfırla") { ImageOptions = { ImageUri = { Uri = "Reset" } } };
             btnEkstreResetMenu.ItemClick += (s, e) => 
             { 
-                GridLayoutHelper.ResetLayout(gvHareketler, this.Name, "gvHareketlerV2"); 
+                GridLayoutHelper.ResetLayout(gvHareketler, this.Name, "gvHareketlerV4"); 
                 XtraMessageBox.Show("Görünüm varsayılana sıfırlandı. Ekranı kapatıp açtığınızda standart görünüm geçerli olacaktır.", "Görünüm Sıfırlandı", MessageBoxButtons.OK, MessageBoxIcon.Information); 
             };
 
