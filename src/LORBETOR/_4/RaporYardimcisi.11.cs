@@ -39,7 +39,7 @@ namespace LORBETOR._4
             report.Bands.AddRange(new Band[] { topMargin, bottomMargin });
 
             XRLabel lblSayfa = new XRLabel { Dpi = repDpi, LocationF = new PointF(ixEncW - 300, 10), SizeF = new SizeF(300, 40), Font = new DXFont("Segoe UI", 8f), TextAlignment = TextAlignment.MiddleRight };
-            lblSayfa.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat('Sayfa: ', [PageNo], ' / ', [TotalPages])"));
+            lblSayfa.ExpressionBindings.Add(new ExpressionBinding("PrintOnPage", "Text", "Concat('Sayfa: ', ToStr([Arguments.PageIndex] + 1), ' / ', ToStr([Arguments.PageCount]))"));
             bottomMargin.Controls.Add(lblSayfa);
 
             // The main detail band has zero height; the item rows come from the "Kalemler" detail
