@@ -45,4 +45,35 @@ public class BarkodEtiketTests
         Assert.Equal(2, Regex.Matches(metin, Regex.Escape("TEST ÇÖREK")).Count);
         Assert.Equal(2, Regex.Matches(metin, Regex.Escape("12,50 TL")).Count);
     }
+
+    [Fact]
+    public void AReceiptLineOfOneOfTwoSameNamedCardsGivesItsQuantityOfLabelsOnce()
+    {
+        var basliklar = new List<string>();
+        List<BarkodEtiketRaporModel> liste = null;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            // Two cards sharing one name, as variants of one product often do; the receipt line points at the first.
+            long fisId = Convert.ToInt64(TestDb.Scalar(@"INSERT INTO Stoklar (StokKodu, StokAdi, Barkod, SatisFiyati, AktifMi) VALUES ('GOM-1', N'TEST GÖMLEK', '8690000000601', 100, 1);
+                INSERT INTO Stoklar (StokKodu, StokAdi, Barkod, SatisFiyati, AktifMi) VALUES ('GOM-2', N'TEST GÖMLEK', '8690000000602', 100, 1);
+                INSERT INTO Fisler (FisTuru, FisNo, GenelToplam) VALUES (N'Alış Fatura', 'AF-GOM', 300);
+                INSERT INTO FisKalemleri (FisID, StokID, Barkod, UrunAdi, Miktar, BirimFiyat, ToplamTutar)
+                    VALUES (last_insert_rowid(), (SELECT StokID FROM Stoklar WHERE StokKodu = 'GOM-1'), '8690000000601', N'TEST GÖMLEK', 3, 100, 300);
+                SELECT FisID FROM Fisler WHERE FisNo = 'AF-GOM'"));
+            var frm = new frmBarkodEtiketBasimi();
+            frm.Show();
+            Ekran.Pompala(1000);
+            // As the "Fişten Aktar" dialog's choice loads the receipt's lines.
+            typeof(frmBarkodEtiketBasimi).GetMethod("FisDetaylariniYukle", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(frm, new object[] { (int)fisId, "AF-GOM" });
+            liste = Ekran.Alan<System.ComponentModel.BindingList<BarkodEtiketRaporModel>>(frm, "_etiketListesi").ToList();
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        var satir = Assert.Single(liste);
+        Assert.Equal(3, satir.BasimAdedi);
+        Assert.Equal("8690000000601", satir.Barkod);
+    }
 }

@@ -54,4 +54,32 @@ public class StokKartiTests
             Assert.Equal("TEST KALEM", cmd.ExecuteScalar()?.ToString());
         }
     }
+
+    [Fact]
+    public void RenamingACardLeavesTheReceiptLinesOfAnotherCardWithTheSameNameAlone()
+    {
+        var basliklar = new List<string>();
+        long stokA = 0;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            stokA = Convert.ToInt64(TestDb.Scalar(@"INSERT INTO Stoklar (StokKodu, StokAdi, SatisFiyati, AktifMi) VALUES ('CAY-B', N'TEST ÇAY', 50, 1);
+                INSERT INTO Fisler (FisTuru, FisNo, GenelToplam) VALUES (N'Satış Fatura', 'SF-CAY', 50);
+                INSERT INTO FisKalemleri (FisID, StokID, UrunAdi, Miktar, BirimFiyat, ToplamTutar)
+                    VALUES (last_insert_rowid(), (SELECT StokID FROM Stoklar WHERE StokKodu = 'CAY-B'), N'TEST ÇAY', 1, 50, 50);
+                INSERT INTO Stoklar (StokKodu, StokAdi, SatisFiyati, AktifMi) VALUES ('CAY-A', N'TEST ÇAY', 50, 1);
+                SELECT last_insert_rowid()"));
+            // As a double click on the card in frmStokYonetimi opens it.
+            var frm = new frmStokKarti((int)stokA);
+            frm.Show();
+            Ekran.Pompala(500);
+            Ekran.Alan<TextEdit>(frm, "txtStokAdi").Text = "TEST ÇAY 1 KG";
+            Ekran.Alan<SimpleButton>(frm, "btnKaydet").PerformClick();
+            Ekran.Pompala(300);
+            frm.Dispose();
+        });
+
+        Assert.Empty(basliklar);
+        Assert.Equal("TEST ÇAY 1 KG", TestDb.Scalar($"SELECT StokAdi FROM Stoklar WHERE StokID = {stokA}")?.ToString());
+        Assert.Equal("TEST ÇAY", TestDb.Scalar("SELECT fk.UrunAdi FROM FisKalemleri fk JOIN Fisler f ON f.FisID = fk.FisID WHERE f.FisNo = 'SF-CAY'")?.ToString());
+    }
 }
