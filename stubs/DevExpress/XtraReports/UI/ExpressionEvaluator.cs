@@ -38,7 +38,8 @@ namespace DevExpress.XtraReports.UI
                     return v;
                 }
             }
-            if (path == "PageNo" || path == "TotalPages") return 1;
+            if (path == "Arguments.PageIndex") return 0;
+            if (path == "Arguments.PageCount") return 1;
             return null;
         }
 
