@@ -315,9 +315,9 @@ namespace LORBETOR._4
 
         private void btnMobilSayimlar_ItemClick(object sender, ItemClickEventArgs e)
         {
-            // Count approval rights or warehouse count rights. A warning appears only when both
-            // are missing.
-            if (!KullaniciSession.YetkiVarMi("ofis.mobilSayimOnay") && !YetkiSistemi.UyariGosterIfYok("ofis.depoSayim")) return;
+            // Count approval, field view or warehouse count rights. A warning appears only when
+            // all are missing.
+            if (!KullaniciSession.YetkiVarMi("ofis.mobilSayimOnay") && !KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.depoSayim")) return;
             if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
             OpenFormInTab(new frmMobilSayimListesi());
             Logger.Kaydet("Ekran Görüntüleme", "Ana Ekran", "Mobil Depo Sayım Fişleri ekranı açıldı.");
