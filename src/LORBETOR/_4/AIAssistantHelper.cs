@@ -691,7 +691,7 @@ namespace LORBETOR._4
                         else if (key.Contains("z_rapor") || key.Contains("zrapor") || key.Contains("gun_sonu") || key.Contains("gün sonu"))
                         { anaForm.OpenFormInTab(new frmGunSonuZRaporu()); openedName = "Gün Sonu Z Raporu"; }
                         else if (key.Contains("barkod") || key.Contains("etiket"))
-                        { anaForm.OpenFormInTab(new frmBarkodEtiketBasimi()); openedName = "Barkod & Etiket Basımı"; }
+                        { if (!KullaniciSession.YetkiVarMi("ofis.stokFiyat")) errorDetail = "Barkod & Etiket Basımına erişim yetkiniz bulunmamaktadır."; else { anaForm.OpenFormInTab(new frmBarkodEtiketBasimi()); openedName = "Barkod & Etiket Basımı"; } }
                         else if (key.Contains("rapor") || key.Contains("veri_ambari") || key.Contains("analiz"))
                         { anaForm.OpenRaporlar(); openedName = "Veri Ambarı & Gelişmiş Raporlar"; }
                         else if (key.Contains("dashboard") || key.Contains("gosterge") || key.Contains("gösterge") || key.Contains("ana_sayfa") || key.Contains("özet"))
