@@ -32,6 +32,7 @@ namespace LORBETOR._4
         private DevExpress.XtraGrid.GridControl gcTeklifler;
         private DevExpress.XtraGrid.Views.Grid.GridView gvTeklifler;
         private bool islemSuruyor;
+        private bool yuklemeHatasiGosterildi;
 
         public frmTopluOnay()
         {
@@ -46,7 +47,7 @@ namespace LORBETOR._4
             // This reloads on every activation, including returning from a dialog this form
             // opened, except while a posting transaction is open. The selection and any unsaved
             // filter typing are refreshed with it.
-            this.Activated += (s, e) => { if (!islemSuruyor) VerileriGetir(); }; // Called every time form is focused/opened
+            this.Activated += (s, e) => { if (yuklemeHatasiGosterildi) yuklemeHatasiGosterildi = false; else if (!islemSuruyor) VerileriGetir(); }; // Called every time form is focused/opened
             btnYenile.Click += (s, e) => VerileriGetir();
             btnFiltrele.Click += (s, e) => VerileriGetir();
             btnTemizle.Click += BtnTemizle_Click;
@@ -1037,6 +1038,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                yuklemeHatasiGosterildi = true;
                 XtraMessageBox.Show("Veriler yüklenirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
