@@ -309,14 +309,23 @@ namespace LORBETOR._4
                     }
                     else
                     {
-                        using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
+                        try
                         {
-                            conn.Open();
-                            using (SqlCommand cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn))
+                            using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                             {
-                                cmd.Parameters.AddWithValue("@id", fisId);
-                                cmd.ExecuteNonQuery();
+                                conn.Open();
+                                using (var trans = conn.BeginTransaction())
+                                using (SqlCommand cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn, trans))
+                                {
+                                    cmd.Parameters.AddWithValue("@id", fisId);
+                                    cmd.ExecuteNonQuery();
+                                    trans.Commit();
+                                }
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            XtraMessageBox.Show("Kayıt silinirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     VerileriGetir();
