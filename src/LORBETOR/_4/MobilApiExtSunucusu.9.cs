@@ -67,9 +67,11 @@ namespace LORBETOR._4
                     }
                     else
                     {
-                        using var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id AND EXISTS (SELECT 1 FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%'); DELETE FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%';", conn);
+                        using var tx = conn.BeginTransaction();
+                        using var cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id AND EXISTS (SELECT 1 FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%'); DELETE FROM Fisler WHERE FisID = @id AND FisTuru LIKE N'%Teklif%';", conn, tx);
                         cmd.Parameters.AddWithValue("@id", fisId);
                         await cmd.ExecuteNonQueryAsync();
+                        tx.Commit();
                     }
                     WriteJson(resp, new { basarili = true, mesaj = "Harici teklif silindi." });
                 }
