@@ -114,4 +114,22 @@ public class MobilApiTests
         Assert.False(json.GetProperty("ok").GetBoolean());
         Assert.Contains("/api/boyle/bir-uc-yok", json.GetProperty("message").GetString());
     }
+
+    [Fact]
+    public void PendingReceiptApprovedTwiceDebitsTheAccountOnce()
+    {
+        Hazirla();
+        int cariId = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (AdSoyad) OUTPUT INSERTED.CariID VALUES ('AHMET YILMAZ')"));
+        int fisId = Convert.ToInt32(TestDb.Scalar($"INSERT INTO Fisler (FisTuru, FisNo, CariID, AraToplam, GenelToplam) OUTPUT INSERTED.FisID VALUES ('Bekleyen Teklif', 'TEK-0001', {cariId}, 500, 500)"));
+        TestDb.Scalar($"INSERT INTO FisKalemleri (FisID, UrunAdi, Miktar, BirimFiyat, NetTutar, ToplamTutar) VALUES ({fisId}, 'TEST UN 5 KG', 5, 100, 500, 500)");
+        string token = Giris();
+        var onay = new { fisId, kaynakTipi = "LEGACY_FIS", islem = "Veresiye", forceNegativeStock = true };
+
+        var (kod, json) = Istek(HttpMethod.Post, "/api/bekleyen/islem", token, onay);
+        Assert.Equal(HttpStatusCode.OK, kod);
+        Assert.True(json.GetProperty("success").GetBoolean());
+        (kod, json) = Istek(HttpMethod.Post, "/api/bekleyen/islem", token, onay);
+        Assert.False(json.GetProperty("success").GetBoolean());
+        Assert.Equal(500m, Convert.ToDecimal(TestDb.Scalar($"SELECT SUM(Tutar) FROM CariHareketler WHERE CariID = {cariId} AND IslemTipi = 'Borç'")));
+    }
 }
