@@ -116,6 +116,26 @@ public class MobilRotaTests
     }
 
     [Fact]
+    public void PartOfADeliveryTakenBackWithoutItsLineIdGoesBackToLoading()
+    {
+        string t = Hazirla();
+        int un = Stok("TEST UN 5 KG", "8690000000222", 80m, 100m);
+        int teklifId = Gonder("/api/teklif/olustur", t, new { musteriAdi = "Ahmet Yılmaz", odemeTuru = "Veresiye",
+            kalemler = new[] { new { stokId = un, urunAdi = "TEST UN 5 KG", miktar = 5, birimFiyat = 100 } } }).GetProperty("teklifId").GetInt32();
+        Assert.True(SahaSiparisYonetimi.TeklifOnayla(teklifId, "Veresiye", 0m, false, 0m, true, "admin").OK);
+        var emir = Assert.Single(Al("/api/teklif/yukleme-bekleyenler", t).GetProperty("items").EnumerateArray());
+        int emirId = emir.GetProperty("emirId").GetInt32(), kalemId = emir.GetProperty("kalemler")[0].GetProperty("emirKalemId").GetInt32();
+        Gonder("/api/teklif/teslim-et", t, new { emirId, kalemler = new[] { new { emirKalemId = kalemId, teslimMiktar = 2 } } });
+        string grupNo = TestDb.Scalar($"SELECT TeslimatGrupNo FROM TeslimatHareketleri WHERE EmirKalemID = {kalemId}").ToString();
+
+        var iade = new List<TeslimatYonetimi.TeslimKalemModel> { new TeslimatYonetimi.TeslimKalemModel { UrunAdi = "TEST UN 5 KG", SiparisMiktar = 2, TeslimMiktar = 1, BirimFiyat = 100 } };
+        Assert.True(TeslimatYonetimi.KismiTeslimatiGeriAlByGrupNo(grupNo, iade, "admin", out string hata), hata);
+        var yukleme = Al($"/api/teklif/detay/{teklifId}", t).GetProperty("yukleme")[0];
+        Assert.Equal(1m, yukleme.GetProperty("teslimEdilenMiktar").GetDecimal());
+        Assert.Equal(4m, yukleme.GetProperty("kalanMiktar").GetDecimal());
+    }
+
+    [Fact]
     public void BarcodeLookupResolvesTheCardAndTheAccountsLastPrice()
     {
         string t = Hazirla();
