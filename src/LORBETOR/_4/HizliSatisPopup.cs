@@ -306,7 +306,7 @@ namespace LORBETOR._4
         /// </summary>
         private void FrmHareketOzeti_FormClosing(object sender, FormClosingEventArgs e)
         {
-            GridLayoutHelper.SaveAllLayouts(this, this.Name);
+            GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
         }
     }
 }
