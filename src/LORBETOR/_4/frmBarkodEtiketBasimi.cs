@@ -193,7 +193,7 @@ namespace LORBETOR._4
         {
             // Layout save errors are swallowed so a save failure never blocks the form from
             // closing.
-            try { GridLayoutHelper.SaveLayout(gvEtiketler, this.Name, "gvEtiketler"); } catch { }
+            try { GridLayoutHelper.SaveLayout(gvEtiketler, this.Name, "gvEtiketler", kapanis: true); } catch { }
         }
 
         private void SablonlariYukle()
