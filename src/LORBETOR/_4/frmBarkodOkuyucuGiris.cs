@@ -94,7 +94,7 @@ namespace LORBETOR._4
             {
                 // Saving the layout must never stop the form from closing, so any failure here is
                 // ignored.
-                GridLayoutHelper.SaveLayout(gvOkutulan, this.Name, LayoutKey);
+                GridLayoutHelper.SaveLayout(gvOkutulan, this.Name, LayoutKey, kapanis: true);
             }
             catch { }
         }
