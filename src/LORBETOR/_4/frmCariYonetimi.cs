@@ -219,7 +219,7 @@ namespace LORBETOR._4
                 if (gvCariler != null) gvCariler.ActiveFilter.Clear();
                 if (gvHareketler != null) gvHareketler.ActiveFilter.Clear();
                 if (searchControl1 != null) searchControl1.Text = string.Empty;
-                GridLayoutHelper.SaveAllLayouts(this, this.Name);
+                GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
             }
             catch { }
         }
