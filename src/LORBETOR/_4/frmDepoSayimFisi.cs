@@ -384,7 +384,7 @@ namespace LORBETOR._4
                 // The filter is cleared before the layout is saved, so the "differences only"
                 // filter is not restored next time.
                 gvKalemler.ActiveFilter.Clear();
-                GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvSayimKalemler");
+                GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvSayimKalemler", kapanis: true);
             }
             catch { }
         }
