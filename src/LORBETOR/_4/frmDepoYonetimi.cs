@@ -65,9 +65,9 @@ namespace LORBETOR._4
                     if (gvDepolar != null) gvDepolar.ActiveFilter.Clear();
                     if (gvIcerik != null) gvIcerik.ActiveFilter.Clear();
                     if (gvEkstre != null) gvEkstre.ActiveFilter.Clear();
-                    GridLayoutHelper.SaveLayout(gvDepolar, this.Name, "gvDepolar");
-                    GridLayoutHelper.SaveLayout(gvIcerik, this.Name, "gvIcerik");
-                    GridLayoutHelper.SaveLayout(gvEkstre, this.Name, "gvEkstre");
+                    GridLayoutHelper.SaveLayout(gvDepolar, this.Name, "gvDepolar", kapanis: true);
+                    GridLayoutHelper.SaveLayout(gvIcerik, this.Name, "gvIcerik", kapanis: true);
+                    GridLayoutHelper.SaveLayout(gvEkstre, this.Name, "gvEkstre", kapanis: true);
                 }
                 catch { }
             };
