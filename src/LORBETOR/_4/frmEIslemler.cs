@@ -191,8 +191,8 @@ namespace LORBETOR._4
             this.Load += FrmEIslemler_Load;
             this.FormClosing += (s, e) =>
             {
-                GridLayoutHelper.SaveLayout(viewFaturalar, this.Name, "viewFaturalar");
-                GridLayoutHelper.SaveLayout(viewIrsaliyeler, this.Name, "viewIrsaliyeler");
+                GridLayoutHelper.SaveLayout(viewFaturalar, this.Name, "viewFaturalar", kapanis: true);
+                GridLayoutHelper.SaveLayout(viewIrsaliyeler, this.Name, "viewIrsaliyeler", kapanis: true);
             };
         }
 
