@@ -566,7 +566,7 @@ namespace LORBETOR._4
         /// </summary>
         private void FrmFisGiris_FormClosing(object sender, FormClosingEventArgs e)
         {
-            GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvKalemler");
+            GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvKalemler", kapanis: true);
             if (sluCari.Properties.View != null)
                 GridLayoutHelper.SaveLayout(sluCari.Properties.View, this.Name, "sluCariView");
         }
