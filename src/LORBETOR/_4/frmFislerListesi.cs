@@ -236,7 +236,7 @@ namespace LORBETOR._4
 
         private void FrmFislerListesi_FormClosing(object sender, FormClosingEventArgs e)
         {
-            GridLayoutHelper.SaveLayout(gvFisler, this.Name, "gvFisler");
+            GridLayoutHelper.SaveLayout(gvFisler, this.Name, "gvFisler", kapanis: true);
             if (sluCari.Properties.View != null)
             {
                 GridLayoutHelper.SaveLayout(sluCari.Properties.View, this.Name, "sluCariView");
