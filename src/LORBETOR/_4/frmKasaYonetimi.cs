@@ -245,7 +245,7 @@ namespace LORBETOR._4
         private void FrmKasaYonetimi_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Bekletme yok: kapanışta layout'lar hemen kaydedilir
-            GridLayoutHelper.SaveAllLayouts(this, this.Name);
+            GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
         }
 
         private void FrmKasaYonetimi_KeyDown(object sender, KeyEventArgs e)
