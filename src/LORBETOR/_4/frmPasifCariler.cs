@@ -88,7 +88,7 @@ namespace LORBETOR._4
             // SADECE baslangicta basariyla yuklendiyse kaydet
             if (_layoutYuklendi)
             {
-                GridLayoutHelper.SaveAllLayouts(this, this.Name);
+                GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
             }
         }
 
