@@ -90,7 +90,7 @@ namespace LORBETOR._4
                     }
                     // Any failure here is swallowed so that saving the layout can never block
                     // closing the form.
-                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV2");
+                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV2", kapanis: true);
                 }
                 catch { }
             };
