@@ -428,7 +428,7 @@ namespace LORBETOR._4
                 // layout without it is never stored under this key.
                 if (gvHareketler != null && gvHareketler.Columns["Giren Miktar"] != null)
                 {
-                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV4");
+                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV4", kapanis: true);
                 }
             }
             catch { }
