@@ -183,13 +183,13 @@ namespace LORBETOR._4
                     }
 
                     // Layout Kaydet
-                    GridLayoutHelper.SaveLayout(gvStoklar, this.Name);
+                    GridLayoutHelper.SaveLayout(gvStoklar, this.Name, kapanis: true);
                     // The statement layout is saved only while the view has its statement columns
                     // ("Giren Miktar"), so an unbuilt movements grid never overwrites the stored
                     // "gvHareketlerV4" layout.
                     if (gvHareketler != null && gvHareketler.Columns["Giren Miktar"] != null)
                     {
-                        GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV4");
+                        GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV4", kapanis: true);
                     }
                 }
                 catch { }
