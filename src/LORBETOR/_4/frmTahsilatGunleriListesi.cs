@@ -243,7 +243,7 @@ namespace LORBETOR._4
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            GridLayoutHelper.SaveAllLayouts(this, this.Name);
+            GridLayoutHelper.SaveAllLayouts(this, this.Name, kapanis: true);
 
             // OK tells the caller that at least one promise was edited or deleted, so it can
             // refresh its own data.
