@@ -39,7 +39,7 @@ namespace LORBETOR._4
             InitializeComponent();
             // The grid layout is saved automatically on close, in addition to the menu's explicit
             // save command.
-            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeslim, this.Name);
+            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeslim, this.Name, kapanis: true);
 
             this.Text = "Teslim Edilenler Listesi";
             this.Load += FrmTeslimEdilenler_Load;
