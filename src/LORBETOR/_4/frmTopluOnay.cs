@@ -38,7 +38,7 @@ namespace LORBETOR._4
         {
             this.InitializeComponent();
 
-            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeklifler, this.Name);
+            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeklifler, this.Name, kapanis: true);
 
             this.Text = "Bekleyen Teklifler";
 
