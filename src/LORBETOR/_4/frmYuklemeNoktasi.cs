@@ -18,7 +18,7 @@ namespace LORBETOR._4
             InitializeComponent();
 
             // Form kapanırken bu ekrana özel farklı bir isimle hafızaya kaydet
-            this.FormClosing += (s, e) => { GridLayoutHelper.SaveLayout(gvYukleme, this.Name); };
+            this.FormClosing += (s, e) => { GridLayoutHelper.SaveLayout(gvYukleme, this.Name, kapanis: true); };
 
             this.Text = "Yükleme Noktası Listesi";
             
