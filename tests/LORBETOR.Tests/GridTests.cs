@@ -1,5 +1,6 @@
 using System.Data;
 using System.Reflection;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using LORBETOR._4;
@@ -167,6 +168,44 @@ public class GridTests
 
         Assert.Equal("Ahmet Yilmaz", ad);
         Assert.Equal("1.400,00 TL", bakiye);
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
+
+    [Fact]
+    public void LayoutResetFromTheMenuIsNotSavedAgainWhenTheScreenIsClosed()
+    {
+        var basliklar = new List<string>();
+        bool kapanistaKaydedildi = false, sifirlaninca = true, yenidenKaydedildi = false;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            string dosya = GridLayoutHelper.GetLayoutFilePath("frmKasaYonetimi", "gvKasa");
+            File.Delete(dosya);
+            void Ac(Action<frmKasaYonetimi> islem)
+            {
+                var frm = new frmKasaYonetimi(); // as Kasa Yönetimi opens it
+                frm.Show();
+                Ekran.Pompala(500);
+                islem(frm);
+                frm.Close();
+                frm.Dispose();
+            }
+            Ac(frm => { });
+            kapanistaKaydedildi = File.Exists(dosya);
+            Ac(frm =>
+            {
+                var link = Ekran.Alan<PopupMenu>(frm, "popupMenu1").ItemLinks.Cast<BarItemLink>().First(l => l.Item.Caption == "Görünümü Sıfırla");
+                typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link.Item, new object[] { link });
+                Ekran.Pompala(300);
+            });
+            sifirlaninca = File.Exists(dosya);
+            Ac(frm => { });
+            yenidenKaydedildi = File.Exists(dosya);
+        });
+
+        Assert.True(kapanistaKaydedildi);
+        Assert.False(sifirlaninca); // the standard view comes back on the next opening
+        Assert.True(yenidenKaydedildi);
+        Assert.Contains("Görünüm Sıfırlandı", basliklar);
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
     }
 }
