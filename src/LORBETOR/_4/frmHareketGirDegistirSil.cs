@@ -1485,6 +1485,7 @@ namespace LORBETOR._4
                 using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                 {
                     conn.Open();
+                    SqlTransaction tran = conn.BeginTransaction();
 
                     // --- 1. FİŞ SENKRONİZASYONU (FİŞ TUTARINI DÜZELTME) ---
                     if (silinenAciklama.Contains("Fiş No: ") || silinenAciklama.Contains("Fi No: "))
@@ -1493,7 +1494,7 @@ namespace LORBETOR._4
                         string fisNo = silinenAciklama.Substring(silinenAciklama.IndexOf(prefix) + prefix.Length).Trim();
 
                         int fisId = 0;
-                        using (SqlCommand fidCmd = new SqlCommand("SELECT FisID FROM Fisler WHERE FisNo=@fno", conn))
+                        using (SqlCommand fidCmd = new SqlCommand("SELECT FisID FROM Fisler WHERE FisNo=@fno", conn, tran))
                         {
                             fidCmd.Parameters.AddWithValue("@fno", fisNo);
                             object resFis = fidCmd.ExecuteScalar();
@@ -1517,7 +1518,7 @@ namespace LORBETOR._4
                                     SELECT TOP 1 * FROM FisKalemleri 
                                     WHERE FisID = @fid AND ABS((Miktar * BirimFiyat) - @tutar) < 0.05
                                 )
-                                DELETE FROM cte;", conn))
+                                DELETE FROM cte;", conn, tran))
                             {
                                 dCmd.Parameters.AddWithValue("@fid", fisId);
                                 dCmd.Parameters.AddWithValue("@tutar", silinenTutarDeger);
@@ -1528,7 +1529,7 @@ namespace LORBETOR._4
                             using (SqlCommand uCmd = new SqlCommand(@"
                                 UPDATE Fisler 
                                 SET GenelToplam = ISNULL((SELECT SUM(Miktar*BirimFiyat) FROM FisKalemleri WHERE FisID=@fid), 0)
-                                WHERE FisID=@fid", conn))
+                                WHERE FisID=@fid", conn, tran))
                             {
                                 uCmd.Parameters.AddWithValue("@fid", fisId);
                                 uCmd.ExecuteNonQuery();
@@ -1537,18 +1538,19 @@ namespace LORBETOR._4
                     }
                     // ----------------------------------------------------------------------
 
-                    StokDepoServisi.CariHareketStokHareketiniSil(_hareketId, conn);
+                    StokDepoServisi.CariHareketStokHareketiniSil(_hareketId, conn, tran);
 
                     // Önce bu carihareketten türeyen diğer (alıcı/satıcı) cari hareketleri sil
-                    using (SqlCommand cmdRefSil = new SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn))
+                    using (SqlCommand cmdRefSil = new SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn, tran))
                     {
                         cmdRefSil.Parameters.AddWithValue("@ref", "REF_CARI_HRK:" + _hareketId.ToString());
                         cmdRefSil.ExecuteNonQuery();
                     }
 
-                    SqlCommand cmd = new SqlCommand("DELETE FROM CariHareketler WHERE HareketID=@id", conn);
+                    SqlCommand cmd = new SqlCommand("DELETE FROM CariHareketler WHERE HareketID=@id", conn, tran);
                     cmd.Parameters.AddWithValue("@id", _hareketId);
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                 }
 
                 // Logla
