@@ -303,20 +303,22 @@ namespace LORBETOR._4
 
             try
             {
-                StokDepoServisi.CariHareketStokHareketiniSil(hareketId, conn, null);
+                using var tx = conn.BeginTransaction();
+                StokDepoServisi.CariHareketStokHareketiniSil(hareketId, conn, tx);
 
                 // Bu harekete bağlı karşı hareketleri sil
-                using (var cmdCarpiSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn))
+                using (var cmdCarpiSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn, tx))
                 {
                     cmdCarpiSil.Parameters.AddWithValue("@ref", "REF_CARI_HRK:" + hareketId);
                     await cmdCarpiSil.ExecuteNonQueryAsync();
                 }
 
-                using (var cmdSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE HareketID = @id", conn))
+                using (var cmdSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE HareketID = @id", conn, tx))
                 {
                     cmdSil.Parameters.AddWithValue("@id", hareketId);
                     await cmdSil.ExecuteNonQueryAsync();
                 }
+                tx.Commit();
 
                 WriteJson(resp, new { ok = true, msg = "Hareket başarıyla silindi.", message = "Hareket başarıyla silindi." }, 200);
             }
