@@ -90,7 +90,7 @@ namespace LORBETOR._4
                 {
                     _btnMobilTransferler.ItemClick += (s, e) =>
                     {
-                        if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilSayimOnay", "Mobil Depo Transferleri"))
+                        if (!KullaniciSession.YetkiVarMi("ofis.depoTransfer") && !KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilSayimOnay", "Mobil Depo Transferleri"))
                             return;
 
                         if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
