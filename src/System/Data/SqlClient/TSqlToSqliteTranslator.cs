@@ -78,6 +78,7 @@ namespace System.Data.SqlClient
             sqlVal = RewriteOutputInserted(sqlVal);
             sqlVal = RewriteSelectTop(sqlVal);
             sqlVal = RewriteAliasedUpdateDelete(sqlVal);
+            sqlVal = Regex.Replace(sqlVal, @"^WITH\s+(\w+)\s+AS\s*\(\s*SELECT\s+\*\s+FROM\s+(\w+)([\s\S]*?)\)\s*DELETE\s+FROM\s+\1\s*;?\s*$", "DELETE FROM $2 WHERE rowid IN (SELECT rowid FROM $2$3)", RegexOptions.IgnoreCase);
 
             // Rewrites above change the text, so tokens are built again before string typing. The
             // older IsStringExpr flags do not carry over; MarkStringExpressions sets them again.
