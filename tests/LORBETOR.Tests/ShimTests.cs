@@ -142,4 +142,26 @@ public class ShimTests
         LB::LORBETOR._4.TeslimatYonetimi.TemizleYetimTeslimatLoglari();
         Assert.Equal(2, TestDb.Scalar("SELECT HareketID FROM TeslimatHareketleri", conn));
     }
+
+    [Fact]
+    public void MovementDeleteOfAReceiptEntryTakesItsMatchingLine()
+    {
+        var basliklar = new List<string>();
+        Ekran.Calistir(basliklar, "Yes", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES (N'AHMET YILMAZ', N'Müşteri', 1)"));
+            TestDb.Scalar($"INSERT INTO Fisler (FisID, FisTuru, FisNo, CariID, GenelToplam) VALUES (1, N'Satış Fatura', 'SF-1', {cari}, 130)");
+            TestDb.Scalar("INSERT INTO FisKalemleri (FisID, UrunAdi, Miktar, BirimFiyat) VALUES (1, 'A', 2, 50), (1, 'B', 1, 30)");
+            int hareket = Convert.ToInt32(TestDb.Scalar($"INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih) OUTPUT INSERTED.HareketID VALUES ({cari}, N'Borç', N'Satış Fatura - Fiş No: SF-1', 1, 30, 30, GETDATE())"));
+            // As Cari Hesap Yönetimi opens an entry for edit/delete, then "Sil" and the confirmation.
+            var frm = new LB::LORBETOR._4.frmHareketGirDegistirSil(cari, "Müşteri", hareket);
+            frm.Show();
+            Ekran.Pompala(500);
+            Ekran.Alan<DevExpress.XtraEditors.SimpleButton>(frm, "btnSil").PerformClick();
+            Ekran.Pompala(300);
+            frm.Dispose();
+        });
+        Assert.Contains("Kritik Onay", basliklar);
+        Assert.Equal("A|100|0", TestDb.Scalar("SELECT GROUP_CONCAT(UrunAdi) || '|' || CAST((SELECT GenelToplam FROM Fisler) AS TEXT) || '|' || (SELECT COUNT(*) FROM CariHareketler) FROM FisKalemleri"));
+    }
 }
