@@ -587,9 +587,12 @@ namespace LORBETOR._4
         {
             string sql = args.GetProperty("sqlKodu").GetString();
 
+            if (!KullaniciSession.YetkiVarMi("Kasa") && !KullaniciSession.YetkiVarMi("Cari") && !KullaniciSession.YetkiVarMi("Stok"))
+                return "⛔ Veritabanı sorgusu çalıştırmak için yetkiniz bulunmamaktadır.";
+
             string sqlUpper = sql.Trim().ToUpper();
             if (System.Text.RegularExpressions.Regex.IsMatch(sqlUpper,
-                    @"\b(INSERT|UPDATE|DELETE|DROP|ALTER|CREATE|EXEC|EXECUTE|TRUNCATE)\b",
+                    @"\b(INSERT|UPDATE|DELETE|DROP|ALTER|CREATE|EXEC|EXECUTE|TRUNCATE|COMMIT|ROLLBACK|MERGE|GRANT|REVOKE|DENY)\b",
                     System.Text.RegularExpressions.RegexOptions.IgnoreCase))
             {
                 return "GÜVENLİK HATASI: Sadece SELECT sorgusu çalıştırılabilir!";
@@ -688,7 +691,7 @@ namespace LORBETOR._4
                         else if (key.Contains("z_rapor") || key.Contains("zrapor") || key.Contains("gun_sonu") || key.Contains("gün sonu"))
                         { anaForm.OpenFormInTab(new frmGunSonuZRaporu()); openedName = "Gün Sonu Z Raporu"; }
                         else if (key.Contains("barkod") || key.Contains("etiket"))
-                        { anaForm.OpenFormInTab(new frmBarkodEtiketBasimi()); openedName = "Barkod & Etiket Basımı"; }
+                        { if (!KullaniciSession.YetkiVarMi("ofis.stokFiyat")) errorDetail = "Barkod & Etiket Basımına erişim yetkiniz bulunmamaktadır."; else { anaForm.OpenFormInTab(new frmBarkodEtiketBasimi()); openedName = "Barkod & Etiket Basımı"; } }
                         else if (key.Contains("rapor") || key.Contains("veri_ambari") || key.Contains("analiz"))
                         { anaForm.OpenRaporlar(); openedName = "Veri Ambarı & Gelişmiş Raporlar"; }
                         else if (key.Contains("dashboard") || key.Contains("gosterge") || key.Contains("gösterge") || key.Contains("ana_sayfa") || key.Contains("özet"))
@@ -1432,7 +1435,7 @@ namespace LORBETOR._4
             }
 
             // Genel operasyonel arama komutunu yakalar
-            if (lower.Contains("ara") || lower.Contains("bul") || lower.Contains("seç") || lower.Contains("filtrele"))
+            if (System.Text.RegularExpressions.Regex.IsMatch(lower, @"\b(ara|bul|seç|filtrele)"))
             {
                 return $"ℹ️ '{clean}' aramasıyla eşleşen herhangi bir aktif cari veya stok kartı bulunamadı. Lütfen adı veya kodu kontrol ediniz.";
             }

@@ -436,7 +436,8 @@ namespace LORBETOR._4
             int kdvOrani = IsTransferFisi() ? 0 : 20;
             if (kdvOraniObj != DBNull.Value && kdvOraniObj != null && !IsTransferFisi())
             {
-                int.TryParse(kdvOraniObj.ToString(), out kdvOrani);
+                int kdvTmp = ToIntSafe(kdvOraniObj, 20);
+                if (kdvTmp > 0) kdvOrani = kdvTmp;
             }
 
             int row = gvKalemler.FocusedRowHandle;
@@ -565,7 +566,7 @@ namespace LORBETOR._4
         /// </summary>
         private void FrmFisGiris_FormClosing(object sender, FormClosingEventArgs e)
         {
-            GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvKalemler");
+            GridLayoutHelper.SaveLayout(gvKalemler, this.Name, "gvKalemler", kapanis: true);
             if (sluCari.Properties.View != null)
                 GridLayoutHelper.SaveLayout(sluCari.Properties.View, this.Name, "sluCariView");
         }

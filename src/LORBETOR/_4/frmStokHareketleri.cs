@@ -90,7 +90,7 @@ namespace LORBETOR._4
                     }
                     // Any failure here is swallowed so that saving the layout can never block
                     // closing the form.
-                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV2");
+                    GridLayoutHelper.SaveLayout(gvHareketler, this.Name, "gvHareketlerV2", kapanis: true);
                 }
                 catch { }
             };
@@ -361,7 +361,7 @@ namespace LORBETOR._4
                                 gvHareketler.Columns.Clear();
                                 gvHareketler.PopulateColumns();
                             }
-                            GridLayoutHelper.RestoreLayout(gvHareketler, this.Name, "gvHareketlerV4");
+                            GridLayoutHelper.RestoreLayout(gvHareketler, this.Name, "gvHareketlerV2");
                             UygulaCariTarziGridGorunumu();
 
                             // HareketID is returned only for ordering. It stays hidden and out of

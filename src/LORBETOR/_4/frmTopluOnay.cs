@@ -31,20 +31,23 @@ namespace LORBETOR._4
         private DevExpress.XtraEditors.SimpleButton btnYenile;
         private DevExpress.XtraGrid.GridControl gcTeklifler;
         private DevExpress.XtraGrid.Views.Grid.GridView gvTeklifler;
+        private bool islemSuruyor;
+        private bool yuklemeHatasiGosterildi;
 
         public frmTopluOnay()
         {
             this.InitializeComponent();
 
-            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeklifler, this.Name);
+            this.FormClosing += (s, e) => GridLayoutHelper.SaveLayout(gvTeklifler, this.Name, kapanis: true);
 
             this.Text = "Bekleyen Teklifler";
 
             // Events
             this.Load += new EventHandler(FrmTopluOnay_Load); // Load is called only once
             // This reloads on every activation, including returning from a dialog this form
-            // opened. The selection and any unsaved filter typing are refreshed with it.
-            this.Activated += (s, e) => VerileriGetir(); // Called every time form is focused/opened
+            // opened, except while a posting transaction is open. The selection and any unsaved
+            // filter typing are refreshed with it.
+            this.Activated += (s, e) => { if (yuklemeHatasiGosterildi) yuklemeHatasiGosterildi = false; else if (!islemSuruyor) VerileriGetir(); }; // Called every time form is focused/opened
             btnYenile.Click += (s, e) => VerileriGetir();
             btnFiltrele.Click += (s, e) => VerileriGetir();
             btnTemizle.Click += BtnTemizle_Click;
@@ -306,14 +309,23 @@ namespace LORBETOR._4
                     }
                     else
                     {
-                        using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
+                        try
                         {
-                            conn.Open();
-                            using (SqlCommand cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn))
+                            using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                             {
-                                cmd.Parameters.AddWithValue("@id", fisId);
-                                cmd.ExecuteNonQuery();
+                                conn.Open();
+                                using (var trans = conn.BeginTransaction())
+                                using (SqlCommand cmd = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @id; DELETE FROM Fisler WHERE FisID = @id;", conn, trans))
+                                {
+                                    cmd.Parameters.AddWithValue("@id", fisId);
+                                    cmd.ExecuteNonQuery();
+                                    trans.Commit();
+                                }
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            XtraMessageBox.Show("Kayıt silinirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     VerileriGetir();
@@ -530,6 +542,7 @@ namespace LORBETOR._4
             {
                 conn.Open();
                 SqlTransaction tran = conn.BeginTransaction();
+                islemSuruyor = true;
                 try
                 {
                     // 1) Fişi güncelle
@@ -798,6 +811,10 @@ namespace LORBETOR._4
                     tran.Rollback();
                     XtraMessageBox.Show("Hata: " + ex.Message);
                 }
+                finally
+                {
+                    islemSuruyor = false;
+                }
             }
             VerileriGetir();
         }
@@ -859,10 +876,12 @@ namespace LORBETOR._4
                 }
 
                 yontem = match.Groups[1].Value.Trim();
-                // Commas are turned into dots before parsing with the invariant culture. For
-                // example, "250,50" becomes 250.50. With thousands groups it goes differently:
-                // "1.250,50" becomes "1.250.50" and fails to parse, which returns false.
-                if (!decimal.TryParse(match.Groups[2].Value.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out tutar))
+                // Dots are dropped as thousands separators when a comma is present. Commas are
+                // then turned into dots before parsing with the invariant culture. For example,
+                // "250,50" becomes 250.50 and "1.250,50" 1250.50.
+                string tutarMetni = match.Groups[2].Value;
+                if (tutarMetni.Contains(",")) tutarMetni = tutarMetni.Replace(".", "");
+                if (!decimal.TryParse(tutarMetni.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out tutar))
                 {
                     return false;
                 }
@@ -1028,6 +1047,7 @@ namespace LORBETOR._4
             }
             catch (Exception ex)
             {
+                yuklemeHatasiGosterildi = true;
                 XtraMessageBox.Show("Veriler yüklenirken hata oluştu: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
