@@ -171,14 +171,14 @@ namespace LORBETOR._4
                                     // Example: 10 × 5.00 = 50.00. A 10% discount takes 5.00,
                                     // leaving a net of 45.00. VAT at 18% adds 8.10, for a total of
                                     // 53.10. Discount is applied before VAT.
-                                    decimal tbyTutar = uMiktar * uFiyat;
-                                    decimal tbyIskonto = tbyTutar * (uIskonto / 100);
-                                    decimal netTutar = tbyTutar - tbyIskonto;
-                                    decimal tbyKdv = netTutar * (uKdv / 100);
-                                    decimal toplam = netTutar + tbyKdv;
+                                    decimal brutTutar = uMiktar * uFiyat;
+                                    decimal iskontoTutari = brutTutar * (uIskonto / 100);
+                                    decimal netTutar = brutTutar - iskontoTutari;
+                                    decimal kdvTutari = netTutar * (uKdv / 100);
+                                    decimal toplam = netTutar + kdvTutari;
 
                                     rw["NetTutar"] = netTutar;
-                                    rw["KdvTutari"] = tbyKdv;
+                                    rw["KdvTutari"] = kdvTutari;
                                     rw["ToplamTutar"] = toplam;
 
                                     // Only the first row with a matching name is merged. Later

@@ -20,11 +20,10 @@ namespace LORBETOR._4
 		/// </summary>
 		private bool FisiKaydet()
 		{
-			bool transfeMi = this.IsTransferFisi();
+			bool transferMi = this.IsTransferFisi();
 			// Transfers never carry a customer. A missing or non-positive selection becomes null
 			// so the column is written as NULL, not 0.
-			int? cebBelgeCariId = (!transfeMi && sluCari.EditValue != null && Convert.ToInt32(sluCari.EditValue) > 0) ? new int?(Convert.ToInt32(sluCari.EditValue)) : null;
-			string fisTuru = this._fisTuru;
+			int? cariId = (!transferMi && sluCari.EditValue != null && Convert.ToInt32(sluCari.EditValue) > 0) ? Convert.ToInt32(sluCari.EditValue) : null;
 			// The totals are read back from the formatted text boxes with Turkish culture, so
 			// "1.234,56" parses as 1234.56. A text that cannot be parsed throws here, before the
 			// connection is opened.
@@ -47,7 +46,7 @@ namespace LORBETOR._4
 					try
 					{
 						string aciklama = txtGenelAciklama.Text;
-						if (string.IsNullOrWhiteSpace(aciklama) && fisTuru == "Bekleyen Teklif")
+						if (string.IsNullOrWhiteSpace(aciklama) && this._fisTuru == "Bekleyen Teklif")
 						{
 							aciklama = "admin ofisten oluşturdu";
 						}
@@ -58,7 +57,7 @@ namespace LORBETOR._4
 						{
 							updMaster.Parameters.AddWithValue("@tid", this._sahaTeklifId);
 							updMaster.Parameters.AddWithValue("@tar", this.deTarih.DateTime);
-							updMaster.Parameters.AddWithValue("@cari", (object)cebBelgeCariId ?? DBNull.Value);
+							updMaster.Parameters.AddWithValue("@cari", (object)cariId ?? DBNull.Value);
 							updMaster.Parameters.AddWithValue("@aciklama", aciklama ?? "");
 							updMaster.Parameters.AddWithValue("@ara", araToplam);
 							updMaster.Parameters.AddWithValue("@kdv", toplamKdv);
@@ -82,10 +81,10 @@ namespace LORBETOR._4
 							{
 								if (row.RowState != DataRowState.Deleted)
 								{
-									string admin = row["UrunAdi"]?.ToString() ?? "";
+									string urunAdi = row["UrunAdi"]?.ToString() ?? "";
 									// Rows with an empty product name are skipped here, unlike the
 									// voucher path below, which writes every non-deleted row.
-									if (!string.IsNullOrWhiteSpace(admin))
+									if (!string.IsNullOrWhiteSpace(urunAdi))
 									{
 										decimal miktar = Convert.ToDecimal((row["Miktar"] != DBNull.Value) ? row["Miktar"] : 0);
 										decimal fiyat = Convert.ToDecimal((row["BirimFiyat"] != DBNull.Value) ? row["BirimFiyat"] : 0m);
@@ -101,7 +100,7 @@ namespace LORBETOR._4
 										// Unknown product names create a stock card inside the
 										// same transaction, so a rollback also removes any card
 										// created for this save.
-										int stokId = StokDepoServisi.StokIdBulVeyaOlustur(admin, fiyat, kdv, null, connection, tx);
+										int stokId = StokDepoServisi.StokIdBulVeyaOlustur(urunAdi, fiyat, kdv, null, connection, tx);
 										// The command object is reused for every row, so the
 										// previous row's parameters must be cleared before adding
 										// new ones.
@@ -110,7 +109,7 @@ namespace LORBETOR._4
 										insChild.Parameters.AddWithValue("@stokId", stokId > 0 ? (object)stokId : DBNull.Value);
 										insChild.Parameters.AddWithValue("@depoId", depoId > 0 ? (object)depoId : DBNull.Value);
 										insChild.Parameters.AddWithValue("@barkod", "");
-										insChild.Parameters.AddWithValue("@urun", admin);
+										insChild.Parameters.AddWithValue("@urun", urunAdi);
 										insChild.Parameters.AddWithValue("@mik", miktar);
 										insChild.Parameters.AddWithValue("@fiy", fiyat);
 										insChild.Parameters.AddWithValue("@isk", iskonto);
@@ -137,37 +136,37 @@ namespace LORBETOR._4
 				// return or a transfer takes stock out; a purchase or a sales return brings it in.
 				// "Satış İade" matches neither the first clause nor "Alış İade", so it is never
 				// outbound.
-				bool biUrun = (fisTuru.Contains("Satış") && !fisTuru.Contains("İade")) || fisTuru.Contains("Alış İade") || transfeMi;
-				bool masErMu = (fisTuru.Contains("Alış") && !fisTuru.Contains("İade")) || fisTuru.Contains("Satış İade");
-				if (!transfeMi)
+				bool stokCikisiMi = (this._fisTuru.Contains("Satış") && !this._fisTuru.Contains("İade")) || this._fisTuru.Contains("Alış İade") || transferMi;
+				bool stokGirisiMi = (this._fisTuru.Contains("Alış") && !this._fisTuru.Contains("İade")) || this._fisTuru.Contains("Satış İade");
+				if (!transferMi)
 				{
 					// Closed-to-sale and closed-to-purchase flags are checked only for plain sales
 					// and plain purchases, not for returns or transfers. The first blocked product
 					// aborts the save before any transaction is opened.
-					bool ikisiDegil = fisTuru.Contains("Satış") && !fisTuru.Contains("İade");
-					bool icalMik = fisTuru.Contains("Alış") && !fisTuru.Contains("İade");
-					if (ikisiDegil || icalMik)
+					bool satisMi = this._fisTuru.Contains("Satış") && !this._fisTuru.Contains("İade");
+					bool alisMi = this._fisTuru.Contains("Alış") && !this._fisTuru.Contains("İade");
+					if (satisMi || alisMi)
 					{
 						foreach (DataRow satir in this.dtKalemler.Rows)
 						{
 							if (satir.RowState != DataRowState.Deleted)
 							{
-								string varPer = (satir["UrunAdi"]?.ToString()?.Trim()) ?? "";
-								if (!string.IsNullOrWhiteSpace(varPer))
+								string urunAdi = (satir["UrunAdi"]?.ToString()?.Trim()) ?? "";
+								if (!string.IsNullOrWhiteSpace(urunAdi))
 								{
 									// This lookup runs without a transaction, and nothing has been
 									// written yet at this point.
-									var urCudur = StokDepoServisi.BarkodVeyaKodCozumle(varPer, connection, null, false);
-									if (urCudur.Bulundu)
+									var stokBilgisi = StokDepoServisi.BarkodVeyaKodCozumle(urunAdi, connection, null, false);
+									if (stokBilgisi.Bulundu)
 									{
-										if (ikisiDegil && urCudur.SatisaKapali)
+										if (satisMi && stokBilgisi.SatisaKapali)
 										{
-											XtraMessageBox.Show("'" + urCudur.StokAdi + "' ürünü 'Satışa Kapalı' olarak işaretlendiği için bu fişte kullanılamaz!", "Satışa Kapalı Ürün", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+											XtraMessageBox.Show("'" + stokBilgisi.StokAdi + "' ürünü 'Satışa Kapalı' olarak işaretlendiği için bu fişte kullanılamaz!", "Satışa Kapalı Ürün", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 											return false;
 										}
-										if (icalMik && urCudur.AlisaKapali)
+										if (alisMi && stokBilgisi.AlisaKapali)
 										{
-											XtraMessageBox.Show("'" + urCudur.StokAdi + "' ürünü 'Alışa Kapalı' olarak işaretlendiği için bu fişte kullanılamaz!", "Alışa Kapalı Ürün", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+											XtraMessageBox.Show("'" + stokBilgisi.StokAdi + "' ürünü 'Alışa Kapalı' olarak işaretlendiği için bu fişte kullanılamaz!", "Alışa Kapalı Ürün", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 											return false;
 										}
 									}
@@ -178,7 +177,7 @@ namespace LORBETOR._4
 				}
 				// A null checkbox counts as checked, so the stock warning runs by default. Pending
 				// quotes are exempt because they never post movements.
-				if ((this.chkStokKontrolu == null || this.chkStokKontrolu.Checked) && biUrun && fisTuru != "Bekleyen Teklif")
+				if ((this.chkStokKontrolu == null || this.chkStokKontrolu.Checked) && stokCikisiMi && this._fisTuru != "Bekleyen Teklif")
 				{
 					foreach (DataRow satir in this.dtKalemler.Rows)
 					{
@@ -192,7 +191,7 @@ namespace LORBETOR._4
 								decimal istenenMiktar = Convert.ToDecimal((satir["Miktar"] != DBNull.Value) ? satir["Miktar"] : 1);
 								// For a transfer the balance is always taken from the source
 								// warehouse, ignoring any per-row warehouse.
-								int depoIdKontrol = transfeMi ? cikisDepoId :
+								int depoIdKontrol = transferMi ? cikisDepoId :
 								(satir.Table.Columns.Contains("DepoID") && satir["DepoID"] != DBNull.Value && Convert.ToInt32(satir["DepoID"]) > 0
 								 ? Convert.ToInt32(satir["DepoID"])
 								 : StokDepoServisi.VarsayilanDepoIdGetir());
@@ -208,7 +207,7 @@ namespace LORBETOR._4
 								if (current < istenenMiktar && !StokDepoServisi.NegatifStokIzniVarMi(stok, null, null))
 								{
 									// Eğer transfer ise çıkış depo adını göster
-									string depoAdiKayit = transfeMi ? ("Çıkış Deposu (" + sluCikisDepo.Text + ")") : "seçilen depoda";
+									string depoAdiKayit = transferMi ? ("Çıkış Deposu (" + sluCikisDepo.Text + ")") : "seçilen depoda";
 									DialogResult dialogResult = XtraMessageBox.Show($"'{urunAdiKontrol}' ürünü için {depoAdiKayit} yeterli stok bulunmuyor!\n\n" + $"Mevcut Stok: {current:N2}\n" + $"Çıkılmak İstenen: {istenenMiktar:N2}\n" + $"Kalan Bakiye: {current - istenenMiktar:N2}\n\n" + "Stok miktarının EKSİYE (-) düşmesine izin verilsin mi?", "Yetersiz Stok Uyarısı", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 									if (dialogResult != DialogResult.Yes)
 									{
@@ -230,13 +229,13 @@ namespace LORBETOR._4
 						// OUTPUT INSERTED.FisID returns the new key in the same round trip; the
 						// lines and movements below depend on it.
 						SqlCommand cmdFis = new SqlCommand("INSERT INTO Fisler (FisTuru, FisNo, Tarih, CariID, DepoID, Aciklama, AraToplam, ToplamKdv, GenelToplam) \r\n                                          OUTPUT INSERTED.FisID\r\n                                          VALUES (@tur, @no, @tar, @cari, @depoId, @aciklama, @ara, @kdv, @genel)", connection, transaction);
-						cmdFis.Parameters.AddWithValue("@tur", fisTuru);
+						cmdFis.Parameters.AddWithValue("@tur", this._fisTuru);
 						cmdFis.Parameters.AddWithValue("@no", txtFisNo.Text);
 						cmdFis.Parameters.AddWithValue("@tar", this.deTarih.DateTime);
-						cmdFis.Parameters.AddWithValue("@cari", (object)cebBelgeCariId ?? DBNull.Value);
-						cmdFis.Parameters.AddWithValue("@depoId", transfeMi ? (object)cikisDepoId : (object)DBNull.Value);
+						cmdFis.Parameters.AddWithValue("@cari", (object)cariId ?? DBNull.Value);
+						cmdFis.Parameters.AddWithValue("@depoId", transferMi ? (object)cikisDepoId : DBNull.Value);
 						string genelAciklama = this.txtGenelAciklama.Text;
-						if (string.IsNullOrWhiteSpace(genelAciklama) && fisTuru == "Bekleyen Teklif")
+						if (string.IsNullOrWhiteSpace(genelAciklama) && this._fisTuru == "Bekleyen Teklif")
 						{
 							genelAciklama = "admin ofisten oluşturdu";
 						}
@@ -250,13 +249,13 @@ namespace LORBETOR._4
 					{
 						SqlCommand cmdFis = new SqlCommand("UPDATE Fisler SET FisTuru=@tur, FisNo=@no, Tarih=@tar, CariID=@cari, DepoID=@depoId, Aciklama=@aciklama, AraToplam=@ara, ToplamKdv=@kdv, GenelToplam=@genel WHERE FisID=@fid", connection, transaction);
 						cmdFis.Parameters.AddWithValue("@fid", this._fisId);
-						cmdFis.Parameters.AddWithValue("@tur", fisTuru);
+						cmdFis.Parameters.AddWithValue("@tur", this._fisTuru);
 						cmdFis.Parameters.AddWithValue("@no", txtFisNo.Text);
 						cmdFis.Parameters.AddWithValue("@tar", this.deTarih.DateTime);
-						cmdFis.Parameters.AddWithValue("@cari", (object)cebBelgeCariId ?? DBNull.Value);
-						cmdFis.Parameters.AddWithValue("@depoId", transfeMi ? (object)cikisDepoId : (object)DBNull.Value);
+						cmdFis.Parameters.AddWithValue("@cari", (object)cariId ?? DBNull.Value);
+						cmdFis.Parameters.AddWithValue("@depoId", transferMi ? (object)cikisDepoId : DBNull.Value);
 						string genelAciklama = this.txtGenelAciklama.Text;
-						if (string.IsNullOrWhiteSpace(genelAciklama) && fisTuru == "Bekleyen Teklif")
+						if (string.IsNullOrWhiteSpace(genelAciklama) && this._fisTuru == "Bekleyen Teklif")
 						{
 							genelAciklama = "admin ofisten oluşturdu";
 						}
@@ -277,7 +276,7 @@ namespace LORBETOR._4
 							// Old customer entries are matched by the exact description written
 							// for this voucher type and the previous voucher number.
 							SqlCommand cmdDelCari = new SqlCommand("DELETE FROM CariHareketler WHERE Aciklama = @eskiAck", connection, transaction);
-							cmdDelCari.Parameters.AddWithValue("@eskiAck", fisTuru + " - Fiş No: " + this._eskiFisNo);
+							cmdDelCari.Parameters.AddWithValue("@eskiAck", this._fisTuru + " - Fiş No: " + this._eskiFisNo);
 							cmdDelCari.ExecuteNonQuery();
 						}
 					}
@@ -286,7 +285,7 @@ namespace LORBETOR._4
 					{
 						if (satir.RowState != DataRowState.Deleted)
 						{
-							string admin = (satir["UrunAdi"]?.ToString()) ?? "";
+							string urunAdi = (satir["UrunAdi"]?.ToString()) ?? "";
 							decimal miktar = Convert.ToDecimal((satir["Miktar"] != DBNull.Value) ? satir["Miktar"] : 0);
 							decimal fiyat = Convert.ToDecimal((satir["BirimFiyat"] != DBNull.Value) ? satir["BirimFiyat"] : 0m);
 							decimal iskonto = Convert.ToDecimal((satir["IskontoOrani"] != DBNull.Value) ? satir["IskontoOrani"] : 0);
@@ -296,15 +295,15 @@ namespace LORBETOR._4
 							decimal toplam = Convert.ToDecimal((satir["ToplamTutar"] != DBNull.Value) ? satir["ToplamTutar"] : 0);
 							// Transfer lines store the source warehouse. The destination is only
 							// recorded in the paired movement.
-							int kalemDepoId = transfeMi ? cikisDepoId :
+							int kalemDepoId = transferMi ? cikisDepoId :
 								(satir.Table.Columns.Contains("DepoID") && satir["DepoID"] != DBNull.Value && Convert.ToInt32(satir["DepoID"]) > 0
 								 ? Convert.ToInt32(satir["DepoID"])
 								 : StokDepoServisi.VarsayilanDepoIdGetir(connection, transaction));
-							int stokId = StokDepoServisi.StokIdBulVeyaOlustur(admin, fiyat, kdv, null, connection, transaction);
+							int stokId = StokDepoServisi.StokIdBulVeyaOlustur(urunAdi, fiyat, kdv, null, connection, transaction);
 							cmdKalem.Parameters.Clear();
 							cmdKalem.Parameters.AddWithValue("@fid", fisId);
 							cmdKalem.Parameters.AddWithValue("@barkod", "");
-							cmdKalem.Parameters.AddWithValue("@urun", admin);
+							cmdKalem.Parameters.AddWithValue("@urun", urunAdi);
 							cmdKalem.Parameters.AddWithValue("@mik", miktar);
 							cmdKalem.Parameters.AddWithValue("@fiy", fiyat);
 							cmdKalem.Parameters.AddWithValue("@isk", iskonto);
@@ -313,16 +312,16 @@ namespace LORBETOR._4
 							cmdKalem.Parameters.AddWithValue("@kdvTut", kdvT);
 							cmdKalem.Parameters.AddWithValue("@toplam", toplam);
 							// Transfer ise kalem deposu geçici olarak çıkış deposu gibi set edilip aşağıda hareketle iki yönlü işlenecek.
-							cmdKalem.Parameters.AddWithValue("@depoId", kalemDepoId > 0 ? (object)kalemDepoId : (object)DBNull.Value);
-							cmdKalem.Parameters.AddWithValue("@stokId", stokId > 0 ? (object)stokId : (object)DBNull.Value);
+							cmdKalem.Parameters.AddWithValue("@depoId", kalemDepoId > 0 ? (object)kalemDepoId : DBNull.Value);
+							cmdKalem.Parameters.AddWithValue("@stokId", stokId > 0 ? (object)stokId : DBNull.Value);
 							// The line id is passed to the stock movement so that each movement
 							// points back to the line that produced it.
 							int kalemId = Convert.ToInt32(cmdKalem.ExecuteScalar());
 							// Lines with no stock card, a zero or negative quantity, or a
 							// pending-quote type get a stored line but no stock movement.
-							if (stokId > 0 && miktar > 0 && fisTuru != "Bekleyen Teklif")
+							if (stokId > 0 && miktar > 0 && this._fisTuru != "Bekleyen Teklif")
 							{
-								if (transfeMi)
+								if (transferMi)
 								{
 									// A transfer posts two movements of the same quantity, out of
 									// the source and into the destination, both tied to the same
@@ -333,11 +332,11 @@ namespace LORBETOR._4
 								else
 								{
 									string islem = "";
-									if (biUrun)
+									if (stokCikisiMi)
 									{
 										islem = "ÇIKIŞ";
 									}
-									else if (masErMu)
+									else if (stokGirisiMi)
 									{
 										islem = "GİRİŞ";
 									}
@@ -345,8 +344,7 @@ namespace LORBETOR._4
 									// warehouse, still get a line row but no movement.
 									if (!string.IsNullOrEmpty(islem) && kalemDepoId > 0)
 									{
-										int depoIdLog = kalemDepoId;
-										StokDepoServisi.StokHareketiKaydet(stokId, depoIdLog, islem, fisTuru, miktar, fiyat, toplam, kdv, fisId, kalemId, (cebBelgeCariId.HasValue && cebBelgeCariId.Value > 0) ? cebBelgeCariId : null, fisTuru + " - " + txtFisNo.Text, 1, connection, transaction);
+										StokDepoServisi.StokHareketiKaydet(stokId, kalemDepoId, islem, this._fisTuru, miktar, fiyat, toplam, kdv, fisId, kalemId, (cariId.HasValue && cariId.Value > 0) ? cariId : null, this._fisTuru + " - " + txtFisNo.Text, 1, connection, transaction);
 									}
 								}
 							}
@@ -354,24 +352,24 @@ namespace LORBETOR._4
 					}
 					// Only invoices with a real customer produce an account entry. One entry holds
 					// the grand total, quantity 1 and zero VAT.
-					if (!transfeMi && fisTuru.Contains("Fatura") && cebBelgeCariId.HasValue && cebBelgeCariId.Value > 0)
+					if (!transferMi && this._fisTuru.Contains("Fatura") && cariId.HasValue && cariId.Value > 0)
 					{
 						// A sales invoice is a debit and anything else starts as a credit; the
 						// return checks then override it, making a purchase return a debit and a
 						// sales return a credit.
-						string hareketTipi = fisTuru.Contains("Satış Fatura") ? "Borç" : "Alacak";
-						if (fisTuru.Contains("Alış İade"))
+						string hareketTipi = this._fisTuru.Contains("Satış Fatura") ? "Borç" : "Alacak";
+						if (this._fisTuru.Contains("Alış İade"))
 						{
 							hareketTipi = "Borç";
 						}
-						if (fisTuru.Contains("Satış İade"))
+						if (this._fisTuru.Contains("Satış İade"))
 						{
 							hareketTipi = "Alacak";
 						}
 						SqlCommand cmdCariHareket = new SqlCommand("INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID)\r\n                                              VALUES (@cid, @islem, @ack, @mik, @fiy, @tutar, @tar, @kdv, 0, @tutar, 1)", connection, transaction);
-						cmdCariHareket.Parameters.AddWithValue("@cid", cebBelgeCariId.Value);
+						cmdCariHareket.Parameters.AddWithValue("@cid", cariId.Value);
 						cmdCariHareket.Parameters.AddWithValue("@islem", hareketTipi);
-						cmdCariHareket.Parameters.AddWithValue("@ack", fisTuru + " - Fiş No: " + txtFisNo.Text);
+						cmdCariHareket.Parameters.AddWithValue("@ack", this._fisTuru + " - Fiş No: " + txtFisNo.Text);
 						cmdCariHareket.Parameters.AddWithValue("@mik", 1);
 						cmdCariHareket.Parameters.AddWithValue("@fiy", genelToplam);
 						cmdCariHareket.Parameters.AddWithValue("@tutar", genelToplam);

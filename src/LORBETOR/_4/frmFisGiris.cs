@@ -405,11 +405,11 @@ namespace LORBETOR._4
                             DataRow row = this.dtKalemler.Rows[i];
                             if (row.RowState == DataRowState.Deleted) continue;
 
-                            string ep = (row["UrunAdi"]?.ToString() ?? "").Trim();
+                            string satirUrunAdi = (row["UrunAdi"]?.ToString() ?? "").Trim();
                             // A row whose DepoID cannot be read is treated as being in the current
                             // depot, so it can absorb the scanned quantity.
-                            int er = ToIntSafe(row["DepoID"], depoId);
-                            if (string.Equals(ep, urunAdi, StringComparison.OrdinalIgnoreCase) && er == depoId)
+                            int satirDepoId = ToIntSafe(row["DepoID"], depoId);
+                            if (string.Equals(satirUrunAdi, urunAdi, StringComparison.OrdinalIgnoreCase) && satirDepoId == depoId)
                             {
                                 hedef = row;
                                 break;
