@@ -11,7 +11,7 @@ namespace LORBETOR._4
         /// Appends a bulleted child under the given parent; the key goes into Tag so selection
         /// handlers can find the report, while the indented, bulleted title is only shown.
         /// </summary>
-        private TreeListNode bur(TreeListNode parent, string reportKey, string displayTitle = null)
+        private TreeListNode RaporDugumuEkle(TreeListNode parent, string reportKey, string displayTitle = null)
         {
             string title = "   • " + (displayTitle ?? reportKey);
             TreeListNode node = treeRaporlar.AppendNode(new object[] { title }, parent);

@@ -45,10 +45,10 @@ namespace LORBETOR._4
                 int cId = GetCariIdFromFocusedRow();
                 int sId = GetStokIdFromFocusedRow();
 
-                string cTipim = GetCariTipiFromFocusedRow(cId);
+                string cariTipi = GetCariTipiFromFocusedRow(cId);
                 // The account type decides which payment action is offered. A supplier only allows
                 // Ödeme, and any other type only allows Tahsilat.
-                bool isTedarikciMi = !string.IsNullOrEmpty(cTipim) && cTipim.Trim().Equals(TEDARIKCI, StringComparison.OrdinalIgnoreCase);
+                bool isTedarikciMi = !string.IsNullOrEmpty(cariTipi) && cariTipi.Trim().Equals(TEDARIKCI, StringComparison.OrdinalIgnoreCase);
 
                 if (btnCtxPasif != null) btnCtxPasif.Enabled = (cId > 0);
 
@@ -65,7 +65,7 @@ namespace LORBETOR._4
                 }
 
                 bool isStokOrDepoRapor = SeciliRaporStokVeyaDepoMu(curRaporAdi);
-                int depActifId = GetDepoIdFromFocusedRow();
+                int depoId = GetDepoIdFromFocusedRow();
 
                 if (btnCtxDepoDagilimi != null)
                 {
@@ -93,7 +93,7 @@ namespace LORBETOR._4
                 {
                     // Counting is shown on any stock or warehouse report, or when the row carries
                     // a warehouse id.
-                    btnCtxDepoSayimAc.Visibility = (isStokOrDepoRapor || depActifId > 0) ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
+                    btnCtxDepoSayimAc.Visibility = (isStokOrDepoRapor || depoId > 0) ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
                 }
 
                 if (btnCtxStokHareket != null) btnCtxStokHareket.Enabled = (sId > 0);
