@@ -32,13 +32,13 @@ namespace LORBETOR._4
             report.Margins = new DXMargins(kM, kM, kM, kM);
             report.ShowPrintMarginsWarning = false;
 
-            float ixEncW = 1900f; // Usable width ((2100 - 100 - 100) = 1900)
+            float kullanilabilirGenislik = 1900f; // Usable width ((2100 - 100 - 100) = 1900)
 
             TopMarginBand topMargin = new TopMarginBand { Dpi = repDpi, HeightF = 50f };
             BottomMarginBand bottomMargin = new BottomMarginBand { Dpi = repDpi, HeightF = 60f };
             report.Bands.AddRange(new Band[] { topMargin, bottomMargin });
 
-            XRLabel lblSayfa = new XRLabel { Dpi = repDpi, LocationF = new PointF(ixEncW - 300, 10), SizeF = new SizeF(300, 40), Font = new DXFont("Segoe UI", 8f), TextAlignment = TextAlignment.MiddleRight };
+            XRLabel lblSayfa = new XRLabel { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 300, 10), SizeF = new SizeF(300, 40), Font = new DXFont("Segoe UI", 8f), TextAlignment = TextAlignment.MiddleRight };
             lblSayfa.ExpressionBindings.Add(new ExpressionBinding("PrintOnPage", "Text", "Concat('Sayfa: ', ToStr([Arguments.PageIndex] + 1), ' / ', ToStr([Arguments.PageCount]))"));
             bottomMargin.Controls.Add(lblSayfa);
 
@@ -60,7 +60,7 @@ namespace LORBETOR._4
             headerBand.Controls.Add(lblFirmaAdres);
 
             // Belge başlığı kutusu: sağ kenara yaslı (1150 - 1900)
-            XRPanel panelBaslik = new XRPanel { Dpi = repDpi, LocationF = new PointF(ixEncW - 750, 5), SizeF = new SizeF(750, 140), Borders = BorderSide.All, BorderColor = Color.FromArgb(31, 78, 121), BorderWidth = 1 };
+            XRPanel panelBaslik = new XRPanel { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 750, 5), SizeF = new SizeF(750, 140), Borders = BorderSide.All, BorderColor = Color.FromArgb(31, 78, 121), BorderWidth = 1 };
             headerBand.Controls.Add(panelBaslik);
 
             // The data's own title (e.g. ALIŞ FATURASI) wins; the type's title stands in when
@@ -78,7 +78,7 @@ namespace LORBETOR._4
             panelBaslik.Controls.Add(lblTarih);
 
             // Cari bilgi kutusu (tablo ile aynı genişlikte)
-            XRPanel panelCari = new XRPanel { Dpi = repDpi, LocationF = new PointF(0, 170), SizeF = new SizeF(ixEncW, 170), Borders = BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220), BackColor = Color.FromArgb(250, 252, 255) };
+            XRPanel panelCari = new XRPanel { Dpi = repDpi, LocationF = new PointF(0, 170), SizeF = new SizeF(kullanilabilirGenislik, 170), Borders = BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220), BackColor = Color.FromArgb(250, 252, 255) };
             headerBand.Controls.Add(panelCari);
 
             XRLabel lblCariBaslik = new XRLabel { Dpi = repDpi, LocationF = new PointF(20, 10), SizeF = new SizeF(800, 35), Font = new DXFont("Segoe UI", 9.5f, DXFontStyle.Bold), ForeColor = Color.FromArgb(31, 78, 121), Text = irsaliye ? "TESLİM ALAN / ALICI" : teklif ? "TEKLİF VERİLEN" : "SAYIN" };
@@ -88,7 +88,7 @@ namespace LORBETOR._4
             lblCariAdi.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat([CariKodu], '  ', [CariAdi])"));
             panelCari.Controls.Add(lblCariAdi);
 
-            XRLabel lblCariAdres = new XRLabel { Dpi = repDpi, LocationF = new PointF(20, 92), SizeF = new SizeF(ixEncW - 40, 70), Font = new DXFont("Segoe UI", 8.5f), Multiline = true, TextAlignment = TextAlignment.TopLeft };
+            XRLabel lblCariAdres = new XRLabel { Dpi = repDpi, LocationF = new PointF(20, 92), SizeF = new SizeF(kullanilabilirGenislik - 40, 70), Font = new DXFont("Segoe UI", 8.5f), Multiline = true, TextAlignment = TextAlignment.TopLeft };
             lblCariAdres.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat('V.D./No: ', [VergiDairesi], ' / ', [VergiNo], '  |  Tel: ', [Telefon], '\nAdres: ', [Adres])"));
             panelCari.Controls.Add(lblCariAdres);
 
@@ -100,7 +100,7 @@ namespace LORBETOR._4
             GroupHeaderBand grpHeader = new GroupHeaderBand { Dpi = repDpi, HeightF = 70f, RepeatEveryPage = true };
             detailReport.Bands.Add(grpHeader);
 
-            XRTable tblHeader = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 10), SizeF = new SizeF(ixEncW, 60), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DXFont("Segoe UI", 9f, DXFontStyle.Bold) };
+            XRTable tblHeader = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 10), SizeF = new SizeF(kullanilabilirGenislik, 60), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DXFont("Segoe UI", 9f, DXFontStyle.Bold) };
             grpHeader.Controls.Add(tblHeader);
             XRTableRow rowHead = new XRTableRow { Dpi = repDpi };
             tblHeader.Rows.Add(rowHead);
@@ -108,7 +108,7 @@ namespace LORBETOR._4
             DetailBand detailBand = new DetailBand { Dpi = repDpi, HeightF = 55f };
             detailReport.Bands.Add(detailBand);
 
-            XRTable tblDetail = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 0), SizeF = new SizeF(ixEncW, 55), Font = new DXFont("Segoe UI", 9f), Borders = BorderSide.Bottom, BorderColor = Color.FromArgb(230, 230, 230) };
+            XRTable tblDetail = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 0), SizeF = new SizeF(kullanilabilirGenislik, 55), Font = new DXFont("Segoe UI", 9f), Borders = BorderSide.Bottom, BorderColor = Color.FromArgb(230, 230, 230) };
             detailBand.Controls.Add(tblDetail);
             XRTableRow rowDet = new XRTableRow { Dpi = repDpi };
             tblDetail.Rows.Add(rowDet);
@@ -154,7 +154,7 @@ namespace LORBETOR._4
                 footerBand.Controls.Add(lblYazi);
 
                 // 300 + 400 = 700 wide, four rows of 50 = 200 high.
-                XRTable tblFooter = new XRTable { Dpi = repDpi, LocationF = new PointF(ixEncW - 700, 10), SizeF = new SizeF(700, 200), Font = new DXFont("Segoe UI", 9f), Borders = BorderSide.All, BorderColor = Color.FromArgb(210, 210, 210) };
+                XRTable tblFooter = new XRTable { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 700, 10), SizeF = new SizeF(700, 200), Font = new DXFont("Segoe UI", 9f), Borders = BorderSide.All, BorderColor = Color.FromArgb(210, 210, 210) };
                 footerBand.Controls.Add(tblFooter);
                 A4ToplamSatiriEkle(tblFooter, repDpi, "Ara Toplam", "[AraToplam]");
                 A4ToplamSatiriEkle(tblFooter, repDpi, "Toplam İskonto", "[ToplamIskonto]");
@@ -171,11 +171,11 @@ namespace LORBETOR._4
             {
                 // Signature boxes: the delivery note is signed by both sides of the shipment, the
                 // quote by the issuer and by the customer who accepts it.
-                XRPanel panelImza = new XRPanel { Dpi = repDpi, LocationF = new PointF(10, imzaY), SizeF = new SizeF(ixEncW - 20, 180), Borders = BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220) };
+                XRPanel panelImza = new XRPanel { Dpi = repDpi, LocationF = new PointF(10, imzaY), SizeF = new SizeF(kullanilabilirGenislik - 20, 180), Borders = BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220) };
                 footerBand.Controls.Add(panelImza);
                 XRLabel lblSolImza = new XRLabel { Dpi = repDpi, LocationF = new PointF(50, 15), SizeF = new SizeF(750, 50), Font = new DXFont("Segoe UI", 9.5f, DXFontStyle.Bold), Text = irsaliye ? "Teslim Eden / Sevk Eden\n(Kaşe - İmza)" : "Teklifi Veren Firma\n(Kaşe - İmza)", TextAlignment = TextAlignment.MiddleCenter, Multiline = true };
                 panelImza.Controls.Add(lblSolImza);
-                XRLabel lblSagImza = new XRLabel { Dpi = repDpi, LocationF = new PointF(ixEncW - 850, 15), SizeF = new SizeF(750, 50), Font = new DXFont("Segoe UI", 9.5f, DXFontStyle.Bold), Text = irsaliye ? "Teslim Alan\n(Kaşe - İmza)" : "Müşteri Onayı\n(Kaşe - İmza)", TextAlignment = TextAlignment.MiddleCenter, Multiline = true };
+                XRLabel lblSagImza = new XRLabel { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 850, 15), SizeF = new SizeF(750, 50), Font = new DXFont("Segoe UI", 9.5f, DXFontStyle.Bold), Text = irsaliye ? "Teslim Alan\n(Kaşe - İmza)" : "Müşteri Onayı\n(Kaşe - İmza)", TextAlignment = TextAlignment.MiddleCenter, Multiline = true };
                 panelImza.Controls.Add(lblSagImza);
             }
         }

@@ -27,8 +27,8 @@ namespace LORBETOR._4
 
             // Every horizontal position and width below depends on this value. The item and header
             // columns sum to it (80+840+180+140+220+160+320 = 1940), and right-aligned blocks are
-            // placed at ixEncW minus their own width so they end flush with the right margin.
-            float ixEncW = 1940f; // Usable width ((2100 - 80 - 80) = 1940)
+            // placed at kullanilabilirGenislik minus their own width so they end flush with the right margin.
+            float kullanilabilirGenislik = 1940f; // Usable width ((2100 - 80 - 80) = 1940)
 
             // --- BAŞLIK ALANI KAPAK ---
             TopMarginBand topMargin = new TopMarginBand { Dpi = repDpi, HeightF = 40f };
@@ -49,16 +49,16 @@ namespace LORBETOR._4
             headerBand.Controls.Add(lblFirma);
 
             // Belge Bilgileri
-            XRLabel lblFisNo = new XRLabel { Dpi = repDpi, LocationF = new PointF(ixEncW - 750, 5), SizeF = new SizeF(750, 45), Font = new DevExpress.Drawing.DXFont("Segoe UI", 11.0f, DevExpress.Drawing.DXFontStyle.Bold), TextAlignment = TextAlignment.MiddleRight };
+            XRLabel lblFisNo = new XRLabel { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 750, 5), SizeF = new SizeF(750, 45), Font = new DevExpress.Drawing.DXFont("Segoe UI", 11.0f, DevExpress.Drawing.DXFontStyle.Bold), TextAlignment = TextAlignment.MiddleRight };
             lblFisNo.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat([BelgeBasligi], ' | No: ', [FisNo])"));
             headerBand.Controls.Add(lblFisNo);
 
-            XRLabel lblTarih = new XRLabel { Dpi = repDpi, LocationF = new PointF(ixEncW - 750, 55), SizeF = new SizeF(750, 35), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), TextAlignment = TextAlignment.MiddleRight };
+            XRLabel lblTarih = new XRLabel { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 750, 55), SizeF = new SizeF(750, 35), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), TextAlignment = TextAlignment.MiddleRight };
             lblTarih.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat('Tarih: ', [Tarih])"));
             headerBand.Controls.Add(lblTarih);
 
             // Cari Bilgi Kutusu (Kapak Tablosu)
-            XRPanel panelCari = new XRPanel { Dpi = repDpi, LocationF = new PointF(0, 105), SizeF = new SizeF(ixEncW, 140), Borders = DevExpress.XtraPrinting.BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220), BackColor = Color.FromArgb(250, 252, 255) };
+            XRPanel panelCari = new XRPanel { Dpi = repDpi, LocationF = new PointF(0, 105), SizeF = new SizeF(kullanilabilirGenislik, 140), Borders = DevExpress.XtraPrinting.BorderSide.All, BorderColor = Color.FromArgb(220, 220, 220), BackColor = Color.FromArgb(250, 252, 255) };
             headerBand.Controls.Add(panelCari);
 
             XRLabel lblCariAdi = new XRLabel { Dpi = repDpi, LocationF = new PointF(15, 10), SizeF = new SizeF(1100, 40), Font = new DevExpress.Drawing.DXFont("Segoe UI", 10.0f, DevExpress.Drawing.DXFontStyle.Bold), TextAlignment = TextAlignment.MiddleLeft };
@@ -67,7 +67,7 @@ namespace LORBETOR._4
 
             // Spans x 15 to 1915 and y 55 to 125, staying inside the panel's 1940 x 140 box. Long
             // addresses wrap within these 70 units rather than widening the box.
-            XRLabel lblCariAdres = new XRLabel { Dpi = repDpi, LocationF = new PointF(15, 55), SizeF = new SizeF(ixEncW - 40, 70), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), Multiline = true, TextAlignment = TextAlignment.TopLeft };
+            XRLabel lblCariAdres = new XRLabel { Dpi = repDpi, LocationF = new PointF(15, 55), SizeF = new SizeF(kullanilabilirGenislik - 40, 70), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), Multiline = true, TextAlignment = TextAlignment.TopLeft };
             lblCariAdres.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "Concat('V.D./No: ', [VergiDairesi], ' / ', [VergiNo], '  |  Tel: ', [Telefon], '  |  Adres: ', [Adres])"));
             panelCari.Controls.Add(lblCariAdres);
 
@@ -80,7 +80,7 @@ namespace LORBETOR._4
             GroupHeaderBand grpHeader = new GroupHeaderBand { Dpi = repDpi, HeightF = 55f };
             detailReport.Bands.Add(grpHeader);
 
-            XRTable tblHeader = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 5), SizeF = new SizeF(ixEncW, 50), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f, DevExpress.Drawing.DXFontStyle.Bold) };
+            XRTable tblHeader = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 5), SizeF = new SizeF(kullanilabilirGenislik, 50), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f, DevExpress.Drawing.DXFontStyle.Bold) };
             grpHeader.Controls.Add(tblHeader);
 
             XRTableRow rowHead = new XRTableRow { Dpi = repDpi };
@@ -100,7 +100,7 @@ namespace LORBETOR._4
             DetailBand detailBand = new DetailBand { Dpi = repDpi, HeightF = 50f };
             detailReport.Bands.Add(detailBand);
 
-            XRTable tblDetail = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 0), SizeF = new SizeF(ixEncW, 50), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), Borders = DevExpress.XtraPrinting.BorderSide.Bottom, BorderColor = Color.FromArgb(235, 235, 235) };
+            XRTable tblDetail = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 0), SizeF = new SizeF(kullanilabilirGenislik, 50), Font = new DevExpress.Drawing.DXFont("Segoe UI", 8.5f), Borders = DevExpress.XtraPrinting.BorderSide.Bottom, BorderColor = Color.FromArgb(235, 235, 235) };
             detailBand.Controls.Add(tblDetail);
 
             XRTableRow rowDet = new XRTableRow { Dpi = repDpi };
@@ -150,7 +150,7 @@ namespace LORBETOR._4
 
             // The cell widths 300 + 400 add up to the table's 700. The three rows share the 150
             // height, 50 each, and the table ends at y 160, inside the 220 high footer.
-            XRTable tblFooter = new XRTable { Dpi = repDpi, LocationF = new PointF(ixEncW - 700, 10), SizeF = new SizeF(700, 150), Font = new DevExpress.Drawing.DXFont("Segoe UI", 9.0f), Borders = DevExpress.XtraPrinting.BorderSide.All, BorderColor = Color.FromArgb(210, 210, 210) };
+            XRTable tblFooter = new XRTable { Dpi = repDpi, LocationF = new PointF(kullanilabilirGenislik - 700, 10), SizeF = new SizeF(700, 150), Font = new DevExpress.Drawing.DXFont("Segoe UI", 9.0f), Borders = DevExpress.XtraPrinting.BorderSide.All, BorderColor = Color.FromArgb(210, 210, 210) };
             footerBand.Controls.Add(tblFooter);
 
             XRTableRow f1 = new XRTableRow { Dpi = repDpi };

@@ -166,11 +166,11 @@ namespace LORBETOR._4
             var gHeader = new GroupHeaderBand { Dpi = repDpi, HeightF = 60f };
             detailReport.Bands.Add(gHeader);
 
-            var tWorking = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 5), SizeF = new SizeF(W, 55f), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DevExpress.Drawing.DXFont("Segoe UI", 9f, DevExpress.Drawing.DXFontStyle.Bold) };
-            gHeader.Controls.Add(tWorking);
+            var tHeader = new XRTable { Dpi = repDpi, LocationF = new PointF(0, 5), SizeF = new SizeF(W, 55f), BackColor = Color.FromArgb(31, 78, 121), ForeColor = Color.White, Font = new DevExpress.Drawing.DXFont("Segoe UI", 9f, DevExpress.Drawing.DXFontStyle.Bold) };
+            gHeader.Controls.Add(tHeader);
 
             var rH = new XRTableRow { Dpi = repDpi };
-            tWorking.Rows.Add(rH);
+            tHeader.Rows.Add(rH);
 
             // Sutun genislikleri (toplam 1940)
             rH.Cells.Add(new XRTableCell { Dpi = repDpi, Text = "İşlem Yönü", WidthF = 240f, TextAlignment = TextAlignment.MiddleCenter });

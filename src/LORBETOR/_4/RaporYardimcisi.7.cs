@@ -187,7 +187,7 @@ namespace LORBETOR._4
 
             // This text is fixed and has no binding. The dotted runs leave blank space for the
             // sender and the receiver to sign by hand.
-            XRLabel sgEdenTalep = new XRLabel
+            XRLabel lblImza = new XRLabel
             {
                 Dpi = repDpi,
                 LocationF = new PointF(0F, 30F),
@@ -196,7 +196,7 @@ namespace LORBETOR._4
                 TextAlignment = TextAlignment.MiddleCenter,
                 Text = "Sevk Eden: ....................    Teslim Alan: ...................."
             };
-            footerBand.Controls.Add(sgEdenTalep);
+            footerBand.Controls.Add(lblImza);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace LORBETOR._4
             string fUnvan = !string.IsNullOrEmpty(firma.FirmaUnvan) ? firma.FirmaUnvan : (!string.IsNullOrEmpty(firma.KisaAd) ? firma.KisaAd : "FİRMA TANIMLANMADI");
             string fAdres = firma.TamAdres;
             string fTel = !string.IsNullOrEmpty(firma.Telefon) ? firma.Telefon : firma.Gsm;
-            string fVnVke = firma.VergiDairesiVeNo;
+            string fVergiDairesiVeNo = firma.VergiDairesiVeNo;
 
             // Receipt is checked before transfer, waybill and quote, so a type matching several
             // words takes the first title in that chain.
@@ -48,7 +48,7 @@ namespace LORBETOR._4
                     Yetkili = firma.Yetkili,
                     VergiDairesi = firma.VergiDairesi,
                     VergiNo = firma.VergiNo,
-                    VergiDairesiVeNo = fVnVke,
+                    VergiDairesiVeNo = fVergiDairesiVeNo,
                     Adres = firma.Adres,
                     Ilce = firma.Ilce,
                     Il = firma.Il,
@@ -361,7 +361,7 @@ namespace LORBETOR._4
                                 string fUnvan = !string.IsNullOrEmpty(firma.FirmaUnvan) ? firma.FirmaUnvan : (!string.IsNullOrEmpty(firma.KisaAd) ? firma.KisaAd : "FİRMA TANIMLANMADI");
                                 string fAdres = firma.TamAdres;
                                 string fTel = !string.IsNullOrEmpty(firma.Telefon) ? firma.Telefon : firma.Gsm;
-                                string fVnVke = firma.VergiDairesiVeNo;
+                                string fVergiDairesiVeNo = firma.VergiDairesiVeNo;
 
                                 // Belge Bilgileri
                                 string fisTuru = reader["FisTuru"]?.ToString() ?? "Satış Faturası";
@@ -393,7 +393,7 @@ namespace LORBETOR._4
                                         Yetkili = firma.Yetkili,
                                         VergiDairesi = firma.VergiDairesi,
                                         VergiNo = firma.VergiNo,
-                                        VergiDairesiVeNo = fVnVke,
+                                        VergiDairesiVeNo = fVergiDairesiVeNo,
                                         Adres = firma.Adres,
                                         Ilce = firma.Ilce,
                                         Il = firma.Il,
