@@ -454,15 +454,15 @@ namespace LORBETOR._4
             if (string.IsNullOrEmpty(sablonAdi))
                 sablonAdi = GetVarsayilanSablonAdi();
             
-            string kiltYol = Path.Combine(BarkodSablonKlasoru, sablonAdi);
-            if (!File.Exists(kiltYol))
+            string tamYol = Path.Combine(BarkodSablonKlasoru, sablonAdi);
+            if (!File.Exists(tamYol))
                 YeniSablonOlustur(sablonAdi, 50, 30, false);
 
             XtraReport rapor = new XtraReport();
             bool loaded = false;
-            try { rapor.LoadLayoutFromXml(kiltYol); loaded = true; } catch { }
+            try { rapor.LoadLayoutFromXml(tamYol); loaded = true; } catch { }
             if (!loaded)
-                rapor = XtraReport.FromFile(kiltYol, true);
+                rapor = XtraReport.FromFile(tamYol, true);
 
             rapor.ShowPrintMarginsWarning = false;
 
