@@ -305,8 +305,7 @@ namespace LORBETOR._4
             // At least 10 characters are always kept before the ellipsis. With maksKarakter 30 the
             // result is 27 characters plus "..." = 30. Below 13 the result can be longer than
             // maksKarakter.
-            var kisaltilmis = temiz.Substring(0, Math.Max(10, maksKarakter - 3)).TrimEnd() + "...";
-            return kisaltilmis;
+            return temiz.Substring(0, Math.Max(10, maksKarakter - 3)).TrimEnd() + "...";
         }
 
         public void HizliUrunleriDoldur()
@@ -331,8 +330,8 @@ namespace LORBETOR._4
 
                 int seritYuksekligi = dinamikBlokGenisligi * 2 + dinamikBosluk;
                 int urunIciGenislik = Math.Max(90, seritYuksekligi - dinamikYatayPad * 2 - 4);
-                int iceriIpYuksekligi = Math.Max(48, dinamikBlokGenisligi - dinamikDikeyPad * 2);
-                int urunIciFiyatYuksekligi = Math.Max(24, (int)Math.Floor(iceriIpYuksekligi * 0.48));
+                int urunIciYukseklik = Math.Max(48, dinamikBlokGenisligi - dinamikDikeyPad * 2);
+                int urunIciFiyatYuksekligi = Math.Max(24, (int)Math.Floor(urunIciYukseklik * 0.48));
                 // The name length limit follows the scale: 30 characters at 75% or less, 48 at
                 // 130% or more, otherwise 38.
                 int maksUrunMetni = _vitrinOlcekYuzde <= 75 ? 30 : _vitrinOlcekYuzde >= 130 ? 48 : 38;

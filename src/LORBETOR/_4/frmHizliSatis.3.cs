@@ -514,8 +514,8 @@ END";
 
                                 // With loading-point dispatch, the full quantity is recorded as
                                 // still to be delivered; otherwise nothing is left pending.
-                                decimal iskaytanCiktilikYonu = mobilSahaSevk ? mik : 0;
-                                string hareketnotu = "Hızlı Satış - FİŞ NO: " + _fisNo;
+                                decimal kalanTeslim = mobilSahaSevk ? mik : 0;
+                                string hareketNotu = "Hızlı Satış - FİŞ NO: " + _fisNo;
 
                                 string cariHareketQuery = @"
                                     INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID, DepoID, StokID, FisKalemID, KalanTeslimMiktar, TeslimAciklama, IslemNotu)
@@ -533,8 +533,8 @@ END";
                                     chCmd.Parameters.AddWithValue("@depo", _seciliDepoId);
                                     chCmd.Parameters.AddWithValue("@sid", stId);
                                     chCmd.Parameters.AddWithValue("@fkid", createdKalemID);
-                                    chCmd.Parameters.AddWithValue("@kalanMik", iskaytanCiktilikYonu);
-                                    chCmd.Parameters.AddWithValue("@islemNotu", hareketnotu);
+                                    chCmd.Parameters.AddWithValue("@kalanMik", kalanTeslim);
+                                    chCmd.Parameters.AddWithValue("@islemNotu", hareketNotu);
 
                                     int createdCariID = Convert.ToInt32(chCmd.ExecuteScalar());
 

@@ -107,7 +107,7 @@ namespace LORBETOR._4
                                 // The line total from the basket is written to both ToplamTutar
                                 // and NetTutar, and KdvTutari is written as zero. Tax is not split
                                 // out per line here.
-                                decimal turarı = Convert.ToDecimal(row["ToplamTutar"]);
+                                decimal toplamTutar = Convert.ToDecimal(row["ToplamTutar"]);
 
                                 string cmdKalemSql = @"
                         INSERT INTO FisKalemleri (FisID, Barkod, UrunAdi, Miktar, BirimFiyat, IskontoOrani, KdvOrani, ToplamTutar, NetTutar, KdvTutari, DepoID, StokID)
@@ -124,7 +124,7 @@ namespace LORBETOR._4
                                     cmdKalem.Parameters.AddWithValue("@fiy", fiyat);
                                     cmdKalem.Parameters.AddWithValue("@isk", iskontoOrani);
                                     cmdKalem.Parameters.AddWithValue("@kdv", kdvOrani);
-                                    cmdKalem.Parameters.AddWithValue("@toplam", turarı);
+                                    cmdKalem.Parameters.AddWithValue("@toplam", toplamTutar);
                                     cmdKalem.Parameters.AddWithValue("@depo", _seciliDepoId);
                                     cmdKalem.Parameters.AddWithValue("@stokId", stokId);
 
@@ -137,7 +137,7 @@ namespace LORBETOR._4
                                 // Stok Hareketi
                                 StokDepoServisi.StokHareketiKaydet(
                                     stokId, _seciliDepoId, "ÇIKIŞ", "Hızlı Satış",
-                                    miktar, fiyat, turarı, kdvOrani,
+                                    miktar, fiyat, toplamTutar, kdvOrani,
                                     yeniFisId, yeniKalemId,
                                     fisCariId, "Parçalı Hızlı Satış - Fiş: " + _fisNo,
                                     KullaniciSession.ID > 0 ? KullaniciSession.ID : 1,
@@ -168,7 +168,7 @@ namespace LORBETOR._4
                                         cmdCari.Parameters.AddWithValue("@ack", cariAciklama);
                                         cmdCari.Parameters.AddWithValue("@mik", miktar);
                                         cmdCari.Parameters.AddWithValue("@bf", fiyat);
-                                        cmdCari.Parameters.AddWithValue("@tutar", turarı);
+                                        cmdCari.Parameters.AddWithValue("@tutar", toplamTutar);
                                         cmdCari.Parameters.AddWithValue("@kdv", kdvOrani);
                                         // When there is no session user, user id 1 is recorded.
                                         // Every insert in this method uses the same fallback.
