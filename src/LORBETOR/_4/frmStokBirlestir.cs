@@ -348,7 +348,7 @@ namespace LORBETOR._4
                     {
                         try
                         {
-                            bool guncle = chkAciklamaGuncelle.Checked;
+                            bool aciklamaGuncelle = chkAciklamaGuncelle.Checked;
                             // A merge runs in this order: account lines, receipt lines, stock
                             // movements, delivery, offer and loading lines, and only then the
                             // delete or deactivate step. The card itself is removed last, once no
@@ -358,7 +358,7 @@ namespace LORBETOR._4
                             // 1. Cari Hareketler UPDATE
                             string sqlCari = @"
                                 UPDATE CariHareketler 
-                                SET StokID = @hid " + (guncle ? ", Aciklama = @had " : "") + @"
+                                SET StokID = @hid " + (aciklamaGuncelle ? ", Aciklama = @had " : "") + @"
                                 WHERE StokID = @kid OR LTRIM(RTRIM(Aciklama)) = LTRIM(RTRIM(@kad))";
                             using (SqlCommand cmd = new SqlCommand(sqlCari, conn, tran))
                             {
@@ -372,7 +372,7 @@ namespace LORBETOR._4
                             // 2. Fiş Kalemleri UPDATE
                             string sqlFis = @"
                                 UPDATE FisKalemleri 
-                                SET StokID = @hid " + (guncle ? ", UrunAdi = @had " : "") + @"
+                                SET StokID = @hid " + (aciklamaGuncelle ? ", UrunAdi = @had " : "") + @"
                                 WHERE StokID = @kid OR LTRIM(RTRIM(UrunAdi)) = LTRIM(RTRIM(@kad))";
                             using (SqlCommand cmd = new SqlCommand(sqlFis, conn, tran))
                             {
@@ -384,11 +384,11 @@ namespace LORBETOR._4
                             }
 
                             // 3. Stok Hareketleri UPDATE (İlişkili satırlar)
-                            string sqlHarekt = @"
+                            string sqlHareket = @"
                                 UPDATE StokHareketleri 
-                                SET StokID = @hid" + (guncle ? ", Aciklama = CASE WHEN CariHareketID IS NOT NULL THEN @had ELSE Aciklama END " : " ") + @"
+                                SET StokID = @hid" + (aciklamaGuncelle ? ", Aciklama = CASE WHEN CariHareketID IS NOT NULL THEN @had ELSE Aciklama END " : " ") + @"
                                 WHERE StokID = @kid";
-                            using (SqlCommand cmd = new SqlCommand(sqlHarekt, conn, tran))
+                            using (SqlCommand cmd = new SqlCommand(sqlHareket, conn, tran))
                             {
                                 cmd.Parameters.AddWithValue("@hid", hedefId);
                                 cmd.Parameters.AddWithValue("@had", hedefAdi);
@@ -405,13 +405,13 @@ namespace LORBETOR._4
                                 IF OBJECT_ID('dbo.SahaTeklifKalemleri', 'U') IS NOT NULL
                                 BEGIN
                                     UPDATE dbo.SahaTeklifKalemleri
-                                    SET StokID = @hid" + (guncle ? ", UrunAdi = @had" : "") + @"
+                                    SET StokID = @hid" + (aciklamaGuncelle ? ", UrunAdi = @had" : "") + @"
                                     WHERE StokID = @kid OR LTRIM(RTRIM(UrunAdi)) = LTRIM(RTRIM(@kad));
                                 END
                                 IF OBJECT_ID('dbo.YuklemeEmriKalemleri', 'U') IS NOT NULL
                                 BEGIN
                                     UPDATE dbo.YuklemeEmriKalemleri
-                                    SET StokID = @hid" + (guncle ? ", UrunAdi = @had" : "") + @"
+                                    SET StokID = @hid" + (aciklamaGuncelle ? ", UrunAdi = @had" : "") + @"
                                     WHERE StokID = @kid OR LTRIM(RTRIM(UrunAdi)) = LTRIM(RTRIM(@kad));
                                 END";
                             using (SqlCommand cmd = new SqlCommand(sqlSevk, conn, tran))
