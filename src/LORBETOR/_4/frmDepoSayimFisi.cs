@@ -1287,7 +1287,7 @@ namespace LORBETOR._4
             StokRehberiniYukle();
             var bakiyeHaritasi = DepodakiTumBakiyeHaritasiniGetir(depoId, _fisId);
 
-            HashSet<int> storktakiStokIdler = new HashSet<int>(bakiyeHaritasi.Keys);
+            HashSet<int> depodakiStokIdler = new HashSet<int>(bakiyeHaritasi.Keys);
 
             _hesaplaniyor = true;
             int eklenenler = 0;
@@ -1297,9 +1297,9 @@ namespace LORBETOR._4
                     dtKalemler.AsEnumerable().Where(r => r.RowState != DataRowState.Deleted && r["StokID"] != DBNull.Value).Select(r => Convert.ToInt32(r["StokID"]))
                 );
 
-                foreach (DataRow storkRow in dtStoklar.Rows)
+                foreach (DataRow stokRow in dtStoklar.Rows)
                 {
-                    int stokId = Convert.ToInt32(storkRow["StokID"]);
+                    int stokId = Convert.ToInt32(stokRow["StokID"]);
                     if (listeStokIdler.Contains(stokId)) continue;
 
                     bakiyeHaritasi.TryGetValue(stokId, out decimal depodakiMevcutMiktar);
@@ -1308,20 +1308,20 @@ namespace LORBETOR._4
                     if (sadeceStoktaOlanlar && depodakiMevcutMiktar == 0) continue;
 
                     // Eğer "Depoda hareket görmüş" yöntemiyse ve bu üründe hareket yoksa atla
-                    if (!sadeceStoktaOlanlar && !storktakiStokIdler.Contains(stokId)) continue;
+                    if (!sadeceStoktaOlanlar && !depodakiStokIdler.Contains(stokId)) continue;
 
-                    decimal alisFiyat = Convert.ToDecimal(storkRow["AlisFiyati"]);
-                    decimal satisFiyat = Convert.ToDecimal(storkRow["SatisFiyati"]);
+                    decimal alisFiyat = Convert.ToDecimal(stokRow["AlisFiyati"]);
+                    decimal satisFiyat = Convert.ToDecimal(stokRow["SatisFiyati"]);
                     decimal fiyat = alisFiyat > 0 ? alisFiyat : satisFiyat;
 
                     decimal sayilan = sayilanEsitleMevcuda ? Math.Max(0m, depodakiMevcutMiktar) : 0m;
 
                     DataRow newRow = dtKalemler.NewRow();
                     newRow["StokID"] = stokId;
-                    newRow["Barkod"] = storkRow["Barkod"]?.ToString() ?? "";
-                    newRow["StokKodu"] = storkRow["StokKodu"]?.ToString() ?? "";
-                    newRow["StokAdi"] = storkRow["StokAdi"]?.ToString() ?? "";
-                    newRow["Birim"] = storkRow["Birim"]?.ToString() ?? "Adet";
+                    newRow["Barkod"] = stokRow["Barkod"]?.ToString() ?? "";
+                    newRow["StokKodu"] = stokRow["StokKodu"]?.ToString() ?? "";
+                    newRow["StokAdi"] = stokRow["StokAdi"]?.ToString() ?? "";
+                    newRow["Birim"] = stokRow["Birim"]?.ToString() ?? "Adet";
                     newRow["MevcutStok"] = depodakiMevcutMiktar;
                     newRow["SayilanMiktar"] = sayilan;
                     newRow["BirimFiyat"] = fiyat;
@@ -1370,23 +1370,23 @@ namespace LORBETOR._4
             _hesaplaniyor = true;
             try
             {
-                foreach (DataRow storkRow in dtStoklar.Rows)
+                foreach (DataRow stokRow in dtStoklar.Rows)
                 {
-                    int stokId = Convert.ToInt32(storkRow["StokID"]);
+                    int stokId = Convert.ToInt32(stokRow["StokID"]);
                     if (listeStokIdler.Contains(stokId)) continue;
 
                     bakiyeHaritasi.TryGetValue(stokId, out decimal mevcutBakiye);
 
-                    decimal alisFiyat = Convert.ToDecimal(storkRow["AlisFiyati"]);
-                    decimal satisFiyat = Convert.ToDecimal(storkRow["SatisFiyati"]);
+                    decimal alisFiyat = Convert.ToDecimal(stokRow["AlisFiyati"]);
+                    decimal satisFiyat = Convert.ToDecimal(stokRow["SatisFiyati"]);
                     decimal fiyat = alisFiyat > 0 ? alisFiyat : satisFiyat;
 
                     DataRow newRow = dtKalemler.NewRow();
                     newRow["StokID"] = stokId;
-                    newRow["Barkod"] = storkRow["Barkod"]?.ToString() ?? "";
-                    newRow["StokKodu"] = storkRow["StokKodu"]?.ToString() ?? "";
-                    newRow["StokAdi"] = storkRow["StokAdi"]?.ToString() ?? "";
-                    newRow["Birim"] = storkRow["Birim"]?.ToString() ?? "Adet";
+                    newRow["Barkod"] = stokRow["Barkod"]?.ToString() ?? "";
+                    newRow["StokKodu"] = stokRow["StokKodu"]?.ToString() ?? "";
+                    newRow["StokAdi"] = stokRow["StokAdi"]?.ToString() ?? "";
+                    newRow["Birim"] = stokRow["Birim"]?.ToString() ?? "Adet";
                     newRow["MevcutStok"] = mevcutBakiye;
                     newRow["SayilanMiktar"] = mevcutaEsitle ? Math.Max(0m, mevcutBakiye) : 0m;
                     newRow["BirimFiyat"] = fiyat;
