@@ -535,14 +535,14 @@ namespace LORBETOR._4
                     using (SqlCommand cmdAnaCek = new SqlCommand("SELECT AnaStokID FROM dbo.Stoklar WHERE StokID = @id", conn))
                     {
                         cmdAnaCek.Parameters.AddWithValue("@id", _stokId);
-                        object nul = cmdAnaCek.ExecuteScalar();
+                        object anaStokIdObj = cmdAnaCek.ExecuteScalar();
                         // Opening a variant card edits its root instead. The variant ID is kept so
                         // its grid row can be focused and returned after saving.
-                        if (nul != null && nul != DBNull.Value && Convert.ToInt32(nul) > 0)
+                        if (anaStokIdObj != null && anaStokIdObj != DBNull.Value && Convert.ToInt32(anaStokIdObj) > 0)
                         {
                             // Bu bir varyant kartı, odaklanma hedefi olarak sakla ve kök ana karta ışınlan
                             _baslangicVaryantStokId = _stokId;
-                            _stokId = Convert.ToInt32(nul);
+                            _stokId = Convert.ToInt32(anaStokIdObj);
                         }
                     }
 
@@ -1012,7 +1012,7 @@ namespace LORBETOR._4
             int uretilenSayisi = 0;
             // One set is shared across the loop, and each new number is added to it. Barcodes
             // generated within the same run then never repeat.
-            var tumm = EkrandakiTumBarkodlariTopla();
+            var tumBarkodlar = EkrandakiTumBarkodlariTopla();
 
             using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
             {
@@ -1022,9 +1022,9 @@ namespace LORBETOR._4
                     if (row.RowState == DataRowState.Deleted) continue;
                     if (string.IsNullOrWhiteSpace(row["Barkod"]?.ToString()))
                     {
-                        string ean = StokDepoServisi.YeniEan13BarkodUret(conn, tumm);
+                        string ean = StokDepoServisi.YeniEan13BarkodUret(conn, tumBarkodlar);
                         row["Barkod"] = ean;
-                        tumm.Add(ean);
+                        tumBarkodlar.Add(ean);
                         uretilenSayisi++;
                     }
                 }
@@ -1119,7 +1119,7 @@ namespace LORBETOR._4
                     if (bedenListe.Count == 0) bedenListe.Add("");
                     if (kavalaListe.Count == 0) kavalaListe.Add("");
 
-                    var tumm = EkrandakiTumBarkodlariTopla();
+                    var tumBarkodlar = EkrandakiTumBarkodlariTopla();
                     using (SqlConnection conn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                     {
                         conn.Open();
@@ -1141,8 +1141,8 @@ namespace LORBETOR._4
                                     string tKey = "V" + (_tempSayac++).ToString();
                                     int sira = _dtVaryantlar.Rows.Count + 1;
                                     string kisaKod = VaryantKisaKodUret(r, b, k, sira);
-                                    string varBarkod = chkOtoBarkod.Checked ? StokDepoServisi.YeniEan13BarkodUret(conn, tumm) : "";
-                                    if (!string.IsNullOrEmpty(varBarkod)) tumm.Add(varBarkod);
+                                    string varBarkod = chkOtoBarkod.Checked ? StokDepoServisi.YeniEan13BarkodUret(conn, tumBarkodlar) : "";
+                                    if (!string.IsNullOrEmpty(varBarkod)) tumBarkodlar.Add(varBarkod);
 
                                     DataRow nr = _dtVaryantlar.NewRow();
                                     nr["VaryantStokID"] = 0;
