@@ -700,12 +700,12 @@ namespace LORBETOR._4
                         // Zero or less means a new slip, which gets inserted. A positive id means
                         // the existing header is updated and its lines and movements are replaced
                         // wholesale.
-                        int ficheId = _duzenlenenFisId;
+                        int fisId = _duzenlenenFisId;
 
-                        if (ficheId > 0)
+                        if (fisId > 0)
                         {
                             // Eski hareketleri sil
-                            StokDepoServisi.FisStokHareketleriniSil(ficheId, conn, trans);
+                            StokDepoServisi.FisStokHareketleriniSil(fisId, conn, trans);
 
                             // Başlık Güncelle
                             string sqlUpd = @"
@@ -728,13 +728,13 @@ namespace LORBETOR._4
                                 cmd.Parameters.AddWithValue("@did", kaynakDepoId);
                                 cmd.Parameters.AddWithValue("@ack", aciklama);
                                 cmd.Parameters.AddWithValue("@top", genelToplam);
-                                cmd.Parameters.AddWithValue("@fid", ficheId);
+                                cmd.Parameters.AddWithValue("@fid", fisId);
                                 cmd.ExecuteNonQuery();
 
                                 // Eski kalemleri temizle
                                 using (SqlCommand cmdDel = new SqlCommand("DELETE FROM FisKalemleri WHERE FisID = @fid", conn, trans))
                                 {
-                                    cmdDel.Parameters.AddWithValue("@fid", ficheId);
+                                    cmdDel.Parameters.AddWithValue("@fid", fisId);
                                     cmdDel.ExecuteNonQuery();
                                 }
                             }
@@ -753,7 +753,7 @@ namespace LORBETOR._4
                                 cmd.Parameters.AddWithValue("@did", kaynakDepoId);
                                 cmd.Parameters.AddWithValue("@ack", aciklama);
                                 cmd.Parameters.AddWithValue("@top", genelToplam);
-                                ficheId = Convert.ToInt32(cmd.ExecuteScalar());
+                                fisId = Convert.ToInt32(cmd.ExecuteScalar());
                             }
                         }
 
@@ -788,7 +788,7 @@ namespace LORBETOR._4
                         VALUES (@fid, @bar, @u, @mik, @bf, 0, 0, @tt, 0, @tt, @did, @sid)";
                             using (SqlCommand cmd = new SqlCommand(sqlKln, conn, trans))
                             {
-                                cmd.Parameters.AddWithValue("@fid", ficheId);
+                                cmd.Parameters.AddWithValue("@fid", fisId);
                                 cmd.Parameters.AddWithValue("@bar", barkod);
                                 cmd.Parameters.AddWithValue("@u", stokAdi);
                                 cmd.Parameters.AddWithValue("@mik", miktar);
@@ -805,7 +805,7 @@ namespace LORBETOR._4
                             StokDepoServisi.StokHareketiKaydet(
                                 productId, kaynakDepoId, "ÇIKIŞ", "Depo Transferi",
                                 miktar, birimFiyat, toplamTutar, 0,
-                                ficheId, detayId, null,
+                                fisId, detayId, null,
                                 $"{kaynakAdi} -> {hedefAdi} Transfer Çıkışı ({fisNo})",
                                 KullaniciSession.ID, conn, trans, null, tarih);
 
@@ -813,7 +813,7 @@ namespace LORBETOR._4
                             StokDepoServisi.StokHareketiKaydet(
                                 productId, hedefDepoId, "GİRİŞ", "Depo Transferi",
                                 miktar, birimFiyat, toplamTutar, 0,
-                                ficheId, detayId, null,
+                                fisId, detayId, null,
                                 $"{kaynakAdi} -> {hedefAdi} Transfer Girişi ({fisNo})",
                                 KullaniciSession.ID, conn, trans, null, tarih);
                         }
@@ -823,7 +823,7 @@ namespace LORBETOR._4
                         // Logging runs only after the commit, so a failed save writes no log
                         // entry.
                         Logger.Kaydet("Depo Transferi", "Transfer Fişi", $"{kaynakAdi} -> {hedefAdi} transferi kaydedildi. Fiş No: {fisNo}, Toplam: {genelToplam:N2} TL");
-                        return ficheId;
+                        return fisId;
                     }
                 }
             }
