@@ -152,7 +152,7 @@ namespace LORBETOR._4
             ((System.ComponentModel.ISupportInitialize)(this.chkIade.Properties)).EndInit();
             this.ResumeLayout(false);
         }
-        private void bks(object s, EventArgs e)
+        private void RgFisTuru_SelectedIndexChanged(object s, EventArgs e)
         {
             string tur = rgFisTuru.EditValue?.ToString() ?? "";
             bool depoUygun = tur == "Depo Transferi" || tur == "Depo Sayım Fişi";
