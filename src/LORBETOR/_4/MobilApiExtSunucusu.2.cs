@@ -40,14 +40,14 @@ namespace LORBETOR._4
             string musteriAdi = GetStr(root, "musteriAdi", "customerName");
             string odemeTuru = GetStr(root, "odemeTuru", "odemeSekli");
             string aciklama = GetStr(root, "aciklama");
-            string kalemlesimeAdi = GetStr(root, "kullaniciAdi", "olusturan");
-            if (string.IsNullOrWhiteSpace(kalemlesimeAdi)) kalemlesimeAdi = authUser.DisplayName;
+            string kullaniciAdi = GetStr(root, "kullaniciAdi", "olusturan");
+            if (string.IsNullOrWhiteSpace(kullaniciAdi)) kullaniciAdi = authUser.DisplayName;
             int? cariId = GetIntN(root, "cariId");
             int? depoId = GetIntN(root, "depoId");
             var kalemler = new List<SahaSiparisYonetimi.TeklifKalemDto>();
-            if (root.TryGetProperty("kalemler", out JsonElement kalm) && kalm.ValueKind == JsonValueKind.Array)
+            if (root.TryGetProperty("kalemler", out JsonElement kalemDizisi) && kalemDizisi.ValueKind == JsonValueKind.Array)
             {
-                foreach (JsonElement kel in kalm.EnumerateArray())
+                foreach (JsonElement kel in kalemDizisi.EnumerateArray())
                 {
                     if (kel.ValueKind == JsonValueKind.String)
                     {
@@ -60,18 +60,18 @@ namespace LORBETOR._4
                         var ua = GetStr(kel, "urunAdi", "ad", "name");
                         if (string.IsNullOrWhiteSpace(ua)) continue;
                         decimal mik = GetDec(kel, "miktar", "qty"); if (mik <= 0) mik = 1;
-                        decimal bfiyat = GetDec(kel, "birimFiyat", "fiyat", "price");
+                        decimal birimFiyat = GetDec(kel, "birimFiyat", "fiyat", "price");
                         decimal isk = GetDec(kel, "iskontoOrani");
                         decimal kdv = GetDec(kel, "kdvOrani", "kdv");
                         decimal net = GetDec(kel, "netTutar");
-                        decimal tkdv = GetDec(kel, "kdvTutari");
+                        decimal kdvTutari = GetDec(kel, "kdvTutari");
                         decimal tot = GetDec(kel, "toplamTutar");
-                        if (tot <= 0 && bfiyat > 0)
+                        if (tot <= 0 && birimFiyat > 0)
                         {
-                            decimal uiIsk = mik * bfiyat * (1m - isk / 100m);
-                            net = net > 0 ? net : uiIsk;
-                            tkdv = tkdv > 0 ? tkdv : net * (kdv / 100m);
-                            tot = net + tkdv;
+                            decimal iskontoluTutar = mik * birimFiyat * (1m - isk / 100m);
+                            net = net > 0 ? net : iskontoluTutar;
+                            kdvTutari = kdvTutari > 0 ? kdvTutari : net * (kdv / 100m);
+                            tot = net + kdvTutari;
                         }
                         kalemler.Add(new SahaSiparisYonetimi.TeklifKalemDto
                         {
@@ -81,11 +81,11 @@ namespace LORBETOR._4
                             UrunAdi = ua,
                             Birim = string.IsNullOrWhiteSpace(GetStr(kel, "birim")) ? "Adet" : GetStr(kel, "birim"),
                             Miktar = mik,
-                            BirimFiyat = bfiyat,
+                            BirimFiyat = birimFiyat,
                             IskontoOrani = isk,
                             KdvOrani = kdv,
                             NetTutar = net,
-                            KdvTutari = tkdv,
+                            KdvTutari = kdvTutari,
                             ToplamTutar = tot
                         });
                     }
@@ -110,8 +110,8 @@ namespace LORBETOR._4
             string aciklamaStr = aciklama ?? string.Empty;
             if (!string.IsNullOrWhiteSpace(odemeTuru)) aciklamaStr = (aciklamaStr + " [" + odemeTuru + "]").Trim();
 
-            bool isBankManual = (belgeTipi == "Bekleyen Teklif" || belgeTipi == "Satış Fatura" || belgeTipi == "Harici Teklif");
-            bool isHariciTeklif = isBankManual && ((odemeTuru ?? "").IndexOf("Harici Teklif", StringComparison.OrdinalIgnoreCase) >= 0);
+            bool hariciTeklifOlabilir = (belgeTipi == "Bekleyen Teklif" || belgeTipi == "Satış Fatura" || belgeTipi == "Harici Teklif");
+            bool isHariciTeklif = hariciTeklifOlabilir && ((odemeTuru ?? "").IndexOf("Harici Teklif", StringComparison.OrdinalIgnoreCase) >= 0);
 
             var sonuc = SahaSiparisYonetimi.TeklifOlustur(new SahaSiparisYonetimi.TeklifOlusturRequest
             {
@@ -120,7 +120,7 @@ namespace LORBETOR._4
                 CariID = cariId,
                 MusteriAdi = musteriAdi,
                 DepoID = depoId,
-                Olusturan = kalemlesimeAdi,
+                Olusturan = kullaniciAdi,
                 OdemeSekli = paymentType,
                 AlinanOdeme = alinanOdeme,
                 Aciklama = aciklamaStr,
