@@ -150,13 +150,13 @@ namespace LORBETOR._4
                 }
 
                 // The type flags only change for SAHA_TEKLIF. A Fisler record keeps the default
-                // "Bekleyen Teklif", so fbo is false and loading is allowed for it.
+                // "Bekleyen Teklif", so stokGirisiMi is false and loading is allowed for it.
                 bool isAlisMi = belgeTipi.StartsWith("Alış", StringComparison.OrdinalIgnoreCase) && !belgeTipi.Contains("İade", StringComparison.OrdinalIgnoreCase);
                 bool isIadeMi = belgeTipi.Contains("İade", StringComparison.OrdinalIgnoreCase);
                 bool isSatisIadesi = belgeTipi.Contains("Satış", StringComparison.OrdinalIgnoreCase) && belgeTipi.Contains("İade", StringComparison.OrdinalIgnoreCase);
-                // fbo marks documents whose stock comes in (purchases and sales returns). These
+                // stokGirisiMi marks documents whose stock comes in (purchases and sales returns). These
                 // skip the shortage check because they cannot drive stock negative.
-                bool fbo = isAlisMi || isSatisIadesi;
+                bool stokGirisiMi = isAlisMi || isSatisIadesi;
                 // Purchases and every kind of return may never create a loading order, even if
                 // yuklemeyeGonder is set.
                 bool yuklemeAllowed = !isAlisMi && !isIadeMi;
@@ -164,7 +164,7 @@ namespace LORBETOR._4
                 // The shortage check runs before anything is written. If stock is short, the
                 // client gets 200 with needsConfirm and the warnings, and must resend with
                 // forceNegativeStock=true to continue.
-                if (!fbo && !forceNegativeStock)
+                if (!stokGirisiMi && !forceNegativeStock)
                 {
                     int defDepo = StokDepoServisi.VarsayilanDepoIdGetir(conn);
                     string sqlStk = kaynakTipi == "SAHA_TEKLIF" ? "SELECT UrunAdi, Miktar, ISNULL(DepoID, 0) AS DepoID, ISNULL(StokID, 0) AS StokID FROM dbo.SahaTeklifKalemleri WHERE TeklifID = @id" : "SELECT UrunAdi, Miktar, ISNULL(DepoID, 0) AS DepoID, ISNULL(StokID, 0) AS StokID FROM FisKalemleri WHERE FisID = @id";
@@ -199,23 +199,23 @@ namespace LORBETOR._4
                 // Collected amount, in order of precedence: an explicit tahsilTutar (negatives
                 // clamped to 0), then the amount parsed from the mobile payment note, then the
                 // full GenelToplam for "Tahsil", otherwise 0. For example, with a GenelToplam of
-                // 1000 and a tahsilTutar of 600, tAmt is 600.
-                decimal tAmt = customTahsil.HasValue ? Math.Max(0m, customTahsil.Value) : (mobVar ? mobTutar : (islem == "Tahsil" ? hdrGenel : 0m));
-                string fPay = !string.IsNullOrWhiteSpace(odemeYontemi) ? odemeYontemi : ((mobVar && !string.IsNullOrWhiteSpace(mobYontem)) ? mobYontem : (islem == "Tahsil" ? "Nakit" : "Veresiye"));
+                // 1000 and a tahsilTutar of 600, tahsilTutari is 600.
+                decimal tahsilTutari = customTahsil.HasValue ? Math.Max(0m, customTahsil.Value) : (mobVar ? mobTutar : (islem == "Tahsil" ? hdrGenel : 0m));
+                string odemeSekli = !string.IsNullOrWhiteSpace(odemeYontemi) ? odemeYontemi : ((mobVar && !string.IsNullOrWhiteSpace(mobYontem)) ? mobYontem : (islem == "Tahsil" ? "Nakit" : "Veresiye"));
                 // "Veresiye" forces zero collection only when neither the client nor the stored
                 // record supplied a payment. A recorded mobile payment still wins over this
                 // choice.
-                if (islem == "Veresiye" && !mobVar && !customTahsil.HasValue) { tAmt = 0m; fPay = "Veresiye"; }
+                if (islem == "Veresiye" && !mobVar && !customTahsil.HasValue) { tahsilTutari = 0m; odemeSekli = "Veresiye"; }
                 // The uncollected remainder is what counts as a discount. With 1000 total and 600
                 // collected, discAmt is 400. It is never negative, so overpayment yields 0.
-                decimal discAmt = Math.Max(0m, hdrGenel - tAmt);
+                decimal discAmt = Math.Max(0m, hdrGenel - tahsilTutari);
 
                 // SAHA_TEKLIF approval is handed off whole. A discount is only flagged when
                 // iskontoUygula is set and a positive remainder exists. Loading is masked by the
                 // document type.
                 if (kaynakTipi == "SAHA_TEKLIF")
                 {
-                    var tRes = SahaSiparisYonetimi.TeklifOnayla(fisId, fPay, tAmt, iskontoUygula && discAmt > 0, iskontoUygula && discAmt > 0 ? discAmt : 0m, yuklemeyeGonder && yuklemeAllowed, authUser.DisplayName, authUser.KullaniciID);
+                    var tRes = SahaSiparisYonetimi.TeklifOnayla(fisId, odemeSekli, tahsilTutari, iskontoUygula && discAmt > 0, iskontoUygula && discAmt > 0 ? discAmt : 0m, yuklemeyeGonder && yuklemeAllowed, authUser.DisplayName, authUser.KullaniciID);
                     WriteJson(resp, new { success = tRes.OK, message = tRes.Mesaj, yuklemeEmriId = tRes.EmirID }, tRes.OK ? 200 : 400);
                     return;
                 }
@@ -226,7 +226,7 @@ namespace LORBETOR._4
                     {
                         // The text appended to Aciklama records the route that was taken
                         // (collected, mobile payment or credit), with the time.
-                        string suffix = islem == "Tahsil" ? $" - Tahsil Edildi ({fPay}){(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : (mobVar ? $" - {fPay} tahsil edildi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : $" - Veresiye işlendi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})");
+                        string suffix = islem == "Tahsil" ? $" - Tahsil Edildi ({odemeSekli}){(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : (mobVar ? $" - {odemeSekli} tahsil edildi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})" : $" - Veresiye işlendi{(yuklemeyeGonder ? " ve Yükleme Noktasına Gönderildi" : "")} ({DateTime.Now:dd.MM.yyyy HH:mm})");
 
                         string upd = "UPDATE Fisler SET FisTuru = N'Saha Siparişi', Aciklama = ISNULL(Aciklama,'') + @ek WHERE FisID = @id AND ISNULL(FisTuru, N'') <> N'Saha Siparişi'";
                         int updRows;
@@ -243,15 +243,15 @@ namespace LORBETOR._4
                             return;
                         }
 
-                        int carId = 0;
+                        int cariId = 0;
                         // A fiş with no customer reads as 0, which disables every ledger, payment
                         // and discount entry below.
-                        using (var q = new SqlCommand("SELECT ISNULL(CariID, 0) FROM Fisler WHERE FisID = @id", conn, tran)) { q.Parameters.AddWithValue("@id", fisId); carId = Convert.ToInt32(q.ExecuteScalar() ?? 0); }
+                        using (var q = new SqlCommand("SELECT ISNULL(CariID, 0) FROM Fisler WHERE FisID = @id", conn, tran)) { q.Parameters.AddWithValue("@id", fisId); cariId = Convert.ToInt32(q.ExecuteScalar() ?? 0); }
 
-                        var processedTLines = new List<(int kId, int sId, int dId, string urun, decimal miktar, decimal bf, decimal tutar, (decimal oran, decimal kdv, decimal net) kdv)>();
+                        var fisKalemleri = new List<(int kId, int sId, int dId, string urun, decimal miktar, decimal bf, decimal tutar, (decimal oran, decimal kdv, decimal net) kdv)>();
                         int defDepoId = StokDepoServisi.VarsayilanDepoIdGetir(conn, tran);
-                        string sqlProcT = "SELECT KalemID, ISNULL(StokID,0) AS StokID, ISNULL(DepoID,0) AS DepoID, UrunAdi, Miktar, BirimFiyat, ToplamTutar, KdvOrani, KdvTutari, NetTutar FROM FisKalemleri WHERE FisID = @id";
-                        using (var cmdAl = new SqlCommand(sqlProcT, conn, tran))
+                        string sqlFisKalemleri = "SELECT KalemID, ISNULL(StokID,0) AS StokID, ISNULL(DepoID,0) AS DepoID, UrunAdi, Miktar, BirimFiyat, ToplamTutar, KdvOrani, KdvTutari, NetTutar FROM FisKalemleri WHERE FisID = @id";
+                        using (var cmdAl = new SqlCommand(sqlFisKalemleri, conn, tran))
                         {
                             cmdAl.Parameters.AddWithValue("@id", fisId);
                             using (var drAl = cmdAl.ExecuteReader())
@@ -263,7 +263,7 @@ namespace LORBETOR._4
                                     // A missing or non-positive line total is rebuilt from
                                     // quantity times unit price. For example, 4 × 12.5 gives 50.
                                     if (tut <= 0) tut = mik * bf;
-                                    processedTLines.Add((
+                                    fisKalemleri.Add((
                                         Convert.ToInt32(drAl["KalemID"]), Convert.ToInt32(drAl["StokID"]), Convert.ToInt32(drAl["DepoID"]) > 0 ? Convert.ToInt32(drAl["DepoID"]) : defDepoId,
                                         urun, mik, bf, tut,
                                         (Convert.ToDecimal(drAl["KdvOrani"]), Convert.ToDecimal(drAl["KdvTutari"]), Convert.ToDecimal(drAl["NetTutar"]) > 0 ? Convert.ToDecimal(drAl["NetTutar"]) : tut)
@@ -278,13 +278,13 @@ namespace LORBETOR._4
 
                         // Earlier stock moves for this fiş were removed just above, so
                         // re-approving posts exactly one set of moves instead of stacking them.
-                        foreach (var iLine in processedTLines)
+                        foreach (var kalem in fisKalemleri)
                         {
-                            int stkId = iLine.sId > 0 ? iLine.sId : StokDepoServisi.StokIdBulVeyaOlustur(iLine.urun, iLine.bf, iLine.kdv.oran, null, conn, tran);
+                            int stkId = kalem.sId > 0 ? kalem.sId : StokDepoServisi.StokIdBulVeyaOlustur(kalem.urun, kalem.bf, kalem.kdv.oran, null, conn, tran);
                             int? resultingCariHrId = null;
                             // The customer debit is written only when the fiş has a customer. The
                             // stock move below still posts without one, with a null cariId.
-                            if (carId > 0)
+                            if (cariId > 0)
                             {
                                 string sqlInsHrT = @"
                                 INSERT INTO CariHareketler
@@ -294,33 +294,33 @@ namespace LORBETOR._4
                                 SELECT SCOPE_IDENTITY();";
                                 using (var cmdInsHrT = new SqlCommand(sqlInsHrT, conn, tran))
                                 {
-                                    cmdInsHrT.Parameters.AddWithValue("@cid", carId);
-                                    cmdInsHrT.Parameters.AddWithValue("@ack", iLine.urun);
-                                    cmdInsHrT.Parameters.AddWithValue("@mik", iLine.miktar);
-                                    cmdInsHrT.Parameters.AddWithValue("@bf", iLine.bf);
-                                    cmdInsHrT.Parameters.AddWithValue("@tutar", iLine.tutar);
-                                    cmdInsHrT.Parameters.AddWithValue("@kdvO", iLine.kdv.oran);
-                                    cmdInsHrT.Parameters.AddWithValue("@kdvT", iLine.kdv.kdv);
-                                    cmdInsHrT.Parameters.AddWithValue("@net", iLine.kdv.net);
+                                    cmdInsHrT.Parameters.AddWithValue("@cid", cariId);
+                                    cmdInsHrT.Parameters.AddWithValue("@ack", kalem.urun);
+                                    cmdInsHrT.Parameters.AddWithValue("@mik", kalem.miktar);
+                                    cmdInsHrT.Parameters.AddWithValue("@bf", kalem.bf);
+                                    cmdInsHrT.Parameters.AddWithValue("@tutar", kalem.tutar);
+                                    cmdInsHrT.Parameters.AddWithValue("@kdvO", kalem.kdv.oran);
+                                    cmdInsHrT.Parameters.AddWithValue("@kdvT", kalem.kdv.kdv);
+                                    cmdInsHrT.Parameters.AddWithValue("@net", kalem.kdv.net);
                                     cmdInsHrT.Parameters.AddWithValue("@uid", authUser.KullaniciID);
-                                    cmdInsHrT.Parameters.AddWithValue("@did", iLine.dId > 0 ? (object)iLine.dId : DBNull.Value);
+                                    cmdInsHrT.Parameters.AddWithValue("@did", kalem.dId > 0 ? (object)kalem.dId : DBNull.Value);
                                     cmdInsHrT.Parameters.AddWithValue("@sid", stkId > 0 ? (object)stkId : DBNull.Value);
                                     // When the order goes to loading, the full quantity is left to
                                     // deliver. Otherwise nothing is pending.
-                                    cmdInsHrT.Parameters.AddWithValue("@kalan", yuklemeyeGonder ? iLine.miktar : 0m);
-                                    cmdInsHrT.Parameters.AddWithValue("@notu", $"Fiş #{fisId} ({fPay})");
+                                    cmdInsHrT.Parameters.AddWithValue("@kalan", yuklemeyeGonder ? kalem.miktar : 0m);
+                                    cmdInsHrT.Parameters.AddWithValue("@notu", $"Fiş #{fisId} ({odemeSekli})");
                                     resultingCariHrId = Convert.ToInt32(cmdInsHrT.ExecuteScalar());
                                 }
                             }
                             
                             // STOK HAREKETİ
-                            if (stkId > 0 && iLine.dId > 0 && iLine.miktar > 0)
+                            if (stkId > 0 && kalem.dId > 0 && kalem.miktar > 0)
                             {
                                 StokDepoServisi.StokHareketiKaydet(
-                                    stokId: stkId, depoId: iLine.dId, hareketTipi: "ÇIKIŞ", kaynak: "Saha Siparişi",
-                                    miktar: iLine.miktar, birimFiyat: iLine.bf, toplamTutar: iLine.tutar, kdvOrani: iLine.kdv.oran,
-                                    fisId: fisId, fisKalemId: iLine.kId, cariId: carId > 0 ? carId : (int?)null,
-                                    aciklama: iLine.urun, kullaniciId: authUser.KullaniciID,
+                                    stokId: stkId, depoId: kalem.dId, hareketTipi: "ÇIKIŞ", kaynak: "Saha Siparişi",
+                                    miktar: kalem.miktar, birimFiyat: kalem.bf, toplamTutar: kalem.tutar, kdvOrani: kalem.kdv.oran,
+                                    fisId: fisId, fisKalemId: kalem.kId, cariId: cariId > 0 ? cariId : (int?)null,
+                                    aciklama: kalem.urun, kullaniciId: authUser.KullaniciID,
                                     conn: conn, tran: tran, cariHareketId: resultingCariHrId
                                 );
                             }
@@ -332,31 +332,31 @@ namespace LORBETOR._4
                                 {
                                     CariHareketID = resultingCariHrId,
                                     FisID = fisId,
-                                    FisKalemID = iLine.kId,
+                                    FisKalemID = kalem.kId,
                                     StokID = stkId > 0 ? (int?)stkId : null,
-                                    DepoID = iLine.dId > 0 ? (int?)iLine.dId : null,
-                                    UrunAdi = iLine.urun,
+                                    DepoID = kalem.dId > 0 ? (int?)kalem.dId : null,
+                                    UrunAdi = kalem.urun,
                                     Birim = "Adet",
-                                    Miktar = iLine.miktar,
-                                    BirimFiyat = iLine.bf,
-                                    KdvOrani = iLine.kdv.oran
+                                    Miktar = kalem.miktar,
+                                    BirimFiyat = kalem.bf,
+                                    KdvOrani = kalem.kdv.oran
                                 });
                             }
                         }
 
                         // TAHSİLAT KAYDI
-                        if (tAmt > 0 && carId > 0)
+                        if (tahsilTutari > 0 && cariId > 0)
                         {
                             string sqlCariPay = @"
                             INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID, IslemNotu)
                             VALUES (@cid, N'Alacak', @ack, 1, @tutar, @tutar, GETDATE(), 0, 0, @tutar, @uid, @notu);";
                             using (var cCari = new SqlCommand(sqlCariPay, conn, tran))
                             {
-                                cCari.Parameters.AddWithValue("@cid", carId);
-                                cCari.Parameters.AddWithValue("@ack", $"SAHA SİPARİŞ TAHSİLATI ({fPay}) - Fiş #{fisId}");
-                                cCari.Parameters.AddWithValue("@tutar", tAmt);
+                                cCari.Parameters.AddWithValue("@cid", cariId);
+                                cCari.Parameters.AddWithValue("@ack", $"SAHA SİPARİŞ TAHSİLATI ({odemeSekli}) - Fiş #{fisId}");
+                                cCari.Parameters.AddWithValue("@tutar", tahsilTutari);
                                 cCari.Parameters.AddWithValue("@uid", authUser.KullaniciID);
-                                cCari.Parameters.AddWithValue("@notu", $"Fiş #{fisId} {fPay} Tahsilat");
+                                cCari.Parameters.AddWithValue("@notu", $"Fiş #{fisId} {odemeSekli} Tahsilat");
                                 cCari.ExecuteNonQuery();
 
                                 // TAHSİLAT KASAYA DA PARA EKLİYOR
@@ -375,8 +375,8 @@ namespace LORBETOR._4
                                         using (var cKasaHr = new SqlCommand(sqlKasaHr, conn, tran))
                                         {
                                             cKasaHr.Parameters.AddWithValue("@kcid", kasaPkId);
-                                            cKasaHr.Parameters.AddWithValue("@kack", $"Tahsilat - {fPay} (Fiş #{fisId})");
-                                            cKasaHr.Parameters.AddWithValue("@ktut", tAmt);
+                                            cKasaHr.Parameters.AddWithValue("@kack", $"Tahsilat - {odemeSekli} (Fiş #{fisId})");
+                                            cKasaHr.Parameters.AddWithValue("@ktut", tahsilTutari);
                                             cKasaHr.Parameters.AddWithValue("@uid", authUser.KullaniciID);
                                             cKasaHr.Parameters.AddWithValue("@ref", $"LEGACY_FIS-{fisId}");
                                             cKasaHr.ExecuteNonQuery();
@@ -387,14 +387,14 @@ namespace LORBETOR._4
                         }
 
                         // İSKONTO KAYDI
-                        if (iskontoUygula && discAmt > 0 && carId > 0)
+                        if (iskontoUygula && discAmt > 0 && cariId > 0)
                         {
                             string sqlIskonto = @"
                             INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, Tarih, KdvOrani, KdvTutari, NetTutar, KullaniciID)
                             VALUES (@cid, N'Alacak', N'İSKONTO', 1, @tutar, @tutar, GETDATE(), 0, 0, @tutar, @uid);";
                             using (var cIsk = new SqlCommand(sqlIskonto, conn, tran))
                             {
-                                cIsk.Parameters.AddWithValue("@cid", carId);
+                                cIsk.Parameters.AddWithValue("@cid", cariId);
                                 cIsk.Parameters.AddWithValue("@tutar", discAmt);
                                 cIsk.Parameters.AddWithValue("@uid", authUser.KullaniciID);
                                 cIsk.ExecuteNonQuery();
@@ -410,7 +410,7 @@ namespace LORBETOR._4
                             yId = SahaSiparisYonetimi.FisYuklemeEmriOlustur(
                                 fisId: fisId,
                                 teklifId: null,
-                                cariId: carId > 0 ? (int?)carId : null,
+                                cariId: cariId > 0 ? (int?)cariId : null,
                                 kaynakTuru: "Fis",
                                 emirNo: $"FIS-{fisId}",
                                 tarih: DateTime.Now,
