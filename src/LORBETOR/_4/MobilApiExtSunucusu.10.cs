@@ -48,10 +48,10 @@ namespace LORBETOR._4
                     decimal miktar = GetDec(k, "miktar"); if (miktar <= 0) miktar = 1;
                     decimal bFiyat = GetDec(k, "birimFiyat");
                     decimal iskonto = GetDec(k, "iskontoOrani");
-                    decimal kdv0 = GetDec(k, "kdvOrani");
+                    decimal kdvOrani = GetDec(k, "kdvOrani");
                     
                     decimal net = Math.Round(miktar * bFiyat * (1 - iskonto / 100m), 2);
-                    decimal kdv = Math.Round(net * (kdv0 / 100m), 2);
+                    decimal kdv = Math.Round(net * (kdvOrani / 100m), 2);
                     decimal top = net + kdv;
                     
                     toplamAra += net; toplamKdvHesap += kdv; toplamGenel += top;
@@ -61,12 +61,12 @@ namespace LORBETOR._4
                     
                     string barkod = GetStr(k, "barkod");
                     int stokId = GetIntN(k, "stokId") ?? 0;
-                    if (stokId <= 0) stokId = StokDepoServisi.StokIdBulVeyaOlustur(urunAdi, bFiyat, kdv0, barkod, conn, tx);
+                    if (stokId <= 0) stokId = StokDepoServisi.StokIdBulVeyaOlustur(urunAdi, bFiyat, kdvOrani, barkod, conn, tx);
                     
                     string birim = GetStr(k, "birim");
                     if (string.IsNullOrWhiteSpace(birim)) birim = "Adet";
                     
-                    kalemListesi.Add((stokId, depoId, barkod, urunAdi, birim, miktar, bFiyat, iskonto, kdv0, net, kdv, top));
+                    kalemListesi.Add((stokId, depoId, barkod, urunAdi, birim, miktar, bFiyat, iskonto, kdvOrani, net, kdv, top));
                 }
 
                 if (kalemListesi.Count == 0) { tx.Rollback(); WriteJson(resp, new { success = false, message = "Geçerli ürün kalemi bulunamadı." }, 400); return; }

@@ -328,10 +328,10 @@ namespace LORBETOR._4
             var items = new List<object>();
             decimal musteriCekToplam = 0m, musteriSenetToplam = 0m, gecikenToplam = 0m, yaklasanToplam = 0m, odenecekToplam = 0m;
 
-            bool tumC = string.Equals(tur, "Tümü", StringComparison.OrdinalIgnoreCase) || string.Equals(tur, "Çek", StringComparison.OrdinalIgnoreCase);
-            bool tumS = string.Equals(tur, "Tümü", StringComparison.OrdinalIgnoreCase) || string.Equals(tur, "Senet", StringComparison.OrdinalIgnoreCase);
+            bool cekDahil = string.Equals(tur, "Tümü", StringComparison.OrdinalIgnoreCase) || string.Equals(tur, "Çek", StringComparison.OrdinalIgnoreCase);
+            bool senetDahil = string.Equals(tur, "Tümü", StringComparison.OrdinalIgnoreCase) || string.Equals(tur, "Senet", StringComparison.OrdinalIgnoreCase);
 
-            if (tumC)
+            if (cekDahil)
             {
                 // The status filter is passed as null for "Tümü". This check is case-sensitive,
                 // unlike the tur check above, so "tümü" is passed through as a literal status.
@@ -341,11 +341,11 @@ namespace LORBETOR._4
                     // Each field is looked up under a display column name first and a raw column
                     // name second, so either shape of DataTable from the service can be read.
                     string nr = RowStr(dr, "Çek No", "CekNo");
-                    string tr = RowStr(dr, "Tür", "CekTuru");
+                    string evrakTuru = RowStr(dr, "Tür", "CekTuru");
                     string kesideci = RowStr(dr, "Keşideci (Borçlu)", "Kesideci");
                     string cariAdi = RowStr(dr, "Cari Adı", "CariAdi");
                     string banka = RowStr(dr, "Banka", "BankaAdi");
-                    string dr2 = RowStr(dr, "Durum");
+                    string satirDurumu = RowStr(dr, "Durum");
                     decimal tutar = RowDec(dr, "Tutar");
                     int kalan = RowInt(dr, "Kalan Gün", "KalanGun");
                     DateTime tarih = RowDate(dr, "Vade Tarihi", "VadeTarihi");
@@ -355,13 +355,13 @@ namespace LORBETOR._4
                     // A cheque or note counts as open unless its status is one of the three closed
                     // values; only open rows feed the summary totals, but closed rows are still
                     // listed in items.
-                    bool acik = !string.Equals(dr2, "Tahsil Edildi", StringComparison.OrdinalIgnoreCase) &&
-                                !string.Equals(dr2, "Ödendi", StringComparison.OrdinalIgnoreCase) &&
-                                !string.Equals(dr2, "İade Edildi", StringComparison.OrdinalIgnoreCase);
+                    bool acik = !string.Equals(satirDurumu, "Tahsil Edildi", StringComparison.OrdinalIgnoreCase) &&
+                                !string.Equals(satirDurumu, "Ödendi", StringComparison.OrdinalIgnoreCase) &&
+                                !string.Equals(satirDurumu, "İade Edildi", StringComparison.OrdinalIgnoreCase);
                     // Any type containing "Kendi" is treated as our own paper, so its amount goes
                     // to odenecekToplam instead of the customer totals; the overdue and upcoming
                     // totals take both kinds.
-                    bool kendisi = tr.IndexOf("Kendi", StringComparison.OrdinalIgnoreCase) >= 0;
+                    bool kendisi = evrakTuru.IndexOf("Kendi", StringComparison.OrdinalIgnoreCase) >= 0;
 
                     if (acik)
                     {
@@ -378,7 +378,7 @@ namespace LORBETOR._4
                         tip = "Çek",
                         id = RowInt(dr, "CekID"),
                         evrakNo = nr,
-                        tur = tr,
+                        tur = evrakTuru,
                         tarih = tarih.ToString("yyyy-MM-dd"),
                         tarihText = tarih.ToString("dd.MM.yyyy"),
                         kalanGun = kalan,
@@ -386,21 +386,21 @@ namespace LORBETOR._4
                         borclu = kesideci,
                         cariAdi,
                         bankaAdi = banka,
-                        durum = dr2
+                        durum = satirDurumu
                     });
                 }
             }
 
-            if (tumS)
+            if (senetDahil)
             {
                 var senDt = CekSenetServisi.SenetleriGetir(durum == "Tümü" ? null : durum, bas, bit);
                 foreach (System.Data.DataRow dr in senDt.Rows)
                 {
                     string nr = RowStr(dr, "Senet No", "SenetNo");
-                    string tr = RowStr(dr, "Tür", "SenetTuru");
+                    string evrakTuru = RowStr(dr, "Tür", "SenetTuru");
                     string borclu = RowStr(dr, "Borçlu / Müşteri", "Borclu", "Kesideci");
                     string cariAdi = RowStr(dr, "Cari Adı", "CariAdi");
-                    string dr2 = RowStr(dr, "Durum");
+                    string satirDurumu = RowStr(dr, "Durum");
                     decimal tutar = RowDec(dr, "Tutar");
                     int kalan = RowInt(dr, "Kalan Gün", "KalanGun");
                     DateTime tarih = RowDate(dr, "Vade Tarihi", "VadeTarihi");
@@ -408,10 +408,10 @@ namespace LORBETOR._4
                     // Notes have no bank, so an empty string takes the bank slot in the search.
                     if (!MatchesSearch(arama, nr, borclu, cariAdi, "")) continue;
 
-                    bool acik = !string.Equals(dr2, "Tahsil Edildi", StringComparison.OrdinalIgnoreCase) &&
-                                !string.Equals(dr2, "Ödendi", StringComparison.OrdinalIgnoreCase) &&
-                                !string.Equals(dr2, "İade Edildi", StringComparison.OrdinalIgnoreCase);
-                    bool kendisi = tr.IndexOf("Kendi", StringComparison.OrdinalIgnoreCase) >= 0;
+                    bool acik = !string.Equals(satirDurumu, "Tahsil Edildi", StringComparison.OrdinalIgnoreCase) &&
+                                !string.Equals(satirDurumu, "Ödendi", StringComparison.OrdinalIgnoreCase) &&
+                                !string.Equals(satirDurumu, "İade Edildi", StringComparison.OrdinalIgnoreCase);
+                    bool kendisi = evrakTuru.IndexOf("Kendi", StringComparison.OrdinalIgnoreCase) >= 0;
 
                     if (acik)
                     {
@@ -425,7 +425,7 @@ namespace LORBETOR._4
                         tip = "Senet",
                         id = RowInt(dr, "SenetID"),
                         evrakNo = nr,
-                        tur = tr,
+                        tur = evrakTuru,
                         tarih = tarih.ToString("yyyy-MM-dd"),
                         tarihText = tarih.ToString("dd.MM.yyyy"),
                         kalanGun = kalan,
@@ -433,7 +433,7 @@ namespace LORBETOR._4
                         borclu,
                         cariAdi,
                         bankaAdi = "",
-                        durum = dr2
+                        durum = satirDurumu
                     });
                 }
             }

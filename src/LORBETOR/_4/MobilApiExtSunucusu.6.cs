@@ -336,8 +336,8 @@ namespace LORBETOR._4
                     // The limit counts only when it is positive; zero means no limit. Reaching the
                     // limit exactly already counts as exceeded, with limitAsimTutari 0 in that
                     // case.
-                    bool limitOver = limit > 0 && bakiye >= limit;
-                    decimal limitFark = limitOver ? bakiye - limit : 0;
+                    bool limitAsildi = limit > 0 && bakiye >= limit;
+                    decimal limitFark = limitAsildi ? bakiye - limit : 0;
 
                     WriteJson(resp, new
                     {
@@ -350,7 +350,7 @@ namespace LORBETOR._4
                         bakiye,
                         limit,
                         kirmiziListe = kirmizi,
-                        limitAsildi = limitOver,
+                        limitAsildi,
                         limitAsimTutari = limitFark
                     }, 200);
                 }

@@ -307,10 +307,10 @@ namespace LORBETOR._4
                 StokDepoServisi.CariHareketStokHareketiniSil(hareketId, conn, tx);
 
                 // Bu harekete bağlı karşı hareketleri sil
-                using (var cmdCarpiSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn, tx))
+                using (var cmdKarsiHareketSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE IslemNotu = @ref", conn, tx))
                 {
-                    cmdCarpiSil.Parameters.AddWithValue("@ref", "REF_CARI_HRK:" + hareketId);
-                    await cmdCarpiSil.ExecuteNonQueryAsync();
+                    cmdKarsiHareketSil.Parameters.AddWithValue("@ref", "REF_CARI_HRK:" + hareketId);
+                    await cmdKarsiHareketSil.ExecuteNonQueryAsync();
                 }
 
                 using (var cmdSil = new System.Data.SqlClient.SqlCommand("DELETE FROM CariHareketler WHERE HareketID = @id", conn, tx))
@@ -389,7 +389,7 @@ namespace LORBETOR._4
             sql.Append(" ORDER BY Tarih ASC, HareketID ASC");
             cmdH.CommandText = sql.ToString();
 
-            decimal run = devir, toplamBorc = 0m, toplamAlacak = 0m;
+            decimal yuruyenBakiye = devir, toplamBorc = 0m, toplamAlacak = 0m;
             var satirlar = new List<object>();
             using (var drc = await cmdH.ExecuteReaderAsync())
             {
@@ -397,8 +397,8 @@ namespace LORBETOR._4
                 {
                     string tipi = drc["IslemTipi"]?.ToString() ?? "Borç";
                     decimal t = Convert.ToDecimal(drc["Tutar"]);
-                    if (tipi == "Borç") { toplamBorc += t; run += t; }
-                    else { toplamAlacak += t; run -= t; }
+                    if (tipi == "Borç") { toplamBorc += t; yuruyenBakiye += t; }
+                    else { toplamAlacak += t; yuruyenBakiye -= t; }
 
                     satirlar.Add(new
                     {
@@ -410,7 +410,7 @@ namespace LORBETOR._4
                         birimFiyat = Convert.ToDecimal(drc["BirimFiyat"]),
                         borc = tipi == "Borç" ? t : 0m,
                         alacak = tipi == "Alacak" ? t : 0m,
-                        runningBakiye = run
+                        runningBakiye = yuruyenBakiye
                     });
                 }
             }
@@ -423,7 +423,7 @@ namespace LORBETOR._4
                 bakiye = Convert.ToDecimal(await cmdB.ExecuteScalarAsync() ?? 0m);
             }
 
-            var ayarlar = FirmaConfig.FirmaBilgisiGetir();
+            var firma = FirmaConfig.FirmaBilgisiGetir();
 
             string durumMetni = Math.Abs(bakiye) < 0.01m ? "Bakiyeniz Sıfırdır"
                               : bakiye > 0 ? $"{bakiye:N2} TL BORÇ"
@@ -433,14 +433,14 @@ namespace LORBETOR._4
                 ? "Tüm Hareketler"
                 : (bas?.ToString("dd.MM.yyyy") ?? "Başlangıç") + " - " + (bit?.ToString("dd.MM.yyyy") ?? "Bugün");
 
-            string wpMsj = $"*{ayarlar.FirmaUnvan}*\n" +
+            string wpMsj = $"*{firma.FirmaUnvan}*\n" +
                            $"CARİ HESAP EKSTRESİ\n" +
                            $"Sayın *{ad}*,\n" +
                            $"Dönem: {tarihAraligiMetni}\n" +
                            $"Toplam Borç: {toplamBorc:N2} TL\n" +
                            $"Toplam Alacak: {toplamAlacak:N2} TL\n" +
                            $"Güncel Net Bakiye: *{durumMetni}*\n" +
-                           (string.IsNullOrWhiteSpace(ayarlar.Iban) ? "" : "IBAN: " + ayarlar.Iban + "\n") +
+                           (string.IsNullOrWhiteSpace(firma.Iban) ? "" : "IBAN: " + firma.Iban + "\n") +
                            $"İyi çalışmalar dileriz.";
 
             WriteJson(resp, new
@@ -457,7 +457,7 @@ namespace LORBETOR._4
                 },
                 donem = tarihAraligiMetni,
                 ozet = new { devir, toplamBorc, toplamAlacak, bakiye },
-                firma = ayarlar,
+                firma,
                 whatsappMesaji = wpMsj,
                 satirlar
             }, 200);
