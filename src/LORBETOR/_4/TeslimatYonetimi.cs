@@ -132,23 +132,23 @@ namespace LORBETOR._4
                     List<string> mesajlar = new List<string>();
 
                     // 2. DOĞRUDAN GÜVENLİ BAĞLANTI: YuklemeEmriKalemleri üzerindeki HareketID bağlantısı
-                    bool adiPadYukleme = false;
-                    using (var cmdAdi = new SqlCommand(@"
+                    bool yuklemeEmriKalemiVar = false;
+                    using (var cmdEmirKalemi = new SqlCommand(@"
                         SELECT e.EmirNo, k.PlanlananMiktar, k.TeslimEdilenMiktar, k.KalanMiktar, k.Durum
                         FROM dbo.YuklemeEmriKalemleri k
                         INNER JOIN dbo.YuklemeEmirleri e ON k.EmirID = e.EmirID
                         WHERE k.CariHareketID = @hid AND k.Durum <> N'Iptal' AND e.Durum <> N'Iptal'", conn))
                     {
-                        cmdAdi.Parameters.AddWithValue("@hid", hareketId);
-                        using (var rAdi = cmdAdi.ExecuteReader())
+                        cmdEmirKalemi.Parameters.AddWithValue("@hid", hareketId);
+                        using (var rEmirKalemi = cmdEmirKalemi.ExecuteReader())
                         {
-                            while (rAdi.Read())
+                            while (rEmirKalemi.Read())
                             {
-                                adiPadYukleme = true;
-                                string emirNo = rAdi["EmirNo"]?.ToString() ?? "";
-                                decimal pMik = Convert.ToDecimal(rAdi["PlanlananMiktar"]);
-                                decimal tMik = Convert.ToDecimal(rAdi["TeslimEdilenMiktar"]);
-                                decimal kMik = Convert.ToDecimal(rAdi["KalanMiktar"]);
+                                yuklemeEmriKalemiVar = true;
+                                string emirNo = rEmirKalemi["EmirNo"]?.ToString() ?? "";
+                                decimal pMik = Convert.ToDecimal(rEmirKalemi["PlanlananMiktar"]);
+                                decimal tMik = Convert.ToDecimal(rEmirKalemi["TeslimEdilenMiktar"]);
+                                decimal kMik = Convert.ToDecimal(rEmirKalemi["KalanMiktar"]);
 
                                 if (kMik > 0)
                                     mesajlar.Add($"  • Bu hareket YÜKLEME NOKTASINDA beklemektedir (Emir: {emirNo}, Kalan: {kMik:0.##} / {pMik:0.##}).");
@@ -159,7 +159,7 @@ namespace LORBETOR._4
                     }
 
                     // BİÇİMSİZ (LEGACY) YÜKLEME KONTROLÜ: Eğer EmirKalemleri üzerinden bulunamadıysa ama hareket yükleme noktasındaysa
-                    if (!adiPadYukleme && (kalanMiktar > 0 || 
+                    if (!yuklemeEmriKalemiVar && (kalanMiktar > 0 || 
                         (teslimAck != null && teslimAck.IndexOf("Yükleme", StringComparison.OrdinalIgnoreCase) >= 0) || 
                         (teslimAck != null && teslimAck.IndexOf("Yukleme", StringComparison.OrdinalIgnoreCase) >= 0) || 
                         (hareketAck != null && hareketAck.IndexOf("Yükleme Noktası", StringComparison.OrdinalIgnoreCase) >= 0) || 
@@ -187,7 +187,7 @@ namespace LORBETOR._4
                     }
 
                     // HareketID bağlantısı boş olabilen eski teslimat loglarını da kap
-                    if (!adiPadYukleme)
+                    if (!yuklemeEmriKalemiVar)
                     {
                         using (var cmdLog = new SqlCommand(@"
                             SELECT ISNULL(SUM(TeslimMiktar), 0)
@@ -870,7 +870,7 @@ namespace LORBETOR._4
                                     if (!gecmis.Any(x => x.Tarih == thStr && x.TeslimMiktar == mik))
                                     {
                                         string aciklama = r["Aciklama"]?.ToString() ?? "";
-                                        string kulad = "Saha";
+                                        string kullaniciAdi = "Saha";
                                         if (aciklama.Contains("tarafından") || aciklama.Contains("tarafndan"))
                                         {
                                             string keyword = aciklama.Contains("tarafından") ? "tarafından" : "tarafndan";
@@ -880,7 +880,7 @@ namespace LORBETOR._4
                                             int dashPos = aciklama.LastIndexOf('-', tPos);
                                             if (dashPos >= 0 && tPos > dashPos)
                                             {
-                                                kulad = aciklama.Substring(dashPos + 1, tPos - dashPos - 1).Trim();
+                                                kullaniciAdi = aciklama.Substring(dashPos + 1, tPos - dashPos - 1).Trim();
                                             }
                                         }
 
@@ -891,7 +891,7 @@ namespace LORBETOR._4
                                             SiparisMiktar = anaMiktar,
                                             TeslimMiktar = mik,
                                             KalanMiktar = 0,
-                                            Kullanici = kulad,
+                                            Kullanici = kullaniciAdi,
                                             Aciklama = $"{mik:0.##} Adet Teslim Edildi"
                                         });
                                     }
@@ -1195,15 +1195,15 @@ namespace LORBETOR._4
                 }
 
                 int emirId = 0;
-                int? cariId;
+                int? cariHareketId;
                 int? fisKalemId;
                 int? fisId;
                 int? fisCariId;
                 string urunAdi;
                 decimal siparisMiktar;
-                decimal evvelTeslim;
+                decimal oncekiTeslim;
                 decimal kalanMiktar;
-                decimal birim;
+                decimal birimFiyat;
 
                 using (SqlCommand cmd = new SqlCommand(@"
                     SELECT k.EmirID, k.CariHareketID, k.FisKalemID, k.FisID, e.CariID,
@@ -1221,17 +1221,17 @@ namespace LORBETOR._4
                             return false;
                         }
                         emirId = Convert.ToInt32(r["EmirID"]);
-                        cariId = r["CariHareketID"] == DBNull.Value ? (int?)null : Convert.ToInt32(r["CariHareketID"]);
+                        cariHareketId = r["CariHareketID"] == DBNull.Value ? (int?)null : Convert.ToInt32(r["CariHareketID"]);
                         fisKalemId = r["FisKalemID"] == DBNull.Value ? (int?)null : Convert.ToInt32(r["FisKalemID"]);
                         fisId = r["FisID"] == DBNull.Value ? (int?)null : Convert.ToInt32(r["FisID"]);
                         fisCariId = r["CariID"] == DBNull.Value ? (int?)null : Convert.ToInt32(r["CariID"]);
                         urunAdi = SahaSiparisYonetimi.TemizleHareketAciklamasi(r["UrunAdi"]?.ToString() ?? "");
                         siparisMiktar = Convert.ToDecimal(r["PlanlananMiktar"]);
-                        evvelTeslim = Convert.ToDecimal(r["TeslimEdilenMiktar"]);
+                        oncekiTeslim = Convert.ToDecimal(r["TeslimEdilenMiktar"]);
                         kalanMiktar = Convert.ToDecimal(r["KalanMiktar"]);
                         // A unit price from the caller wins when it is positive. Zero or a
                         // negative value falls back to the price stored on the order line.
-                        birim = item.BirimFiyat > 0 ? item.BirimFiyat : Convert.ToDecimal(r["BirimFiyat"]);
+                        birimFiyat = item.BirimFiyat > 0 ? item.BirimFiyat : Convert.ToDecimal(r["BirimFiyat"]);
                     }
                 }
 
@@ -1256,7 +1256,7 @@ namespace LORBETOR._4
                 if (teslimAdet > kalanMiktar)
                     teslimAdet = kalanMiktar;
 
-                decimal yeniToplamTeslim = evvelTeslim + teslimAdet;
+                decimal yeniToplamTeslim = oncekiTeslim + teslimAdet;
                 // Kalan is derived from the planned quantity minus the running total, not from the
                 // stored KalanMiktar, and is floored at zero. For example, a plan of 10, 4
                 // delivered before and 3 now gives a total of 7 and a remainder of 3, with status
@@ -1281,25 +1281,25 @@ namespace LORBETOR._4
 
                 // The log row is written before GuncelleTeslimAciklamaVirgullu runs, because that
                 // method builds the text from these log rows inside the same transaction.
-                TeslimatLogKaydet(conn, tran, cariId, fisKalemId, fisId, fisCariId,
+                TeslimatLogKaydet(conn, tran, cariHareketId, fisKalemId, fisId, fisCariId,
                     yeniKalan > 0 ? "Kısmi Teslimat" : "Tam Teslimat",
-                    urunAdi, siparisMiktar, teslimAdet, yeniKalan, birim, kullanici,
+                    urunAdi, siparisMiktar, teslimAdet, yeniKalan, birimFiyat, kullanici,
                     $"{teslimAdet:0.##} Adet Teslim Edildi",
                     teslimTarihi, emirId, emirKalemId, yeniTeslimatGrupNo);
 
                 // The account movement is updated only when the order line is linked to one. Its
                 // remainder mirrors the order line's remainder, and its delivery text is rebuilt
                 // from the logs afterwards.
-                if (cariId.HasValue && cariId.Value > 0)
+                if (cariHareketId.HasValue && cariHareketId.Value > 0)
                 {
                     using (SqlCommand cmdCari = new SqlCommand(
                         "UPDATE dbo.CariHareketler SET KalanTeslimMiktar = @kalan WHERE HareketID = @hid", conn, tran))
                     {
                         cmdCari.Parameters.AddWithValue("@kalan", yeniKalan);
-                        cmdCari.Parameters.AddWithValue("@hid", cariId.Value);
+                        cmdCari.Parameters.AddWithValue("@hid", cariHareketId.Value);
                         cmdCari.ExecuteNonQuery();
                     }
-                    GuncelleTeslimAciklamaVirgullu(conn, tran, cariId.Value, yeniKalan);
+                    GuncelleTeslimAciklamaVirgullu(conn, tran, cariHareketId.Value, yeniKalan);
                 }
 
                 etkilenenEmirler.Add(emirId);
@@ -1352,7 +1352,7 @@ namespace LORBETOR._4
             bool hasPartial = kalemler != null && kalemler.Count > 0 && kalemler.Any(k => k.TeslimMiktar < k.SiparisMiktar);
 
             string timeStr = varsayilanTeslimTarih.ToString("dd.MM.yyyy HH:mm");
-            string saskText = $"({kullanici} tarafından eksiksiz Teslim Edildi - {timeStr})";
+            string tamTeslimAciklamasi = $"({kullanici} tarafından eksiksiz Teslim Edildi - {timeStr})";
 
             if (!hasPartial)
             {
@@ -1391,7 +1391,7 @@ namespace LORBETOR._4
                                 cmdUpdate.Parameters.AddWithValue("@cid", cId);
                                 cmdUpdate.Parameters.AddWithValue("@bas", start);
                                 cmdUpdate.Parameters.AddWithValue("@bit", end);
-                                cmdUpdate.Parameters.AddWithValue("@tesAck", saskText);
+                                cmdUpdate.Parameters.AddWithValue("@tesAck", tamTeslimAciklamasi);
                                 cmdUpdate.ExecuteNonQuery();
                             }
 
@@ -1428,7 +1428,7 @@ namespace LORBETOR._4
                                 cmdCari.Parameters.AddWithValue("@cid", cId);
                                 cmdCari.Parameters.AddWithValue("@bas", start);
                                 cmdCari.Parameters.AddWithValue("@bit", end);
-                                cmdCari.Parameters.AddWithValue("@tesAck", saskText);
+                                cmdCari.Parameters.AddWithValue("@tesAck", tamTeslimAciklamasi);
                                 cmdCari.ExecuteNonQuery();
                             }
                         }
@@ -1449,7 +1449,7 @@ namespace LORBETOR._4
                         ", conn, tran))
                             {
                                 cmdCari.Parameters.AddWithValue("@id", Math.Abs(fId));
-                                cmdCari.Parameters.AddWithValue("@tesAck", saskText);
+                                cmdCari.Parameters.AddWithValue("@tesAck", tamTeslimAciklamasi);
                                 cmdCari.ExecuteNonQuery();
                             }
                         }
@@ -1466,7 +1466,7 @@ namespace LORBETOR._4
                         ", conn, tran))
                             {
                                 cmdCari.Parameters.AddWithValue("@id", fId);
-                                cmdCari.Parameters.AddWithValue("@tesAck", saskText);
+                                cmdCari.Parameters.AddWithValue("@tesAck", tamTeslimAciklamasi);
                                 cmdCari.ExecuteNonQuery();
                             }
 
@@ -1559,7 +1559,7 @@ namespace LORBETOR._4
 
                     // This is the quantity still waiting on this fiş line. For example, 10 ordered
                     // and 4 delivered leaves 6.
-                    decimal sipInFisKalem = Math.Max(0, kalem.SiparisMiktar - kalem.TeslimMiktar);
+                    decimal bekleyenMiktar = Math.Max(0, kalem.SiparisMiktar - kalem.TeslimMiktar);
                     decimal anaMiktar = kalem.SiparisMiktar;
                     using (SqlCommand cmdAna = new SqlCommand("SELECT ISNULL(Miktar, @varsayilan) FROM CariHareketler WHERE FisKalemID = @fkid", conn, tran))
                     {
@@ -1569,19 +1569,19 @@ namespace LORBETOR._4
                         if (res != null && res != DBNull.Value) anaMiktar = Convert.ToDecimal(res);
                     }
 
-                    // kalanInv is the quantity shown as delivered in the text, taken against the
+                    // teslimEdilenMiktar is the quantity shown as delivered in the text, taken against the
                     // account movement's own Miktar. With a Miktar of 10 and 6 still waiting, the
                     // text says 4 delivered, remainder 6.
-                    decimal kalanInv = Math.Max(0, anaMiktar - sipInFisKalem);
-                    string taAck = sipInFisKalem > 0 ? $"({kullanici} tarafından {kalanInv:0.##} adet Teslim Edildi - {timeStr}) - kalan {sipInFisKalem:0.##}" : saskText;
+                    decimal teslimEdilenMiktar = Math.Max(0, anaMiktar - bekleyenMiktar);
+                    string teslimAciklamasi = bekleyenMiktar > 0 ? $"({kullanici} tarafından {teslimEdilenMiktar:0.##} adet Teslim Edildi - {timeStr}) - kalan {bekleyenMiktar:0.##}" : tamTeslimAciklamasi;
 
                     using (var cmdC = new SqlCommand(@"
                         UPDATE CariHareketler 
                         SET KalanTeslimMiktar = @kalan, TeslimAciklama = @tesAck 
                         WHERE FisKalemID = @fkid", conn, tran))
                     {
-                        cmdC.Parameters.AddWithValue("@kalan", sipInFisKalem);
-                        cmdC.Parameters.AddWithValue("@tesAck", taAck);
+                        cmdC.Parameters.AddWithValue("@kalan", bekleyenMiktar);
+                        cmdC.Parameters.AddWithValue("@tesAck", teslimAciklamasi);
                         cmdC.Parameters.AddWithValue("@fkid", kalem.KalemID);
                         cmdC.ExecuteNonQuery();
                     }
@@ -1654,9 +1654,9 @@ namespace LORBETOR._4
                                 cmdNk.ExecuteNonQuery();
                             }
 
-                            decimal sin = Math.Max(0, k.SiparisMiktar - k.TeslimMiktar);
+                            decimal bekleyenMiktar = Math.Max(0, k.SiparisMiktar - k.TeslimMiktar);
                             // LOGGING
-                            TeslimatLogKaydet(conn, tran, null, k.KalemID > 0 ? (int?)k.KalemID : null, fis_id, orjCariId, sin > 0 ? "Kısmi Teslimat" : "Tam Teslimat", k.UrunAdi, k.SiparisMiktar, k.TeslimMiktar, sin, k.BirimFiyat, kullanici, $"{k.TeslimMiktar:0.##} Adet Teslim Edildi", teslimTarihi);
+                            TeslimatLogKaydet(conn, tran, null, k.KalemID > 0 ? (int?)k.KalemID : null, fis_id, orjCariId, bekleyenMiktar > 0 ? "Kısmi Teslimat" : "Tam Teslimat", k.UrunAdi, k.SiparisMiktar, k.TeslimMiktar, bekleyenMiktar, k.BirimFiyat, kullanici, $"{k.TeslimMiktar:0.##} Adet Teslim Edildi", teslimTarihi);
                         }
                     }
 
@@ -1666,15 +1666,15 @@ namespace LORBETOR._4
                         // The original line keeps only what is still waiting, and its totals are
                         // recomputed at the stored unit price. A line with nothing left is
                         // deleted, so the count below can tell when the fiş is finished.
-                        decimal eqKalan = Math.Max(0, k.SiparisMiktar - k.TeslimMiktar);
-                        if (eqKalan > 0)
+                        decimal kalanMiktar = Math.Max(0, k.SiparisMiktar - k.TeslimMiktar);
+                        if (kalanMiktar > 0)
                         {
                             using (SqlCommand cmdUp = new SqlCommand(@"
                                 UPDATE FisKalemleri 
                                 SET Miktar = @kalan, ToplamTutar = @kalan * BirimFiyat, NetTutar = @kalan * BirimFiyat 
                                 WHERE KalemID = @kid", conn, tran))
                             {
-                                cmdUp.Parameters.AddWithValue("@kalan", eqKalan);
+                                cmdUp.Parameters.AddWithValue("@kalan", kalanMiktar);
                                 cmdUp.Parameters.AddWithValue("@kid", k.KalemID);
                                 cmdUp.ExecuteNonQuery();
                             }
@@ -1742,7 +1742,7 @@ namespace LORBETOR._4
                 {
                     // This is the remainder on the account movement after this delivery. For
                     // example, 10 ordered and 3 delivered leaves 7.
-                    decimal sipInStokFisKalem = Math.Max(0, tk.SiparisMiktar - tk.TeslimMiktar);
+                    decimal bekleyenMiktar = Math.Max(0, tk.SiparisMiktar - tk.TeslimMiktar);
                     decimal anaMiktarStk = tk.SiparisMiktar;
                     
                     int cariId = 0;
@@ -1761,9 +1761,9 @@ namespace LORBETOR._4
                     if (cariId > 0)
                     {
                         string stokTemiz = SahaSiparisYonetimi.TemizleHareketAciklamasi(stokAck);
-                        string stokEquipm = string.IsNullOrWhiteSpace(tk.UrunAdi) ? stokTemiz : SahaSiparisYonetimi.TemizleHareketAciklamasi(tk.UrunAdi);
+                        string urunAdi = string.IsNullOrWhiteSpace(tk.UrunAdi) ? stokTemiz : SahaSiparisYonetimi.TemizleHareketAciklamasi(tk.UrunAdi);
                         decimal stokTutar = tk.TeslimMiktar * tk.BirimFiyat;
-                        logCalcs.Add(new Tuple<TeslimKalemModel, int, string, decimal, decimal, decimal>(tk, cariId, stokEquipm, anaMiktarStk, sipInStokFisKalem, stokTutar));
+                        logCalcs.Add(new Tuple<TeslimKalemModel, int, string, decimal, decimal, decimal>(tk, cariId, urunAdi, anaMiktarStk, bekleyenMiktar, stokTutar));
                     }
                 }
 
@@ -1806,9 +1806,9 @@ namespace LORBETOR._4
                     foreach (var item in items)
                     {
                         var tk = item.Item1;
-                        string reqEquipm = item.Item3;
+                        string urunAdi = item.Item3;
                         decimal anaMiktarStk = item.Item4;
-                        decimal sipInFis = item.Item5;
+                        decimal bekleyenMiktar = item.Item5;
                         decimal tutar = item.Item6;
 
                         if (yeniFisId > 0)
@@ -1818,7 +1818,7 @@ namespace LORBETOR._4
                                 VALUES (@fid, '', @urun, @miktar, @bf, @tt, @tt, 0, 0, 0);", conn, tran))
                             {
                                 cmdNk.Parameters.AddWithValue("@fid", yeniFisId);
-                                cmdNk.Parameters.AddWithValue("@urun", reqEquipm);
+                                cmdNk.Parameters.AddWithValue("@urun", urunAdi);
                                 cmdNk.Parameters.AddWithValue("@miktar", tk.TeslimMiktar);
                                 cmdNk.Parameters.AddWithValue("@bf", tk.BirimFiyat);
                                 cmdNk.Parameters.AddWithValue("@tt", tutar);
@@ -1827,20 +1827,20 @@ namespace LORBETOR._4
                         }
 
                         // Log kaydı (Log tablosunda da aynı fiş numarası altında görelim)
-                        TeslimatLogKaydet(conn, tran, tk.HareketID, null, yeniFisId > 0 ? (int?)yeniFisId : null, cId, sipInFis > 0 ? "Kısmi Teslimat" : "Tam Teslimat", reqEquipm, anaMiktarStk, tk.TeslimMiktar, sipInFis, tk.BirimFiyat, kullanici, $"{tk.TeslimMiktar:0.##} Adet Teslim Edildi", stkLogTarihi);
+                        TeslimatLogKaydet(conn, tran, tk.HareketID, null, yeniFisId > 0 ? (int?)yeniFisId : null, cId, bekleyenMiktar > 0 ? "Kısmi Teslimat" : "Tam Teslimat", urunAdi, anaMiktarStk, tk.TeslimMiktar, bekleyenMiktar, tk.BirimFiyat, kullanici, $"{tk.TeslimMiktar:0.##} Adet Teslim Edildi", stkLogTarihi);
                         
                         using (var cmdCari = new SqlCommand(@"
                             UPDATE CariHareketler 
                             SET KalanTeslimMiktar = @kalan
                             WHERE HareketID = @hid", conn, tran))
                         {
-                            cmdCari.Parameters.AddWithValue("@kalan", sipInFis);
+                            cmdCari.Parameters.AddWithValue("@kalan", bekleyenMiktar);
                             cmdCari.Parameters.AddWithValue("@hid", tk.HareketID);
                             cmdCari.ExecuteNonQuery();
                         }
 
                         // Teslim açıklamasını virgüllü olarak yeniden hesapla
-                        GuncelleTeslimAciklamaVirgullu(conn, tran, tk.HareketID, sipInFis);
+                        GuncelleTeslimAciklamaVirgullu(conn, tran, tk.HareketID, bekleyenMiktar);
                     }
                 }
             }
@@ -2249,7 +2249,7 @@ namespace LORBETOR._4
                         {
                             if (iade.TeslimMiktar <= 0) continue;
 
-                            decimal kalanIade = iade.TeslimMiktar;
+                            decimal iadeMiktari = iade.TeslimMiktar;
 
                             if (iade.HareketID > 0)
                             {
@@ -2269,7 +2269,7 @@ namespace LORBETOR._4
                                 // The returned quantity goes back onto the remainder, capped at
                                 // the movement's Miktar. For example, Miktar 10, remainder 2 and a
                                 // return of 5 gives 7.
-                                decimal yeniKalan = Math.Min(anaMiktar, eskiKalan + kalanIade);
+                                decimal yeniKalan = Math.Min(anaMiktar, eskiKalan + iadeMiktari);
                                 string temizAck = SahaSiparisYonetimi.TemizleHareketAciklamasi(eskiAck);
 
                                 // When the whole quantity is back, the delivery text is reset to
@@ -2307,27 +2307,27 @@ namespace LORBETOR._4
                                         TeslimTutar = CASE WHEN TeslimMiktar > @iade THEN (TeslimMiktar - @iade) * BirimFiyat ELSE 0 END
                                     WHERE FisID = @fid AND HareketID = @hid", conn, tran))
                                 {
-                                    cmdLog.Parameters.AddWithValue("@iade", kalanIade);
+                                    cmdLog.Parameters.AddWithValue("@iade", iadeMiktari);
                                     cmdLog.Parameters.AddWithValue("@fid", fisId);
                                     cmdLog.Parameters.AddWithValue("@hid", iade.HareketID);
                                     cmdLog.ExecuteNonQuery();
                                 }
 
-                                TeslimatLogKaydet(conn, tran, iade.HareketID, null, fisId, cariId, "Kısmi İade / Geri Alındı", iade.UrunAdi, anaMiktar, kalanIade, yeniKalan, iade.BirimFiyat, kullanici, $"{kalanIade:0.##} Adet Teslimattan Yüklemeye İade Edildi", DateTime.Now);
+                                TeslimatLogKaydet(conn, tran, iade.HareketID, null, fisId, cariId, "Kısmi İade / Geri Alındı", iade.UrunAdi, anaMiktar, iadeMiktari, yeniKalan, iade.BirimFiyat, kullanici, $"{iadeMiktari:0.##} Adet Teslimattan Yüklemeye İade Edildi", DateTime.Now);
                             }
 
                             if (iade.KalemID > 0)
                             {
                                 // FisKalemleri update
-                                decimal evvelMiktar = 0;
+                                decimal oncekiMiktar = 0;
                                 using (SqlCommand cmdMiktar = new SqlCommand("SELECT Miktar FROM FisKalemleri WHERE KalemID = @kid", conn, tran))
                                 {
                                     cmdMiktar.Parameters.AddWithValue("@kid", iade.KalemID);
                                     object res = cmdMiktar.ExecuteScalar();
-                                    if (res != null && res != DBNull.Value) evvelMiktar = Convert.ToDecimal(res);
+                                    if (res != null && res != DBNull.Value) oncekiMiktar = Convert.ToDecimal(res);
                                 }
 
-                                decimal kalanKalem = Math.Max(0, evvelMiktar - kalanIade);
+                                decimal kalanKalem = Math.Max(0, oncekiMiktar - iadeMiktari);
                                 if (kalanKalem <= 0)
                                 {
                                     using (SqlCommand cmdUk = new SqlCommand("DELETE FROM FisKalemleri WHERE KalemID = @kid", conn, tran))
@@ -2764,7 +2764,7 @@ namespace LORBETOR._4
                         // ---------------------------------------------------------
                         // DURUM 3: ANA FİŞ BAZLI GERİ ALMA
                         // ---------------------------------------------------------
-                        string sourceFisNo = GetirOrijinalFisTuru(conn, tran, fisId, currentFisNo, currentAciklama);
+                        string orijinalFisTuru = GetirOrijinalFisTuru(conn, tran, fisId, currentFisNo, currentAciklama);
 
                         string originalAciklama = TemizleTeslimatAciklamasi(currentAciklama);
 
@@ -2837,7 +2837,7 @@ namespace LORBETOR._4
                                 AraToplam = (SELECT ISNULL(SUM(ToplamTutar), 0) FROM FisKalemleri WHERE FisID = @fid)
                             WHERE FisID = @fid", conn, tran))
                         {
-                            cmdUpdateF.Parameters.AddWithValue("@ytur", sourceFisNo);
+                            cmdUpdateF.Parameters.AddWithValue("@ytur", orijinalFisTuru);
                             cmdUpdateF.Parameters.AddWithValue("@ack", originalAciklama);
                             cmdUpdateF.Parameters.AddWithValue("@fid", fisId);
                             cmdUpdateF.ExecuteNonQuery();
@@ -2941,7 +2941,7 @@ namespace LORBETOR._4
                 {
                     // 1. Önce YuklemeEmriKalemleri üzerinden bir kayıt var mı kontrol et
                 int ekId = 0;
-                decimal evvelTeslim = 0;
+                decimal oncekiTeslim = 0;
                 // The newest non-cancelled order line for this movement decides the path. When one
                 // exists, the reversal works on its logs and returns early.
                 using (SqlCommand cmdU = new SqlCommand("SELECT TOP 1 EmirKalemID, TeslimEdilenMiktar FROM dbo.YuklemeEmriKalemleri WITH (UPDLOCK, HOLDLOCK) WHERE CariHareketID = @hid AND Durum <> N'Iptal' ORDER BY EmirKalemID DESC", conn, tran))
@@ -2949,7 +2949,7 @@ namespace LORBETOR._4
                     cmdU.Parameters.AddWithValue("@hid", hareketId);
                     using (var r = cmdU.ExecuteReader())
                     {
-                        if (r.Read()) { ekId = Convert.ToInt32(r[0]); evvelTeslim = Convert.ToDecimal(r[1]); }
+                        if (r.Read()) { ekId = Convert.ToInt32(r[0]); oncekiTeslim = Convert.ToDecimal(r[1]); }
                     }
                 }
 
@@ -2958,10 +2958,10 @@ namespace LORBETOR._4
                     // A partial request is capped at the quantity already delivered. A missing,
                     // zero or negative request returns everything.
                     decimal iadeHesaplananMiktar = kismiIadeMiktar.HasValue && kismiIadeMiktar.Value > 0
-                        ? Math.Min(kismiIadeMiktar.Value, evvelTeslim)
-                        : evvelTeslim;
+                        ? Math.Min(kismiIadeMiktar.Value, oncekiTeslim)
+                        : oncekiTeslim;
 
-                    if (iadeHesaplananMiktar >= evvelTeslim)
+                    if (iadeHesaplananMiktar >= oncekiTeslim)
                     {
                         // A full return deletes the logs matched by either the order line or the
                         // movement, then rebuilds the quantities from nothing.
@@ -3193,8 +3193,8 @@ namespace LORBETOR._4
                                 sub -= deductInRow;
                             }
 
-                            decimal resGtot = 0;
-                            decimal resTotQty = 0;
+                            decimal genelToplam = 0;
+                            decimal toplamMiktar = 0;
                             using (SqlCommand cmdSumU = new SqlCommand("SELECT ISNULL(SUM(ToplamTutar), 0), ISNULL(SUM(Miktar), 0) FROM FisKalemleri WHERE FisID = @fid", conn, tran))
                             {
                                 cmdSumU.Parameters.AddWithValue("@fid", fId);
@@ -3202,36 +3202,36 @@ namespace LORBETOR._4
                                 {
                                     if (rSum.Read())
                                     {
-                                        resGtot = Convert.ToDecimal(rSum[0]);
-                                        resTotQty = Convert.ToDecimal(rSum[1]);
+                                        genelToplam = Convert.ToDecimal(rSum[0]);
+                                        toplamMiktar = Convert.ToDecimal(rSum[1]);
                                     }
                                 }
                             }
 
                             // Mevcut açıklamayı okuyup miktarları güncel tutarak açıklama yaz
-                            string curOA = "";
+                            string mevcutAciklama = "";
                             using (SqlCommand cmdAck = new SqlCommand("SELECT Aciklama FROM Fisler WHERE FisID = @fid", conn, tran))
                             {
                                 cmdAck.Parameters.AddWithValue("@fid", fId);
                                 object res = cmdAck.ExecuteScalar();
-                                if (res != null && res != DBNull.Value) curOA = res.ToString();
+                                if (res != null && res != DBNull.Value) mevcutAciklama = res.ToString();
                             }
 
                             // Any "(n Adet)" in the description is rewritten to the new total.
                             // When the description has no Adet at all, it is rebuilt from the
                             // movement text.
-                            string resAck = System.Text.RegularExpressions.Regex.Replace(
-                                curOA, @"\(\s*[\d\.,]+\s*Adet\s*\)", $"({resTotQty:0.##} Adet)");
+                            string yeniAciklama = System.Text.RegularExpressions.Regex.Replace(
+                                mevcutAciklama, @"\(\s*[\d\.,]+\s*Adet\s*\)", $"({toplamMiktar:0.##} Adet)");
                             
-                            if (!resAck.Contains("Adet"))
+                            if (!yeniAciklama.Contains("Adet"))
                             {
-                                resAck = $"{temizAck} ({resTotQty:0.##} Adet) - {kullanici} tarafından Kısmi Teslim Edildi";
+                                yeniAciklama = $"{temizAck} ({toplamMiktar:0.##} Adet) - {kullanici} tarafından Kısmi Teslim Edildi";
                             }
 
                             using (SqlCommand cmdUpF = new SqlCommand("UPDATE Fisler SET GenelToplam = @tot, AraToplam = @tot, Aciklama = @ack WHERE FisID = @fid", conn, tran))
                             {
-                                cmdUpF.Parameters.AddWithValue("@tot", resGtot);
-                                cmdUpF.Parameters.AddWithValue("@ack", resAck);
+                                cmdUpF.Parameters.AddWithValue("@tot", genelToplam);
+                                cmdUpF.Parameters.AddWithValue("@ack", yeniAciklama);
                                 cmdUpF.Parameters.AddWithValue("@fid", fId);
                                 cmdUpF.ExecuteNonQuery();
                             }
@@ -3382,17 +3382,17 @@ namespace LORBETOR._4
                         HashSet<int> hareketIdsToCancel = new HashSet<int>();
 
                         // 1. Parametreleri ayrıştır
-                        foreach (string stemp in (emirIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string parca in (emirIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                         {
-                            string s = stemp.Trim();
+                            string s = parca.Trim();
                             // Order ids are accepted with or without the EMR_ prefix. Only
                             // positive values are kept, and the HashSet removes duplicates.
                             if (s.StartsWith("EMR_", StringComparison.OrdinalIgnoreCase)) s = s.Substring(4);
                             if (int.TryParse(s, out int val) && val > 0) emirIdsToCancel.Add(val);
                         }
-                        foreach (string stemp in (fisIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string parca in (fisIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                         {
-                            string s = stemp.Trim();
+                            string s = parca.Trim();
                             if (s.StartsWith("EMR_", StringComparison.OrdinalIgnoreCase))
                             {
                                 if (int.TryParse(s.Substring(4), out int eId) && eId > 0) emirIdsToCancel.Add(eId);
@@ -3402,17 +3402,17 @@ namespace LORBETOR._4
                                 fisIdsToCancel.Add(val);
                             }
                         }
-                        foreach (string stemp in (hareketIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string parca in (hareketIdList ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                         {
-                            if (int.TryParse(stemp.Trim(), out int val) && val > 0) hareketIdsToCancel.Add(val);
+                            if (int.TryParse(parca.Trim(), out int val) && val > 0) hareketIdsToCancel.Add(val);
                         }
 
                         // Gelen cari hareketlere ait açık Yükleme Emirlerini de iptal listesine ekle
-                        foreach (int stokHarketId in hareketIdsToCancel)
+                        foreach (int cariHareketId in hareketIdsToCancel)
                         {
                             using (SqlCommand cmdGetEmirs = new SqlCommand(@"SELECT DISTINCT EmirID FROM dbo.YuklemeEmriKalemleri WHERE CariHareketID = @hid AND Durum <> N'Iptal'", conn, tran))
                             {
-                                cmdGetEmirs.Parameters.AddWithValue("@hid", stokHarketId);
+                                cmdGetEmirs.Parameters.AddWithValue("@hid", cariHareketId);
                                 using (var r = cmdGetEmirs.ExecuteReader())
                                 {
                                     while (r.Read())
