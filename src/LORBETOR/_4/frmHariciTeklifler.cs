@@ -600,15 +600,15 @@ namespace LORBETOR._4
                             try
                             {
                                 // 1. Fiş türünü Saha Siparişi olarak kaydet
-                                string existingAciklamaHvlHariciXde = "";
+                                string mevcutAciklama = "";
                                 using (var getAciklama = new SqlCommand("SELECT Aciklama FROM Fisler WHERE FisID = @id", conn, trans))
                                 {
                                     getAciklama.Parameters.AddWithValue("@id", fisId);
                                     object ack = getAciklama.ExecuteScalar();
-                                    if (ack != null && ack != DBNull.Value) existingAciklamaHvlHariciXde = ack.ToString();
+                                    if (ack != null && ack != DBNull.Value) mevcutAciklama = ack.ToString();
                                 }
 
-                                string cleanExisting = (existingAciklamaHvlHariciXde ?? "").Replace("[Harici Teklif]", "").Replace("Harici Teklif", "").Trim();
+                                string cleanExisting = (mevcutAciklama ?? "").Replace("[Harici Teklif]", "").Replace("Harici Teklif", "").Trim();
                                 if (!cleanExisting.Contains("(Saha)")) cleanExisting = (cleanExisting + " (Saha)").Trim();
 
                                 if (odemeYontemi == "Veresiye")
@@ -624,12 +624,12 @@ namespace LORBETOR._4
                                 // The slip's own description is appended to, not overwritten,
                                 // using a separate suffix. The cleaned text built above is only
                                 // used on the movement rows.
-                                string onay_fis_str = " - " + odemeYontemi + (odemeYontemi == "Veresiye" ? " işlendi" : " tahsil edildi") + (gonderilsinMi ? " ve Yükleme Noktasına Gönderildi" : "") + " (" + DateTime.Now.ToString("dd.MM.yyyy HH:mm") + ")";
+                                string fisAciklamaEki = " - " + odemeYontemi + (odemeYontemi == "Veresiye" ? " işlendi" : " tahsil edildi") + (gonderilsinMi ? " ve Yükleme Noktasına Gönderildi" : "") + " (" + DateTime.Now.ToString("dd.MM.yyyy HH:mm") + ")";
                                 // Changing FisTuru away from 'Harici Teklif' is what drops this
                                 // slip from the pending list on the next refresh.
                                 using (var onayCmd = new SqlCommand("UPDATE Fisler SET FisTuru = 'Saha Siparişi', Aciklama = ISNULL(Aciklama, '') + @ack WHERE FisID = @id", conn, trans))
                                 {
-                                    onayCmd.Parameters.AddWithValue("@ack", onay_fis_str);
+                                    onayCmd.Parameters.AddWithValue("@ack", fisAciklamaEki);
                                     onayCmd.Parameters.AddWithValue("@id", fisId);
                                     onayCmd.ExecuteNonQuery();
                                 }
@@ -642,7 +642,7 @@ namespace LORBETOR._4
                                     // movement rows. This presumably matches the column width.
                                     if (hAciklama.Length > 250) hAciklama = hAciklama.Substring(0, 250);
 
-                                    string tesAck_fis = gonderilsinMi ? $"(Yükleme Noktasına Gönderildi) - kalan {k.Miktar:0.##}" : "";
+                                    string teslimAciklamasi = gonderilsinMi ? $"(Yükleme Noktasına Gönderildi) - kalan {k.Miktar:0.##}" : "";
                                     // When the goods are sent to the loading point, the full
                                     // quantity is recorded as still undelivered. Otherwise the
                                     // remaining quantity is 0.
@@ -659,7 +659,7 @@ namespace LORBETOR._4
                                         chCmd.Parameters.AddWithValue("@tutar", k.Tutar);
                                         chCmd.Parameters.AddWithValue("@fkid", k.KalemID);
                                         chCmd.Parameters.AddWithValue("@kalanMik", kalanMik);
-                                        chCmd.Parameters.AddWithValue("@tesAck", tesAck_fis);
+                                        chCmd.Parameters.AddWithValue("@tesAck", teslimAciklamasi);
                                         chCmd.Parameters.AddWithValue("@kid", kullaniciId);
                                         chCmd.ExecuteNonQuery();
                                     }
