@@ -12,7 +12,7 @@ using DevExpress.XtraTab;
 using DevExpress.Utils.Menu;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using KryptonToolkit = Krypton.Toolkit.KryptonManager;
+using KryptonManager = Krypton.Toolkit.KryptonManager;
 
 namespace LORBETOR._4
 {
