@@ -406,17 +406,17 @@ namespace LORBETOR._4
                 bool isPayment = false;
                 // Despite the name, this is the upper-case form. ToUpper uses the current culture,
                 // which affects how "i" is converted.
-                string lowerAciklama = aciklama.ToUpper();
-                if (lowerAciklama.Contains("TAHS") || lowerAciklama.Contains("ÖDEME") || lowerAciklama.Contains("GEL") || lowerAciklama.Contains("GİDER") || lowerAciklama.Contains("GİDER") || lowerAciklama.Contains("ÖDEME") || lowerAciklama.Contains("DÖNEM") || lowerAciklama.Contains("DONEM")) isPayment = true;
+                string aciklamaUpper = aciklama.ToUpper();
+                if (aciklamaUpper.Contains("TAHS") || aciklamaUpper.Contains("ÖDEME") || aciklamaUpper.Contains("GEL") || aciklamaUpper.Contains("GİDER") || aciklamaUpper.Contains("GİDER") || aciklamaUpper.Contains("ÖDEME") || aciklamaUpper.Contains("DÖNEM") || aciklamaUpper.Contains("DONEM")) isPayment = true;
                 if (islemTipi.ToUpper().Contains("ALACAK")) isPayment = true;
 
                 // Tedarikçi Sarı/Pembe logları (Mobilden Gelen Teklif, Parçalı Satış vb.) içindeki linkli butonları engelle
-                if (lowerAciklama.Contains("MOB") || lowerAciklama.Contains("KLEME") || lowerAciklama.Contains("TESL") || 
-                    lowerAciklama.Contains("SAHA") || lowerAciklama.Contains("YKLEME") || lowerAciklama.Contains("MOBL"))
+                if (aciklamaUpper.Contains("MOB") || aciklamaUpper.Contains("KLEME") || aciklamaUpper.Contains("TESL") || 
+                    aciklamaUpper.Contains("SAHA") || aciklamaUpper.Contains("YKLEME") || aciklamaUpper.Contains("MOBL"))
                 {
                     isPayment = true;
                 }
-                if (lowerAciklama.Contains("DÖNEM") || lowerAciklama.Contains("DONEM"))
+                if (aciklamaUpper.Contains("DÖNEM") || aciklamaUpper.Contains("DONEM"))
                 {
                     isPayment = true;
                 }

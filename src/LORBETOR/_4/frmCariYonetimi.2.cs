@@ -848,11 +848,11 @@ namespace LORBETOR._4
                         gvHareketler.FocusedRowHandle = e.HitInfo.RowHandle;
                         // The displayed cell text is tried first and the underlying value second,
                         // so a formatted or unbound description still yields text to test.
-                        string islemTuruHrk = gvHareketler.GetRowCellValue(e.HitInfo.RowHandle, "Açıklama")?.ToString() ?? "";
-                        if (string.IsNullOrEmpty(islemTuruHrk)) islemTuruHrk = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "Açıklama")?.ToString() ?? "";
+                        string aciklamaHrk = gvHareketler.GetRowCellValue(e.HitInfo.RowHandle, "Açıklama")?.ToString() ?? "";
+                        if (string.IsNullOrEmpty(aciklamaHrk)) aciklamaHrk = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "Açıklama")?.ToString() ?? "";
 
                         string teslimDurumHrk = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "TeslimAciklama")?.ToString() ?? "";
-                        bool isFinancial = FinansalVeyaSistemHareketiMi(islemTuruHrk);
+                        bool isFinancial = FinansalVeyaSistemHareketiMi(aciklamaHrk);
                         object miktarVal = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "Miktar");
                         object kalanVal = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "KalanTeslimMiktar");
                         decimal totalQty = 0;
@@ -876,10 +876,10 @@ namespace LORBETOR._4
                         // Delivered quantity is the total minus the remaining amount, and never
                         // below zero. For example, Miktar 10 and KalanTeslimMiktar 4 give 6
                         // delivered. A remaining value of 12 against a total of 10 gives 0.
-                        decimal gercekDelivered = totalQty > remainingQty ? (totalQty - remainingQty) : 0;
+                        decimal teslimEdilenMiktar = totalQty > remainingQty ? (totalQty - remainingQty) : 0;
                         // A row counts as cancelled when either the delivery status or the
                         // description contains the word İptal.
-                        bool isCancelled = teslimDurumHrk.Contains("İptal") || islemTuruHrk.Contains("İptal");
+                        bool isCancelled = teslimDurumHrk.Contains("İptal") || aciklamaHrk.Contains("İptal");
 
                         // ÖNCELİKLE YENİ TESLİMAT API'SINDEN GELEN YOL1 VERİLERİNİ OKU
                         object y1EmirObj = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "Yol1EmirSayisi");
@@ -904,23 +904,23 @@ namespace LORBETOR._4
                             showYuklemeIptal = y1Kalan > 0;
                             showTeslimatiGeriAl = (y1Kalan <= 0 && y1Teslim > 0);
 
-                            // Teslim edilen miktarı doğru göstermek için gercekDelivered değerini API'den gelen y1Teslim ile eziyoruz
-                            gercekDelivered = y1Teslim;
+                            // Teslim edilen miktarı doğru göstermek için teslimEdilenMiktar değerini API'den gelen y1Teslim ile eziyoruz
+                            teslimEdilenMiktar = y1Teslim;
                         }
                         else
                         {
                             // ESKİ METİN TABANLI MOTOR YEDEK (FALLBACK)
                             showYuklemeIptal = !isFinancial && !isCancelled && (
-                                islemTuruHrk.Contains("Yükleme Noktasına Gönderildi")
+                                aciklamaHrk.Contains("Yükleme Noktasına Gönderildi")
                                 || teslimDurumHrk.Contains("Yükleme Noktasına Gönderildi"));
 
                             // A row still marked as sent to loading, or whose status mentions a
                             // remaining quantity, is not treated as fully delivered.
                             showTeslimatiGeriAl = !isFinancial && !isCancelled && (
-                                islemTuruHrk.Contains("Teslim Edildi")
+                                aciklamaHrk.Contains("Teslim Edildi")
                                 || teslimDurumHrk.Contains("Teslim Edildi")
                                 || teslimDurumHrk.Contains("Tamamlandı"))
-                                && !islemTuruHrk.Contains("Yükleme Noktasına Gönderildi")
+                                && !aciklamaHrk.Contains("Yükleme Noktasına Gönderildi")
                                 && !teslimDurumHrk.Contains("kalan");
                         }
 
@@ -941,19 +941,19 @@ namespace LORBETOR._4
                         // non-financial, non-cancelled row. It uses the delivered amount rather
                         // than showTeslimatiGeriAl, so it also appears for partly delivered
                         // orders.
-                        bool showRetry = !isFinancial && !isCancelled && (gercekDelivered > 0);
-                        btnHrkTeslimatiGeriAl.Visibility = showRetry ? BarItemVisibility.Always : BarItemVisibility.Never;
+                        bool teslimatGeriAlinabilir = !isFinancial && !isCancelled && (teslimEdilenMiktar > 0);
+                        btnHrkTeslimatiGeriAl.Visibility = teslimatGeriAlinabilir ? BarItemVisibility.Always : BarItemVisibility.Never;
 
                         object hIdVal = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "HareketID");
                         int sHareketID = hIdVal != null && hIdVal != DBNull.Value ? Convert.ToInt32(hIdVal) : -1;
                         string mevcutIslemNotu = GetUnderlyingValue(gvHareketler, e.HitInfo.RowHandle, "IslemNotu")?.ToString()?.Trim() ?? "";
                         // The amount is read only for stored entries. Rows without a positive ID
                         // count as zero, which hides the POS item.
-                        decimal sHRK_Tutar = sHareketID > 0 ? ExtractHareketTutar(e.HitInfo.RowHandle) : 0;
+                        decimal hareketTutari = sHareketID > 0 ? ExtractHareketTutar(e.HitInfo.RowHandle) : 0;
                         bool isKasa = string.Equals(tipi, "Kasa", StringComparison.OrdinalIgnoreCase);
                         // POS payment is offered only on non-cash accounts and only for a stored
                         // entry with a positive amount.
-                        btnHrkPosaGonder.Visibility = (!isKasa && sHareketID > 0 && sHRK_Tutar > 0) ? BarItemVisibility.Always : BarItemVisibility.Never;
+                        btnHrkPosaGonder.Visibility = (!isKasa && sHareketID > 0 && hareketTutari > 0) ? BarItemVisibility.Always : BarItemVisibility.Never;
                         btnHrkNotGir.Visibility = sHareketID > 0 ? BarItemVisibility.Always : BarItemVisibility.Never;
                         // "Remove note" appears only when the entry already has a non-blank note.
                         btnHrkNotKaldir.Visibility = (sHareketID > 0 && !string.IsNullOrWhiteSpace(mevcutIslemNotu)) ? BarItemVisibility.Always : BarItemVisibility.Never;

@@ -448,7 +448,7 @@ ORDER BY v.Tarih ASC, v.HareketID ASC";
             if (focusedRowHandle < 0)
                 return;
 
-            string ciddi1AciklamaGr = (GetUnderlyingValue(gvHareketler, focusedRowHandle, "Açıklama")?.ToString() ?? "");
+            string aciklama = (GetUnderlyingValue(gvHareketler, focusedRowHandle, "Açıklama")?.ToString() ?? "");
             object hareketIdObj = GetUnderlyingValue(gvHareketler, focusedRowHandle, "HareketID");
             int hareketId = hareketIdObj != null && hareketIdObj != DBNull.Value ? Convert.ToInt32(hareketIdObj) : 0;
 
@@ -457,7 +457,7 @@ ORDER BY v.Tarih ASC, v.HareketID ASC";
             if (hareketId <= 0)
                 return;
 
-            if (FinansalVeyaSistemHareketiMi(ciddi1AciklamaGr))
+            if (FinansalVeyaSistemHareketiMi(aciklama))
             {
                 XtraMessageBox.Show("Tahsilat, ödeme, iskonto, kasa veya sistem satırları yükleme noktasına gönderilemez.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -557,19 +557,19 @@ ORDER BY v.Tarih ASC, v.HareketID ASC";
             if (alacakObj != null && alacakObj != DBNull.Value) decimal.TryParse(alacakObj.ToString(), out a);
 
             // An empty or "-" type label is treated as a customer.
-            string caseType = lblTipi != null && !string.IsNullOrWhiteSpace(lblTipi.Text) && lblTipi.Text != "-" ? lblTipi.Text.Trim() : "Müşteri";
-            if (string.IsNullOrWhiteSpace(caseType) || caseType == "-")
+            string cariTipi = lblTipi != null && !string.IsNullOrWhiteSpace(lblTipi.Text) && lblTipi.Text != "-" ? lblTipi.Text.Trim() : "Müşteri";
+            if (string.IsNullOrWhiteSpace(cariTipi) || cariTipi == "-")
             {
                 if (gvCariler != null && gvCariler.FocusedRowHandle >= 0)
                 {
-                    var colTipi = gvCariler.GetRowCellValue(gvCariler.FocusedRowHandle, "Tipi");
-                    if (colTipi != null && colTipi != DBNull.Value)
-                        caseType = colTipi.ToString().Trim();
+                    var tipDegeri = gvCariler.GetRowCellValue(gvCariler.FocusedRowHandle, "Tipi");
+                    if (tipDegeri != null && tipDegeri != DBNull.Value)
+                        cariTipi = tipDegeri.ToString().Trim();
                 }
             }
 
             // Any type containing "Tedarik" counts as a supplier, matched case-insensitively.
-            bool Tedarikchi = caseType.IndexOf("Tedarik", StringComparison.OrdinalIgnoreCase) >= 0;
+            bool tedarikciMi = cariTipi.IndexOf("Tedarik", StringComparison.OrdinalIgnoreCase) >= 0;
 
             Color cAlacakYesil = Color.FromArgb(0, 140, 20);
             Color cOdemeMavi = Color.DarkCyan;
@@ -593,7 +593,7 @@ ORDER BY v.Tarih ASC, v.HareketID ASC";
             // Supplier: a debit is red, or bordo when it is a discount, advance, transfer or
             // return. A credit is green only when it reads as a collection or income. Anything
             // else keeps the default style.
-            if (Tedarikchi)
+            if (tedarikciMi)
             {
                 if (b > 0)
                 {
