@@ -178,13 +178,13 @@ namespace LORBETOR._4
                 {
                     // Keeps the e-invoice company fields in step. The address goes over as the
                     // combined TamAdres, and the mobile number is used when the phone is blank.
-                    var eay = EEntegrasyonConfig.AyarlariGetir();
-                    eay.FirmaUnvan = firma.FirmaUnvan;
-                    eay.FirmaVkn = firma.VergiNo;
-                    eay.VergiDairesi = firma.VergiDairesi;
-                    eay.Adres = firma.TamAdres;
-                    eay.Telefon = !string.IsNullOrWhiteSpace(firma.Telefon) ? firma.Telefon : firma.Gsm;
-                    EEntegrasyonConfig.AyarlariKaydet(eay);
+                    var eEntegrasyonAyarlari = EEntegrasyonConfig.AyarlariGetir();
+                    eEntegrasyonAyarlari.FirmaUnvan = firma.FirmaUnvan;
+                    eEntegrasyonAyarlari.FirmaVkn = firma.VergiNo;
+                    eEntegrasyonAyarlari.VergiDairesi = firma.VergiDairesi;
+                    eEntegrasyonAyarlari.Adres = firma.TamAdres;
+                    eEntegrasyonAyarlari.Telefon = !string.IsNullOrWhiteSpace(firma.Telefon) ? firma.Telefon : firma.Gsm;
+                    EEntegrasyonConfig.AyarlariKaydet(eEntegrasyonAyarlari);
                 }
                 catch { }
             }

@@ -190,7 +190,7 @@ namespace LORBETOR._4
                         // The focused row handle is captured before the delete so the list can
                         // restore focus near the removed row. The parent id is also read now,
                         // because it can no longer be read once the row is gone.
-                        int fokus = gvStoklar.FocusedRowHandle;
+                        int focusedRowHandle = gvStoklar.FocusedRowHandle;
                         int? anaIdSilinen = null;
                         using (var cmd = new System.Data.SqlClient.SqlCommand(
                             "SELECT AnaStokID FROM dbo.Stoklar WHERE StokID = @id", baglanti))
@@ -240,7 +240,7 @@ namespace LORBETOR._4
                         }
                         // The list is reloaded with -1 because the deleted id no longer exists,
                         // and the old focus handle is passed along.
-                        Listele(-1, fokus);
+                        Listele(-1, focusedRowHandle);
                     }
                 }
             }

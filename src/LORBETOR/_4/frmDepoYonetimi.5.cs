@@ -433,12 +433,12 @@ namespace LORBETOR._4
                             if (rd.Read())
                             {
                                 bool isVarsayilan = Convert.ToBoolean(rd["VarsayilanMi"] ?? false);
-                                bool isAktifi = Convert.ToBoolean(rd["AktifMi"] ?? false);
+                                bool aktifMi = Convert.ToBoolean(rd["AktifMi"] ?? false);
                                 string curName = rd["DepoAdi"]?.ToString() ?? _seciliDepoAdi;
 
                                 // Only an active default is blocked. An inactive default warehouse
                                 // can still be toggled, which reactivates it.
-                                if (isVarsayilan && isAktifi)
+                                if (isVarsayilan && aktifMi)
                                 {
                                     XtraMessageBox.Show($"'{curName}' sistemin VARSAYILAN ana deposudur!\n\nVarsayılan depo pasife alınamaz. Lütfen önce başka bir depoyu varsayılan yapınız.", "Varsayılan Depo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;

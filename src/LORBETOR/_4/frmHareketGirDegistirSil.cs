@@ -1125,7 +1125,7 @@ namespace LORBETOR._4
                     using (SqlConnection chkConn = new SqlConnection(DatabaseHelper.BaglantiDizesiAl()))
                     {
                         chkConn.Open();
-                        decimal coktanTeslimEdilen = 0m;
+                        decimal yuklemeEmriTeslimEdilen = 0m;
 
                         using (SqlCommand chkEmirCmd = new SqlCommand(DatabaseHelper.IsSqlite ?
                             @"SELECT COUNT(1) AS Sayi, ISNULL(SUM(yek.TeslimEdilenMiktar), 0) AS TeslimEdilen
@@ -1150,7 +1150,7 @@ namespace LORBETOR._4
                                 if (rdr.Read() && Convert.ToInt32(rdr["Sayi"]) > 0)
                                 {
                                     nakliyeYuklemeEmriBagliMi = true;
-                                    coktanTeslimEdilen = Convert.ToDecimal(rdr["TeslimEdilen"]);
+                                    yuklemeEmriTeslimEdilen = Convert.ToDecimal(rdr["TeslimEdilen"]);
                                 }
                             }
                         }
@@ -1197,7 +1197,7 @@ namespace LORBETOR._4
                                         // totals, one from loading orders and one from delivery
                                         // movements. With 3 delivered through one and 4 through
                                         // the other, the quantity may not go below 4.
-                                        decimal limitdenAz = Math.Max(teslimEdilenMiktar, coktanTeslimEdilen);
+                                        decimal limitdenAz = Math.Max(teslimEdilenMiktar, yuklemeEmriTeslimEdilen);
                                         if (limitdenAz > 0m && mik < limitdenAz)
                                         {
                                             DevExpress.XtraEditors.XtraMessageBox.Show(

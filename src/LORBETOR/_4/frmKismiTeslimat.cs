@@ -487,7 +487,7 @@ namespace LORBETOR._4
                                 daHaOnceTeslim += Math.Max(0m, anaMiktar - kalan);
 
                                 // 1. Eğer bu hareketin (Sipariş) alt teslimatlarda geçmiş Log kayıtları varsa onları step step getir
-                                List<DataRow> tgel = new List<DataRow>();
+                                List<DataRow> logSatirlari = new List<DataRow>();
                                 // Only positive deliveries are read. Rows whose type contains
                                 // "İptal" or "Geri Al" are excluded, so cancelled or undone
                                 // deliveries do not show up as history.
@@ -501,13 +501,13 @@ namespace LORBETOR._4
                                     {
                                         DataTable dtLog = new DataTable();
                                         da2.Fill(dtLog);
-                                        foreach(DataRow r in dtLog.Rows) tgel.Add(r);
+                                        foreach(DataRow r in dtLog.Rows) logSatirlari.Add(r);
                                     }
                                 }
 
-                                if (tgel.Count > 0)
+                                if (logSatirlari.Count > 0)
                                 {
-                                    foreach (DataRow r in tgel)
+                                    foreach (DataRow r in logSatirlari)
                                     {
                                         string typeStr = r["IslemTuru"]?.ToString() ?? "";
                                         // Any log type containing "Yükleme" is shown as a loading

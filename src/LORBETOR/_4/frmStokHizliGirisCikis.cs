@@ -89,15 +89,15 @@ namespace LORBETOR._4
                         GridColumn colAd3 = gvStokPopup.Columns.AddVisible("StokAdi", "Ürün / Stok Adı");
                         colAd3.Width = 200;
 
-                        GridColumn colMstok = gvStokPopup.Columns.AddVisible("MevcutStok", "Mevcut Stok");
-                        colMstok.Width = 90;
-                        colMstok.DisplayFormat.FormatType = FormatType.Numeric;
-                        colMstok.DisplayFormat.FormatString = "N2";
+                        GridColumn colMevcutStok = gvStokPopup.Columns.AddVisible("MevcutStok", "Mevcut Stok");
+                        colMevcutStok.Width = 90;
+                        colMevcutStok.DisplayFormat.FormatType = FormatType.Numeric;
+                        colMevcutStok.DisplayFormat.FormatString = "N2";
 
-                        GridColumn colFiat = gvStokPopup.Columns.AddVisible("SatisFiyati", "Satış Fiyatı");
-                        colFiat.Width = 90;
-                        colFiat.DisplayFormat.FormatType = FormatType.Numeric;
-                        colFiat.DisplayFormat.FormatString = "N2";
+                        GridColumn colSatisFiyati = gvStokPopup.Columns.AddVisible("SatisFiyati", "Satış Fiyatı");
+                        colSatisFiyati.Width = 90;
+                        colSatisFiyati.DisplayFormat.FormatType = FormatType.Numeric;
+                        colSatisFiyati.DisplayFormat.FormatString = "N2";
 
                         // A passed-in id is used even if it is not among the active rows loaded
                         // above.
@@ -235,13 +235,13 @@ namespace LORBETOR._4
                 // only when the user answers Yes. Incoming movements are never checked.
                 if (mevcutStok < miktar)
                 {
-                    DialogResult dres = XtraMessageBox.Show($"Seçilen depoda yeterli stok bulunmuyor!\n\n" +
+                    DialogResult dialogResult = XtraMessageBox.Show($"Seçilen depoda yeterli stok bulunmuyor!\n\n" +
                                       $"Mevcut Stok: {mevcutStok:N2}\n" +
                                       $"Çıkılmak İstenen: {miktar:N2}\n" +
                                       $"İşlem Sonrası Bakiye: {(mevcutStok - miktar):N2}\n\n" +
                                       $"Stok miktarının EKSİYE (-) düşmesine izin verilsin mi?", "Yetersiz Stok Uyarısı", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                    if (dres != DialogResult.Yes)
+                    if (dialogResult != DialogResult.Yes)
                         return;
                 }
             }

@@ -56,23 +56,23 @@ namespace LORBETOR._4
                         // An aggregate without GROUP BY always returns one row, and ISNULL turns
                         // the empty-sum NULL into 0, so an item with no movements shows 0,00
                         // instead of failing in Convert.ToDecimal.
-                        string qGira = @"
+                        string sql = @"
                         SELECT 
                             ISNULL(SUM(CASE WHEN HareketYonu = 'GİRİŞ' THEN Miktar ELSE 0 END), 0) AS TopGiris,
                             ISNULL(SUM(CASE WHEN HareketYonu = 'ÇIKIŞ' THEN Miktar ELSE 0 END), 0) AS TopCikis
                         FROM StokHareketleri 
                         WHERE StokID = @sid";
-                        using (var cm = new System.Data.SqlClient.SqlCommand(qGira, cn))
+                        using (var cm = new System.Data.SqlClient.SqlCommand(sql, cn))
                         {
                             cm.Parameters.AddWithValue("@sid", _seciliStokID);
                             using (var dr = cm.ExecuteReader())
                             {
                                 if (dr.Read())
                                 {
-                                    decimal emniyetGiris = Convert.ToDecimal(dr["TopGiris"]);
-                                    decimal emniyetCikis = Convert.ToDecimal(dr["TopCikis"]);
-                                    lblToplamGiris.Text = $"Top. Giriş: {emniyetGiris:N2} {birimAdi}";
-                                    lblToplamCikis.Text = $"Top. Çıkış: {emniyetCikis:N2} {birimAdi}";
+                                    decimal toplamGiris = Convert.ToDecimal(dr["TopGiris"]);
+                                    decimal toplamCikis = Convert.ToDecimal(dr["TopCikis"]);
+                                    lblToplamGiris.Text = $"Top. Giriş: {toplamGiris:N2} {birimAdi}";
+                                    lblToplamCikis.Text = $"Top. Çıkış: {toplamCikis:N2} {birimAdi}";
                                 }
                             }
                         }

@@ -553,8 +553,8 @@ namespace LORBETOR._4
             {
                 string bc = r["Barkod"]?.ToString()?.Trim() ?? "";
                 if (!string.IsNullOrEmpty(bc)) mevcutBarkodlar.Add(bc);
-                string klbc = r["KoliBarkodu"]?.ToString()?.Trim() ?? "";
-                if (!string.IsNullOrEmpty(klbc)) mevcutBarkodlar.Add(klbc);
+                string koliBarkodu = r["KoliBarkodu"]?.ToString()?.Trim() ?? "";
+                if (!string.IsNullOrEmpty(koliBarkodu)) mevcutBarkodlar.Add(koliBarkodu);
             }
 
             int uretilen = 0;
