@@ -361,14 +361,14 @@ public sealed class SqlDataAdapter : System.Data.Common.DbDataAdapter
             else
             {
                 // Eğer çakışma olursa sıradaki isim için "Name1", "Name2" arıyoruz:
-                bool alreadied = false;
+                bool alreadyMapped = false;
                 // A table column with the same name is reused unless an earlier reader column in
                 // this result set already maps to it. Only a repeat within this result set gets a
                 // numeric suffix. Example: two Tutar columns become Tutar and Tutar1.
                 for (int k = 0; k < i; k++) {
-                    if (colMap[k] == dt.Columns.IndexOf(baseName)) { alreadied = true; break; }
+                    if (colMap[k] == dt.Columns.IndexOf(baseName)) { alreadyMapped = true; break; }
                 }
-                if (alreadied) {
+                if (alreadyMapped) {
                     int suffix = 1;
                     while (dt.Columns.Contains(baseName + suffix)) suffix++;
                     name = baseName + suffix;

@@ -982,9 +982,9 @@ namespace System.Data.SqlClient
                 int queryEndIdx = FindSelectQueryEnd(sqlWithPrefix, newQueryStartIdx);
 
                 string textAfterEnd = sqlWithPrefix.Substring(queryEndIdx);
-                bool isFolloweded = IsFollowedByCompound(textAfterEnd);
+                bool isFollowed = IsFollowedByCompound(textAfterEnd);
 
-                bool wrap = isPreceded || isFolloweded;
+                bool wrap = isPreceded || isFollowed;
 
                 string newPrefix = wrap ? "SELECT * FROM (SELECT " + distinct : "SELECT " + distinct;
                 string newSuffix = wrap ? " LIMIT " + limitVal + " ) " : " LIMIT " + limitVal + " ";
