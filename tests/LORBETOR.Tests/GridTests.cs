@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>The line grids of the receipt and transfer screens while a cell editor is open; issue 32: the account list after a search that matched nothing.</summary>
+/// <summary>The line grids of the receipt and transfer screens while a cell editor is open, and the account list after a search that matched nothing.</summary>
 [Collection("db")]
 public class GridTests
 {

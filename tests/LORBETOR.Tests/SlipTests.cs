@@ -11,7 +11,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Issue 17's slips: an external quote taken to pending, the log screen's jump to a receipt, an edited built-in label template.</summary>
+/// <summary>An external quote taken to pending, the log screen's jump to a receipt, an edited built-in label template.</summary>
 [Collection("db")]
 public class SlipTests
 {
