@@ -10,9 +10,9 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Issue 17 (items 8-12): a collection counted once, static files of the mobile API, the PDF statement, a cheque endorsed; issue 25: the dashboard payments and the transaction list footer; issue 29: a quick sale on account in the Z report.</summary>
+/// <summary>Collections and sales on account counted once in the Z report, the dashboard payments and the transaction list footer; the PDF statement; a cheque endorsed to a supplier; static files of the mobile API.</summary>
 [Collection("db")]
-public class SlipTests2
+public class LedgerAndReportTests
 {
     /// <summary>A cash collection of 300 (customer row plus its cash mirror) and a company note of 500, in the day's Z report.</summary>
     [Fact]
@@ -44,7 +44,7 @@ public class SlipTests2
         Assert.Equal((300m, 300m, 500m, 300m), (nakit, tahsilat, senet, kasa));
     }
 
-    /// <summary>Issue 29: a Hızlı Satış of 3 × 100 on account counts once in the Z report, a debit of 500 entered on an account counts too.</summary>
+    /// <summary>A Hızlı Satış of 3 × 100 on account counts once in the Z report, a debit of 500 entered on an account counts too.</summary>
     [Fact]
     public void ZReportCountsAQuickSaleOnAccountOnceAndADirectDebit()
     {
@@ -182,7 +182,7 @@ public class SlipTests2
         Assert.Equal("Borç", TestDb.Scalar($"SELECT IslemTipi FROM CariHareketler WHERE CariID = {tedarikci} AND Tutar = 700"));
     }
 
-    /// <summary>Issue 25: a cash-book income of 2.000, a cash expense of 300 and a supplier payment of 1.000 on the Akış Paneli.</summary>
+    /// <summary>A cash-book income of 2.000, a cash expense of 300 and a supplier payment of 1.000 on the Akış Paneli.</summary>
     [Fact]
     public void DashboardCountsTheCashExpenseButNotTheCashIncomeAsPayment()
     {
@@ -206,7 +206,7 @@ public class SlipTests2
         Assert.Equal("Tahsilat: 0,00 TL │ Ödeme: 1.300,00 TL", satir);
     }
 
-    /// <summary>Issue 25: Veri Ambarı → İşlemler Listesi after cash collections of 2.000 and 500 (each with its cash mirror).</summary>
+    /// <summary>Veri Ambarı → İşlemler Listesi after cash collections of 2.000 and 500 (each with its cash mirror).</summary>
     [Fact]
     public void TransactionListCountsACashCollectionOnce()
     {
