@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -14,7 +15,9 @@ namespace LORBETOR.Tests;
 public class MobilApiTests
 {
     private static readonly int Port = BosPort();
-    private static readonly HttpClient Http = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{Port}") };
+    private static readonly HttpClient Http = new HttpClient();
+    /// <summary>The port the server listens on: Port, unless another test class started the server first.</summary>
+    private static int _dinlenenPort;
 
     private static int BosPort()
     {
@@ -34,11 +37,14 @@ public class MobilApiTests
         if (!MobilApiSunucusu.CalisiyorMu) MobilApiSunucusu.Baslat(Port);
         for (int i = 0; i < 100 && !MobilApiSunucusu.CalisiyorMu; i++) Thread.Sleep(100);
         Assert.True(MobilApiSunucusu.CalisiyorMu);
+        // Another test class may have started the server already: its own port is the one listened on.
+        var dinleyici = (HttpListener)typeof(MobilApiSunucusu).GetField("_listener", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        _dinlenenPort = new Uri(dinleyici.Prefixes.First().Replace("*", "127.0.0.1")).Port;
     }
 
     private static (HttpStatusCode Kod, JsonElement Json) Istek(HttpMethod yontem, string yol, string token = null, object govde = null)
     {
-        var req = new HttpRequestMessage(yontem, yol);
+        var req = new HttpRequestMessage(yontem, $"http://127.0.0.1:{_dinlenenPort}{yol}");
         if (token != null) req.Headers.Add("X-Auth-Token", token);
         if (govde != null) req.Content = new StringContent(JsonSerializer.Serialize(govde), Encoding.UTF8, "application/json");
         using var resp = Http.SendAsync(req).GetAwaiter().GetResult();
