@@ -1,6 +1,0 @@
-namespace LORBETOR._4
-{
-    public static partial class RaporYardimcisi
-    {
-    }
-}
