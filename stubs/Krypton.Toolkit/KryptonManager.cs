@@ -1,5 +1,5 @@
 // Stand-in for Krypton.Toolkit (not served here): KryptonManager is named only by the using alias at
-// frmCariYonetimi.7.cs:15, which nothing uses; an alias to a missing type does not compile, so the type
+// frmCariYonetimi.SummaryPanel.cs:15, which nothing uses; an alias to a missing type does not compile, so the type
 // exists, without members.
 namespace Krypton.Toolkit
 {

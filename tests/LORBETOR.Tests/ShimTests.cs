@@ -56,7 +56,7 @@ public class ShimTests
         using var conn = TestDb.Open();
         TestDb.Scalar("INSERT INTO SistemLoglari (IslemTipi) VALUES ('test')", conn);
         string bugun = DateTime.Today.ToString("yyyy-MM-dd");
-        // As Veri Ambarı builds it (frmRaporlar.7.cs, d1/d2).
+        // As Veri Ambarı builds it (frmRaporlar.RunReport.cs, d1/d2).
         Assert.Equal(1, TestDb.Scalar($"SELECT COUNT(*) FROM SistemLoglari WHERE IslemTipi = 'test' AND CAST(Tarih AS DATE) >= '{bugun}' AND CAST(Tarih AS DATE) <= '{bugun}'", conn));
         // As the log screen binds it (frmLoglar.cs).
         using var cmd = new SqlCommand("SELECT COUNT(*) FROM SistemLoglari L WHERE IslemTipi = 'test' AND CAST(L.Tarih AS DATE) >= @Bas AND CAST(L.Tarih AS DATE) <= @Bit", conn);

@@ -1,4 +1,4 @@
-// Stand-in for Certes (not served here): written from the calls in src/ (SslManager.cs; frmRaporlar.8.cs
+// Stand-in for Certes (not served here): written from the calls in src/ (SslManager.cs; frmRaporlar.GridColumns.cs
 // imports this namespace). Packs the certificate made here (CertificateChain.cs) with its private key into a
 // PFX (PKCS#12) through the .NET Framework crypto classes.
 using System;
