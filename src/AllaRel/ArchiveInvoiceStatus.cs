@@ -1,8 +1,9 @@
 // Rebuilt from its uses: svcutil's declarations of these enums are not in this folder. Each is written
 // from the members that name it; the contract namespace is that of the service-model classes using them
 // (EInvoice.Service.Model). No value of these enums is named anywhere, so they carry no members.
-// Used by ArchiveInvoice (Reference.5.cs), the status lists of SearchArchiveInvoiceRequest (Reference.cs)
-// and ArchiveInvoiceReport.Status (Reference.9.cs).
+// Used by ArchiveInvoice (Reference.ArchiveInvoiceAndParts.cs), the status lists of
+// SearchArchiveInvoiceRequest (Reference.cs) and ArchiveInvoiceReport.Status
+// (Reference.ArchiveAndAbbreviationReports.cs).
 #pragma warning disable 1591
 
 namespace AllaRel {

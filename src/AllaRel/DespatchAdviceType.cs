@@ -1,8 +1,9 @@
 // Rebuilt from its uses: svcutil's declarations of these enums are not in this folder. Each is written
 // from the members that name it; the contract namespace is that of the service-model classes using them
 // (EInvoice.Service.Model). No value of these enums is named anywhere, so they carry no members.
-// Used by SearchDespatchAdviceRequest / SearchReceiptAdviceRequest (Reference.2.cs, Reference.3.cs),
-// DespatchAdvice (Reference.6.cs) and ReceiptAdvice (SentryInvoiceProcessorFromXml.cs).
+// Used by SearchDespatchAdviceRequest (Reference.ReportDespatchAndReceiptRequests.cs), SearchReceiptAdviceRequest
+// (Reference.ESMMInsuranceAndCompanyRequests.cs), DespatchAdvice (Reference.DespatchAdvice.cs) and ReceiptAdvice
+// (SentryInvoiceProcessorFromXml.cs).
 #pragma warning disable 1591
 
 namespace AllaRel {

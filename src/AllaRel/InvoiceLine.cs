@@ -1,7 +1,7 @@
 // Rebuilt from its uses: svcutil's declarations of these data contracts are not in this folder. Each is
 // written from the members that name it, in the EInvoice.Data.GIB contract namespace of the UBL classes
 // using them. No file reads or writes a member of them, so they carry no data members.
-// The parts of InvoiceSchema (Reference.7.cs) that it names: AdditionalDocumentReference, AllowanceCharge
+// The parts of InvoiceSchema (Reference.InvoiceSchema.cs) that it names: AdditionalDocumentReference, AllowanceCharge
 // (also GoodsItem.FreightAllowanceCharge), BillingReference, InvoiceLine (also GoodsItem.InvoiceLine),
 // OrderReference (also OrderLineReference.OrderReference), ExchangeRate, PaymentMeans, PaymentTerms,
 // SellerSupplierParty, TaxTotal, UBLExtensions; and TaxScheme (TaxCategory.TaxScheme).
