@@ -1,4 +1,6 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace LORBETOR._4
 {
@@ -42,6 +44,45 @@ namespace LORBETOR._4
             // The cache is cleared here as well, so the next DetayModel read always parses again.
             _cachedKey = null;
             _cachedModel = null;
+        }
+
+        /// <summary>
+        /// Kullanicilar.Sifre value for a password: a salted PBKDF2 hash stored as "PBKDF2$iterations$salt$hash".
+        /// </summary>
+        public static string SifreHashle(string sifre)
+        {
+            byte[] tuz = new byte[16];
+            using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(tuz);
+            const int tur = 100000;
+            using (var kdf = new Rfc2898DeriveBytes(sifre ?? string.Empty, tuz, tur, HashAlgorithmName.SHA256))
+                return $"PBKDF2${tur}${Convert.ToBase64String(tuz)}${Convert.ToBase64String(kdf.GetBytes(32))}";
+        }
+
+        /// <summary>
+        /// Checks a password against a stored Kullanicilar.Sifre value. A value that is not a hash (the seeded admin,
+        /// rows of older databases) is still compared as plain text; duzMetin then tells the caller to store the hash.
+        /// </summary>
+        public static bool SifreDogrula(string sifre, string kayitli, out bool duzMetin)
+        {
+            kayitli = kayitli ?? string.Empty;
+            string[] p = kayitli.Split('$');
+            duzMetin = !(p.Length == 4 && p[0] == "PBKDF2");
+            if (duzMetin)
+                return SabitSureliEsit(Encoding.UTF8.GetBytes(sifre ?? string.Empty), Encoding.UTF8.GetBytes(kayitli));
+            try
+            {
+                byte[] hash = Convert.FromBase64String(p[3]);
+                using (var kdf = new Rfc2898DeriveBytes(sifre ?? string.Empty, Convert.FromBase64String(p[2]), int.Parse(p[1]), HashAlgorithmName.SHA256))
+                    return SabitSureliEsit(kdf.GetBytes(hash.Length), hash);
+            }
+            catch { return false; }
+        }
+
+        private static bool SabitSureliEsit(byte[] a, byte[] b)
+        {
+            int fark = a.Length ^ b.Length;
+            for (int i = 0; i < a.Length && i < b.Length; i++) fark |= a[i] ^ b[i];
+            return fark == 0;
         }
 
         public static bool YetkiVarMi(string yetki)

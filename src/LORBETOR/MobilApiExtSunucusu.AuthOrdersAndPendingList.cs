@@ -352,15 +352,15 @@ namespace LORBETOR._4
             }
 
             string query = DatabaseHelper.IsSqlite
-                ? @"SELECT KullaniciID, KullaniciAdi, COALESCE(AdSoyad, KullaniciAdi) AS AdSoyad, COALESCE(Yetki, '') AS Yetki, COALESCE(YetkiDetay, '') AS YetkiDetay, IsActive
-                       FROM Kullanicilar WHERE KullaniciAdi = @u AND Sifre = @p LIMIT 1"
-                : @"SELECT TOP 1 KullaniciID, KullaniciAdi, COALESCE(AdSoyad, KullaniciAdi) AS AdSoyad, COALESCE(Yetki, '') AS Yetki, COALESCE(YetkiDetay, '') AS YetkiDetay, IsActive
-                       FROM Kullanicilar WHERE KullaniciAdi = @u AND Sifre = @p";
+                ? @"SELECT KullaniciID, KullaniciAdi, COALESCE(AdSoyad, KullaniciAdi) AS AdSoyad, COALESCE(Yetki, '') AS Yetki, COALESCE(YetkiDetay, '') AS YetkiDetay, IsActive, Sifre
+                       FROM Kullanicilar WHERE KullaniciAdi = @u LIMIT 1"
+                : @"SELECT TOP 1 KullaniciID, KullaniciAdi, COALESCE(AdSoyad, KullaniciAdi) AS AdSoyad, COALESCE(Yetki, '') AS Yetki, COALESCE(YetkiDetay, '') AS YetkiDetay, IsActive, Sifre
+                       FROM Kullanicilar WHERE KullaniciAdi = @u";
             using SqlCommand cmd = new SqlCommand(query, conn);
             cmd.Parameters.AddWithValue("@u", username);
-            cmd.Parameters.AddWithValue("@p", password);
             using SqlDataReader dr = await cmd.ExecuteReaderAsync();
-            if (!await dr.ReadAsync())
+            bool duzSifre = false;
+            if (!await dr.ReadAsync() || !KullaniciSession.SifreDogrula(password, dr["Sifre"]?.ToString(), out duzSifre))
             {
                 WriteJson(resp, new { success = false, message = "Hatalı kullanıcı adı veya şifre." }, 401);
                 return;
@@ -377,6 +377,14 @@ namespace LORBETOR._4
             string yetki = dr["Yetki"]?.ToString() ?? string.Empty;
             string yetkiDetay = dr["YetkiDetay"]?.ToString() ?? string.Empty;
             dr.Close();
+            // A row that still holds the plain password gets its hash now.
+            if (duzSifre)
+            {
+                using SqlCommand cmdSifre = new SqlCommand("UPDATE Kullanicilar SET Sifre = @s WHERE KullaniciID = @id", conn);
+                cmdSifre.Parameters.AddWithValue("@s", KullaniciSession.SifreHashle(password));
+                cmdSifre.Parameters.AddWithValue("@id", uid);
+                await cmdSifre.ExecuteNonQueryAsync();
+            }
             YetkiDetayModel model = YetkiSistemi.Coz(kAdi, yetki, yetkiDetay);
             bool isAdmin = model.TumYetkiler;
             var permMap = YetkiSistemi.BuildMobilPermissionMap(model);

@@ -1030,6 +1030,7 @@ CREATE INDEX IF NOT EXISTS IX_TeslimatHareketleri_TeslimatGrupNo ON TeslimatHare
                     }
 
                     // 2. DEFAULT SEED VERİLERİ
+                    // The admin row's plain '1234' is replaced by its hash at its first login (frmLogin, mobile login).
                     string defaultUser = @"
 INSERT INTO Kullanicilar (KullaniciAdi, Sifre, AdSoyad, Yetki, IsActive)
 SELECT 'admin', '1234', 'Sistem Yöneticisi', 'Admin', 1

@@ -434,7 +434,7 @@ namespace LORBETOR._4
 
                         var cmd = new System.Data.SqlClient.SqlCommand("INSERT INTO Kullanicilar (KullaniciAdi, Sifre, AdSoyad, Yetki, YetkiDetay, IsActive) VALUES (@kAdi, @sifre, @ad, @yetki, @detay, 1)", conn);
                         cmd.Parameters.AddWithValue("@kAdi", kAdi);
-                        cmd.Parameters.AddWithValue("@sifre", txtSifre.Text.Trim());
+                        cmd.Parameters.AddWithValue("@sifre", KullaniciSession.SifreHashle(txtSifre.Text.Trim()));
                         cmd.Parameters.AddWithValue("@ad", ad);
                         cmd.Parameters.AddWithValue("@yetki", legacyRol);
                         cmd.Parameters.AddWithValue("@detay", detayJson);
@@ -453,7 +453,7 @@ namespace LORBETOR._4
                         cmd.Parameters.AddWithValue("@yetki", legacyRol);
                         cmd.Parameters.AddWithValue("@detay", detayJson);
                         cmd.Parameters.AddWithValue("@id", seciliKullaniciID);
-                        if (!string.IsNullOrEmpty(txtSifre.Text.Trim())) cmd.Parameters.AddWithValue("@sifre", txtSifre.Text.Trim());
+                        if (!string.IsNullOrEmpty(txtSifre.Text.Trim())) cmd.Parameters.AddWithValue("@sifre", KullaniciSession.SifreHashle(txtSifre.Text.Trim()));
                         cmd.ExecuteNonQuery();
 
                         MobilApiExtSunucusu.InvalidateUserCache(seciliKullaniciID);

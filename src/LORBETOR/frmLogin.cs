@@ -185,15 +185,15 @@ namespace LORBETOR._4
 
                     YetkiSistemi.SemaGarantile(cn);
 
-                    string q = "SELECT KullaniciID, AdSoyad, ISNULL(Yetki, '') AS Yetki, ISNULL(YetkiDetay, '') AS YetkiDetay, IsActive " +
-                               "FROM Kullanicilar WHERE KullaniciAdi = @user AND Sifre = @pass";
+                    string q = "SELECT KullaniciID, AdSoyad, ISNULL(Yetki, '') AS Yetki, ISNULL(YetkiDetay, '') AS YetkiDetay, IsActive, Sifre " +
+                               "FROM Kullanicilar WHERE KullaniciAdi = @user";
 
                     using (var cmd = new SqlCommand(q, cn))
                     {
                         cmd.Parameters.AddWithValue("@user", user);
-                        cmd.Parameters.AddWithValue("@pass", pass);
 
                         bool basarili = false;
+                        bool duzSifre = false;
                         bool isActive = false;
                         int kullaniciID = 0;
                         string adSoyad = "";
@@ -202,7 +202,7 @@ namespace LORBETOR._4
 
                         using (var reader = cmd.ExecuteReader())
                         {
-                            if (reader.Read())
+                            if (reader.Read() && KullaniciSession.SifreDogrula(pass, reader["Sifre"].ToString(), out duzSifre))
                             {
                                 basarili = true;
                                 isActive = Convert.ToBoolean(reader["IsActive"]);
@@ -219,6 +219,17 @@ namespace LORBETOR._4
                             {
                                 XtraMessageBox.Show("Hesabınız pasif duruma getirilmiştir. Yönetici ile iletişime geçin.", "Erişim Engellendi", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                 return;
+                            }
+
+                            // A row that still holds the plain password gets its hash now.
+                            if (duzSifre)
+                            {
+                                using (var cmdSifre = new SqlCommand("UPDATE Kullanicilar SET Sifre = @sifre WHERE KullaniciID = @id", cn))
+                                {
+                                    cmdSifre.Parameters.AddWithValue("@sifre", KullaniciSession.SifreHashle(pass));
+                                    cmdSifre.Parameters.AddWithValue("@id", kullaniciID);
+                                    cmdSifre.ExecuteNonQuery();
+                                }
                             }
 
                             // LİSANS POLİTİKASI: Giriş Limit Kontrolü

@@ -88,6 +88,16 @@ public class MobilApiTests
         Assert.Equal(HttpStatusCode.Unauthorized, Istek(HttpMethod.Get, "/api/auth/me", Imzali(DateTimeOffset.UtcNow.AddDays(-1))).Kod);
     }
 
+    [Fact]
+    public void LoginLeavesNoPlainPasswordInTheUserRow()
+    {
+        Hazirla();
+        Assert.NotNull(Giris());
+        Assert.NotEqual("1234", TestDb.Scalar("SELECT Sifre FROM Kullanicilar WHERE KullaniciAdi = 'admin'"));
+        Assert.NotNull(Giris());
+        Assert.Null(Giris("yanlis"));
+    }
+
     private static string Imzali(DateTimeOffset bitis)
     {
         long exp = bitis.ToUnixTimeSeconds();

@@ -62,6 +62,87 @@ public class ProgramTests
         Assert.True(anaFormAcildi);
     }
 
+    [Fact]
+    public void LoginOfTheSeededAdminLeavesNoPlainPasswordInItsRow()
+    {
+        TestDb.Fresh();
+        TestLisans.DenemeBaslat();
+        Assert.True(EkrandaGirisAcildi("admin", "1234"));
+        Assert.NotEqual("1234", TestDb.Scalar("SELECT Sifre FROM Kullanicilar WHERE KullaniciAdi = 'admin'"));
+        Assert.True(EkrandaGirisAcildi("admin", "1234"));
+        Assert.False(EkrandaGirisAcildi("admin", "9999"));
+    }
+
+    [Fact]
+    public void UserSavedInSettingsLogsInAndItsRowHoldsNoPlainPassword()
+    {
+        TestDb.Fresh();
+        TestLisans.DenemeBaslat();
+        Exception hata = null;
+        var t = new Thread(() =>
+        {
+            try
+            {
+                var kapatici = new System.Windows.Forms.Timer { Interval = 100 };
+                kapatici.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal) f.Close();
+                };
+                kapatici.Start();
+                var ayarlar = new frmAyarlar();
+                ayarlar.Show();
+                Alan(ayarlar, "txtAdSoyad").Text = "Test Plasiyer";
+                Alan(ayarlar, "txtKullaniciAdi").Text = "plasiyer1";
+                Alan(ayarlar, "txtSifre").Text = "Gizli123";
+                ((DevExpress.XtraEditors.SimpleButton)Alan(ayarlar, "btnKaydet")).PerformClick();
+                kapatici.Stop();
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            }
+            catch (Exception ex) { hata = ex; }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(hata);
+        string sifre = TestDb.Scalar("SELECT Sifre FROM Kullanicilar WHERE KullaniciAdi = 'plasiyer1'")?.ToString();
+        Assert.False(string.IsNullOrEmpty(sifre));
+        Assert.DoesNotContain("Gizli123", sifre);
+        Assert.True(EkrandaGirisAcildi("plasiyer1", "Gizli123"));
+    }
+
+    /// <summary>Logs in on a new login screen; true when the main form opened.</summary>
+    private static bool EkrandaGirisAcildi(string kullanici, string sifre)
+    {
+        bool acildi = false;
+        Exception hata = null;
+        var t = new Thread(() =>
+        {
+            try
+            {
+                var kapatici = new System.Windows.Forms.Timer { Interval = 100 };
+                kapatici.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal) f.Close();
+                };
+                kapatici.Start();
+                var giris = new frmLogin();
+                giris.Show();
+                Giris(giris, kullanici, sifre);
+                acildi = Application.OpenForms.OfType<AnaForm>().Any();
+                kapatici.Stop();
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            }
+            catch (Exception ex) { hata = ex; }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(hata);
+        return acildi;
+    }
+
     private static void Giris(frmLogin giris, string kullanici, string sifre)
     {
         Alan(giris, "txtKullaniciAdi").Text = kullanici;
