@@ -290,10 +290,23 @@ namespace LORBETOR._4
                         decimal itemFiyat = GetDec(item, "ozelSatisFiyati");
                         bool itemVarsayilan = GetBool(item, "varsayilanMi");
 
-                        // Barcode lookup is global, not per item: a barcode row already held by
-                        // another item is re-pointed to this StokID by the UPDATE branch. The
-                        // duplicate pre-check only covered the main barcode, so list barcodes are
-                        // not blocked by it.
+                        // A list barcode held by another item is refused the same way as the main
+                        // barcode above, so the UPDATE branch below only meets this item's own rows.
+                        using (var cmdDupBar = new SqlCommand(@"
+                            SELECT TOP 1 s.StokAdi FROM dbo.Stoklar s
+                            WHERE s.StokID <> @id
+                              AND (s.Barkod = @b OR EXISTS (SELECT 1 FROM dbo.StokBarkodlari sb WHERE sb.StokID = s.StokID AND sb.Barkod = @b))", conn, tran))
+                        {
+                            cmdDupBar.Parameters.AddWithValue("@b", itemBar);
+                            cmdDupBar.Parameters.AddWithValue("@id", stokId);
+                            var varMi = cmdDupBar.ExecuteScalar();
+                            if (varMi != null && varMi != DBNull.Value)
+                            {
+                                tran.Rollback();
+                                WriteJson(resp, new { isSuccess = false, message = $"'{itemBar}' barkodu '{varMi}' ürününde zaten kayıtlı." }, 400);
+                                return;
+                            }
+                        }
                         using (var chkCmd = new SqlCommand("SELECT COUNT(1) FROM dbo.StokBarkodlari WHERE Barkod = @bar", conn, tran))
                         {
                             chkCmd.Parameters.AddWithValue("@bar", itemBar);

@@ -152,6 +152,20 @@ public class MobilRotaTests
     }
 
     [Fact]
+    public void CardSavedWithABarcodeOfAnotherCardInItsListIsRefusedAndTheOtherCardKeepsIt()
+    {
+        string t = Hazirla();
+        int seker = Stok("TEST SEKER", "8690000000222", 25m, 30m);
+        TestDb.Scalar($"INSERT INTO StokBarkodlari (StokID, Barkod, Birim, Carpan, VarsayilanMi) VALUES ({seker}, '8690000000333', 'Koli', 12, 0)");
+
+        var cevap = Gonder("/api/stok/kaydet", t, new { stokAdi = "TEST UN", barkod = "8690000000444", barkodlar = new[] {
+            new { barkod = "8690000000444", birim = "Adet", carpan = 1 }, new { barkod = "8690000000333", birim = "Koli", carpan = 6 } } }, HttpStatusCode.BadRequest);
+        Assert.Contains("TEST SEKER", cevap.GetProperty("message").GetString());
+        Assert.Equal($"{seker}|12", TestDb.Scalar("SELECT StokID || '|' || CAST(Carpan AS INTEGER) FROM StokBarkodlari WHERE Barkod = '8690000000333'"));
+        Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Stoklar WHERE StokAdi = 'TEST UN'")));
+    }
+
+    [Fact]
     public void AccountCardsAreAddedDeactivatedAndDeletedWithTheScreensChecks()
     {
         string t = Hazirla();
