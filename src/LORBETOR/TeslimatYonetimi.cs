@@ -1731,8 +1731,8 @@ namespace LORBETOR._4
 
             // STOK HAREKETLERİ (MAHSUP) TESLİMATI YAP SÜRECİ
             var stokKalemleri = (kalemler ?? new List<TeslimKalemModel>()).Where(k => k.HareketID > 0 && k.TeslimMiktar > 0).ToList();
-            // These are lines tied directly to a movement. Each account gets a new HRK delivery
-            // fiş together with its logs and remainders.
+            // These are lines tied directly to a movement. Each movement gets a new HRK delivery
+            // fiş together with its log and remainder.
             if (stokKalemleri.Count > 0)
             {
                 // TeslimatLogKaydet'e geçirilecek tüm parametreleri tek seferlik topla
@@ -1767,11 +1767,11 @@ namespace LORBETOR._4
                     }
                 }
 
-                // AYNI cariye bağlı olan tüm kalemleri tek fiş altında topla!
-                var groupedByCariId = logCalcs.GroupBy(x => x.Item2).ToList();
-                foreach (var cariGrp in groupedByCariId)
+                // Her hareket kendi HRK-{HareketID}-T teslim fişini alır; hareketten geri alma fişi bu numarayla bulur.
+                var groupedByHareketId = logCalcs.GroupBy(x => x.Item1.HareketID).ToList();
+                foreach (var cariGrp in groupedByHareketId)
                 {
-                    int cId = cariGrp.Key;
+                    int cId = cariGrp.First().Item2;
                     var items = cariGrp.ToList();
                     if (items.Count == 0) continue;
 
@@ -1781,9 +1781,8 @@ namespace LORBETOR._4
 
                     // Fiş içinde ilk kalemin tarihini al
                     DateTime stkLogTarihi = items[0].Item1.TeslimTarihi ?? varsayilanTeslimTarih;
-                    // The fiş number is built from the first line's movement id only. Lookups by
-                    // HRK-{id}-T% therefore find this fiş under that movement and not under the
-                    // others in the group.
+                    // The fiş number carries the movement id, so lookups by HRK-{id}-T% find
+                    // each movement's own delivery fiş.
                     string yeniFisNo = $"HRK-{items[0].Item1.HareketID}-T{DateTime.Now:HHmmss}";
                     string genelAck = grupKismi 
                         ? $"{kullanici} tarafından ({kalemSayi} Kalem) Kısmi Teslim Edildi" 

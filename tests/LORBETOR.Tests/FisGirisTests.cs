@@ -95,4 +95,26 @@ public class FisGirisTests
         Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Aciklama = N'Satış Fatura - Fiş No: 12'")));
         Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM CariHareketler WHERE Aciklama = N'Satış Fatura - Fiş No: 112'")));
     }
+
+    [Fact]
+    public void DeliveryTakeBackOfTheSecondOfTwoMovementsDeliveredTogetherShowsOnlyItsOwnAmount()
+    {
+        var basliklar = new List<string>();
+        string teslim = "";
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            var (_, b) = MobilRotaTests.IkiHareketTeslimEt();
+            int fisId = Convert.ToInt32(TestDb.Scalar($"SELECT FisID FROM TeslimatHareketleri WHERE HareketID = {b}"));
+            // The take-back form opened on the second movement and the delivery receipt its log points at.
+            var frm = new frmKismiTeslimatGeriAl(b, "AHMET YILMAZ", fisId);
+            frm.Show();
+            Ekran.Pompala(500);
+            teslim = Ekran.Alan<LabelControl>(frm, "lblBilgiTeslim").Text;
+            frm.Close();
+            frm.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal("3,00 Adet", teslim);
+    }
 }

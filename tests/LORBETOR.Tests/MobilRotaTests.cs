@@ -135,6 +135,36 @@ public class MobilRotaTests
         Assert.Equal(4m, yukleme.GetProperty("kalanMiktar").GetDecimal());
     }
 
+    /// <summary>Two loading-point movements of one account, delivered together as the Yükleme Noktası's "Kalanların Tümünü Teslim Et" does.</summary>
+    internal static (int A, int B) IkiHareketTeslimEt()
+    {
+        int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES (N'AHMET YILMAZ', N'Müşteri', 1)"));
+        int Hareket(string ad, decimal miktar, decimal fiyat) => Convert.ToInt32(TestDb.Scalar($@"INSERT INTO CariHareketler (CariID, IslemTipi, Aciklama, Miktar, BirimFiyat, Tutar, KalanTeslimMiktar, TeslimAciklama)
+            OUTPUT INSERTED.HareketID VALUES ({cari}, N'Borç', N'{ad} - Yükleme Noktasına Gönderildi', {miktar}, {fiyat}, {miktar * fiyat}, {miktar}, N'(Yükleme Noktasına Gönderildi) - kalan {miktar}')"));
+        int a = Hareket("TEST CAY", 5, 50), b = Hareket("TEST SEKER", 3, 30);
+        var kalemler = new List<TeslimatYonetimi.TeslimKalemModel>
+        {
+            new TeslimatYonetimi.TeslimKalemModel { HareketID = a, UrunAdi = "TEST CAY", SiparisMiktar = 5, TeslimMiktar = 5, BirimFiyat = 50 },
+            new TeslimatYonetimi.TeslimKalemModel { HareketID = b, UrunAdi = "TEST SEKER", SiparisMiktar = 3, TeslimMiktar = 3, BirimFiyat = 30 },
+        };
+        Assert.True(TeslimatYonetimi.TeslimatYap("", "admin", kalemler, out string hata), hata);
+        return (a, b);
+    }
+
+    [Fact]
+    public void SecondOfTwoMovementsDeliveredTogetherTakenBackLeavesOnlyTheFirstInTheDeliveryReceipts()
+    {
+        TestDb.Fresh();
+        var (a, b) = IkiHareketTeslimEt();
+
+        // The account statement's "Teslimatı Geri Al" on the second movement.
+        Assert.True(TeslimatYonetimi.TeslimatiGeriAlByHareketId(b, out string hata), hata);
+        Assert.Equal(3m, Convert.ToDecimal(TestDb.Scalar($"SELECT KalanTeslimMiktar FROM CariHareketler WHERE HareketID = {b}")));
+        Assert.Equal(0m, Convert.ToDecimal(TestDb.Scalar($"SELECT KalanTeslimMiktar FROM CariHareketler WHERE HareketID = {a}")));
+        Assert.Equal("5|250", TestDb.Scalar(@"SELECT CAST(SUM(fk.Miktar) AS INTEGER) || '|' || CAST(SUM(fk.ToplamTutar) AS INTEGER) FROM FisKalemleri fk
+            JOIN Fisler f ON f.FisID = fk.FisID WHERE f.FisTuru = 'Teslim Edilen'"));
+    }
+
     [Fact]
     public void BarcodeLookupResolvesTheCardAndTheAccountsLastPrice()
     {
