@@ -164,4 +164,17 @@ public class ShimTests
         Assert.Contains("Kritik Onay", basliklar);
         Assert.Equal("A|100|0", TestDb.Scalar("SELECT GROUP_CONCAT(UrunAdi) || '|' || CAST((SELECT GenelToplam FROM Fisler) AS TEXT) || '|' || (SELECT COUNT(*) FROM CariHareketler) FROM FisKalemleri"));
     }
+
+    [Fact]
+    public void SelectTopInParenthesesBeforeTheColumnsLimitsTheRows()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        TestDb.Scalar("INSERT INTO Depolar (DepoKodu, DepoAdi) VALUES ('DEP-02', 'ikinci'), ('DEP-03', 'ucuncu')", conn);
+        using var cmd = new SqlCommand("SELECT TOP (2) DepoKodu FROM Depolar ORDER BY DepoKodu", conn);
+        var kodlar = new List<string>();
+        using (var rd = cmd.ExecuteReader())
+            while (rd.Read()) kodlar.Add(rd.GetString(0));
+        Assert.Equal(new[] { "DEP-01", "DEP-02" }, kodlar);
+    }
 }

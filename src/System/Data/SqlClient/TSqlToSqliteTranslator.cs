@@ -957,7 +957,7 @@ namespace System.Data.SqlClient
             int start = 0;
             while (true)
             {
-                var match = Regex.Match(sql.Substring(start), @"\bSELECT\s+(DISTINCT\s+)?TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\b", RegexOptions.IgnoreCase);
+                var match = Regex.Match(sql.Substring(start), @"\bSELECT\s+(DISTINCT\s+)?TOP\s*(?:\(\s*(\d+)\s*\)|(\d+)\b)", RegexOptions.IgnoreCase);
                 if (!match.Success) break;
 
                 int idx = start + match.Index;
