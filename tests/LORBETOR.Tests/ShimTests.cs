@@ -177,4 +177,13 @@ public class ShimTests
             while (rd.Read()) kodlar.Add(rd.GetString(0));
         Assert.Equal(new[] { "DEP-01", "DEP-02" }, kodlar);
     }
+
+    [Fact]
+    public void CastAndConvertToDateTimeKeepTheWholeDate()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        Assert.Equal(new DateTime(2024, 5, 6), Convert.ToDateTime(TestDb.Scalar("SELECT CAST('2024-05-06' AS DATETIME)", conn), System.Globalization.CultureInfo.InvariantCulture));
+        Assert.Equal(new DateTime(2024, 5, 6, 14, 30, 0), Convert.ToDateTime(TestDb.Scalar("SELECT CONVERT(DATETIME, '2024-05-06 14:30:00', 120)", conn), System.Globalization.CultureInfo.InvariantCulture));
+    }
 }

@@ -606,8 +606,11 @@ namespace System.Data.SqlClient
                     repl = $"DATEONLY({expr})";
                 }
                 else if (Regex.IsMatch(type, @"^\[?N?VARCHAR\]?\s*(\(\s*(MAX|\d+)\s*\))?$", RegexOptions.IgnoreCase) ||
-                         Regex.IsMatch(type, @"^\[?N?CHAR\]?\s*(\(\s*\d+\s*\))?$", RegexOptions.IgnoreCase))
+                         Regex.IsMatch(type, @"^\[?N?CHAR\]?\s*(\(\s*\d+\s*\))?$", RegexOptions.IgnoreCase) ||
+                         Regex.IsMatch(type, @"^\[?(SMALL)?DATETIME2?\]?\s*(\(\s*\d+\s*\))?$", RegexOptions.IgnoreCase))
                 {
+                    // Dates are kept as text: a DATETIME type name would give numeric affinity
+                    // and cut '2024-05-06' to 2024.
                     repl = $"CAST({expr} AS TEXT)";
                 }
                 else if (Regex.IsMatch(type, @"^\[?(DECIMAL|NUMERIC)\]?\s*(\(\s*\d+\s*(,\s*\d+)?\s*\))?$", RegexOptions.IgnoreCase) ||
