@@ -82,13 +82,13 @@ namespace LORBETOR._4
             try
             {
                 // The cache is set before the write, so the new values are used in memory even if
-                // writing then fails silently.
+                // writing then fails; the failure goes on to the caller.
                 _cached = settings; // DİKKAT: KESİN KURAL GEREĞİ CACHE ATANDI
                 if (!Directory.Exists(ConfigDir)) Directory.CreateDirectory(ConfigDir);
                 string json = JsonSerializer.Serialize(settings, new JsonSerializerOptions { WriteIndented = true });
                 File.WriteAllText(ConfigFile, json);
             }
-            catch { }
+            catch { throw; }
         }
     }
 }

@@ -45,6 +45,40 @@ public class EBelgeTests
         Assert.Empty(Satirlar(irsaliyeler));
     }
 
+    [Fact]
+    public void SettingsThatCannotBeWrittenAreNotReportedAsSaved()
+    {
+        var basliklar = new List<string>();
+        string dosya = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "VELRELOR", "e_entegrasyon_config.json");
+        string eski = File.Exists(dosya) ? File.ReadAllText(dosya) : null;
+        File.Delete(dosya);
+        // A folder holding the file's name: the file can't be written, as in a folder without write rights.
+        Directory.CreateDirectory(dosya);
+        try
+        {
+            Ekran.Calistir(basliklar, "Yes", () =>
+            {
+                var frm = new frmEEntegrasyonAyarlari();
+                frm.Show();
+                Ekran.Pompala(300);
+                SynchronizationContext.SetSynchronizationContext(new EkranBaglami());
+                Ekran.Alan<SimpleButton>(frm, "btnKaydet").PerformClick();
+                for (int i = 0; i < 300 && !basliklar.Contains("VDS Uyarısı"); i++) Ekran.Pompala(50);
+                Ekran.Pompala(1500);
+                frm.Dispose();
+            });
+        }
+        finally
+        {
+            Directory.Delete(dosya);
+            if (eski != null) File.WriteAllText(dosya, eski);
+        }
+
+        // The gateway can't be reached here; its question is answered Yes, so the save is tried.
+        Assert.Contains("VDS Uyarısı", basliklar);
+        Assert.DoesNotContain("Başarılı", basliklar);
+    }
+
     /// <summary>With the stand-in serving Belgeler and the settings pointing at it, presses both tabs' "Yenile".</summary>
     private static (DataTable, DataTable) Yenile(string sifre, List<string> basliklar)
     {
