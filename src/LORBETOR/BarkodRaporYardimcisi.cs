@@ -327,6 +327,9 @@ namespace LORBETOR._4
             XtraReport report = new XtraReport();
             if (string.IsNullOrEmpty(sablonAdi))
                 sablonAdi = GetVarsayilanSablonAdi();
+            // As in YeniSablonOlustur, "Etiket" names the file "Etiket.repx".
+            if (!sablonAdi.EndsWith(".repx", StringComparison.OrdinalIgnoreCase))
+                sablonAdi += ".repx";
             
             string tamYol = Path.Combine(BarkodSablonKlasoru, sablonAdi);
             if (!File.Exists(tamYol))
@@ -453,6 +456,9 @@ namespace LORBETOR._4
             
             if (string.IsNullOrEmpty(sablonAdi))
                 sablonAdi = GetVarsayilanSablonAdi();
+            // As in YeniSablonOlustur, "Etiket" names the file "Etiket.repx".
+            if (!sablonAdi.EndsWith(".repx", StringComparison.OrdinalIgnoreCase))
+                sablonAdi += ".repx";
             
             string tamYol = Path.Combine(BarkodSablonKlasoru, sablonAdi);
             if (!File.Exists(tamYol))

@@ -76,4 +76,17 @@ public class BarkodEtiketTests
         Assert.Equal(3, satir.BasimAdedi);
         Assert.Equal("8690000000601", satir.Barkod);
     }
+
+    [Fact]
+    public void ATemplateNamedWithoutItsExtensionLoadsTheSavedTemplate()
+    {
+        BarkodRaporYardimcisi.YeniSablonOlustur("Raf_Etiketi.repx", 60, 40, false);
+        string dosya = Path.Combine(BarkodRaporYardimcisi.BarkodSablonKlasoru, "Raf_Etiketi.repx");
+        try
+        {
+            var rapor = BarkodRaporYardimcisi.RaporHazirla("Raf_Etiketi", BarkodRaporYardimcisi.GetOrnekVeri());
+            Assert.Equal(600, rapor.PageWidth);
+        }
+        finally { File.Delete(dosya); }
+    }
 }
