@@ -490,7 +490,8 @@ namespace LORBETOR._4
             settings.PostaKutusuEtiketi = txtPostaKutusuEtiketi.Text.Trim();
             settings.GondericiBirimEtiketi = txtGondericiBirimEtiketi.Text.Trim();
 
-            EEntegrasyonConfig.AyarlariKaydet(settings);
+            try { EEntegrasyonConfig.AyarlariKaydet(settings); }
+            catch (Exception ex) { XtraMessageBox.Show("Ayarlar kaydedilemedi: " + ex.Message, "Hata", MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
             XtraMessageBox.Show("E-Entegrasyon ve VDS Ağ Geçidi parametreleri başarıyla kaydedildi.", "Başarılı", MessageBoxButtons.OK, MessageBoxIcon.Information);
             // Setting DialogResult to OK lets a caller using ShowDialog tell a save apart from
             // Kapat, which closes without setting a result.

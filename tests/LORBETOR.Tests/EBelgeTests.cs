@@ -77,6 +77,7 @@ public class EBelgeTests
         // The gateway can't be reached here; its question is answered Yes, so the save is tried.
         Assert.Contains("VDS Uyarısı", basliklar);
         Assert.DoesNotContain("Başarılı", basliklar);
+        Assert.Contains("Hata", basliklar);
     }
 
     /// <summary>With the stand-in serving Belgeler and the settings pointing at it, presses both tabs' "Yenile".</summary>
