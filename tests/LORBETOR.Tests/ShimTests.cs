@@ -164,4 +164,26 @@ public class ShimTests
         Assert.Contains("Kritik Onay", basliklar);
         Assert.Equal("A|100|0", TestDb.Scalar("SELECT GROUP_CONCAT(UrunAdi) || '|' || CAST((SELECT GenelToplam FROM Fisler) AS TEXT) || '|' || (SELECT COUNT(*) FROM CariHareketler) FROM FisKalemleri"));
     }
+
+    [Fact]
+    public void SelectTopInParenthesesBeforeTheColumnsLimitsTheRows()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        TestDb.Scalar("INSERT INTO Depolar (DepoKodu, DepoAdi) VALUES ('DEP-02', 'ikinci'), ('DEP-03', 'ucuncu')", conn);
+        using var cmd = new SqlCommand("SELECT TOP (2) DepoKodu FROM Depolar ORDER BY DepoKodu", conn);
+        var kodlar = new List<string>();
+        using (var rd = cmd.ExecuteReader())
+            while (rd.Read()) kodlar.Add(rd.GetString(0));
+        Assert.Equal(new[] { "DEP-01", "DEP-02" }, kodlar);
+    }
+
+    [Fact]
+    public void CastAndConvertToDateTimeKeepTheWholeDate()
+    {
+        TestDb.Fresh();
+        using var conn = TestDb.Open();
+        Assert.Equal(new DateTime(2024, 5, 6), Convert.ToDateTime(TestDb.Scalar("SELECT CAST('2024-05-06' AS DATETIME)", conn), System.Globalization.CultureInfo.InvariantCulture));
+        Assert.Equal(new DateTime(2024, 5, 6, 14, 30, 0), Convert.ToDateTime(TestDb.Scalar("SELECT CONVERT(DATETIME, '2024-05-06 14:30:00', 120)", conn), System.Globalization.CultureInfo.InvariantCulture));
+    }
 }
