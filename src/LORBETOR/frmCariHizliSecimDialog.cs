@@ -53,7 +53,7 @@ namespace LORBETOR._4
                         ISNULL((SELECT SUM(CASE WHEN IslemTipi LIKE '%Çıkış%' OR IslemTipi LIKE '%Satış%' OR IslemTipi LIKE '%Borç%' THEN Tutar ELSE -Tutar END) 
                                 FROM CariHareketler WHERE CariID = c.CariID), 0) AS Bakiye
                     FROM Cariler c 
-                    WHERE c.AktifMi = 1 AND c.CariTipi <> 'Kasa' AND c.CariTipi NOT LIKE '%Tedarik%' AND c.AdSoyad NOT IN ('.NAKİT SATIŞLAR', 'PERAKENDE SATIŞ')
+                    WHERE c.AktifMi = 1 AND ISNULL(c.CariTipi, 'Müşteri') <> 'Kasa' AND ISNULL(c.CariTipi, 'Müşteri') NOT LIKE '%Tedarik%' AND c.AdSoyad NOT IN ('.NAKİT SATIŞLAR', 'PERAKENDE SATIŞ')
                     ORDER BY c.AdSoyad";
 
                     using (SqlDataAdapter da = new SqlDataAdapter(sql, cn))

@@ -1,3 +1,5 @@
+using System.Data;
+using System.Reflection;
 using LORBETOR._4;
 using Xunit;
 
@@ -49,5 +51,18 @@ public class CariTests
         Assert.Single(kart.Uyarilar);
         Assert.NotEqual(DialogResult.OK, kart.DialogResult);
         Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM Cariler WHERE CariTipi <> 'Kasa'")));
+    }
+
+    /// <summary>Hızlı Satış's account picker on an active account whose type was never set (NULL): listed as a customer.</summary>
+    [Fact]
+    public void QuickPickerListsAnAccountWithoutAType()
+    {
+        TestDb.Fresh();
+        TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) VALUES ('M000001', 'Tipsiz Ticaret', NULL, 1)");
+        using var dlg = new frmCariHizliSecimDialog();
+        var dt = (DataTable)typeof(frmCariHizliSecimDialog).GetField("dtCariler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+
+        var satir = Assert.Single(dt.Rows.Cast<DataRow>(), r => (string)r["AdSoyad"] == "Tipsiz Ticaret");
+        Assert.Equal("Müşteri", satir["CariTipi"]);
     }
 }
