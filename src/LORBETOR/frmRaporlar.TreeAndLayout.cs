@@ -566,12 +566,13 @@ namespace LORBETOR._4
                 Visible = false
             };
 
-            // Layout is suspended while docked controls are added; the later BringToFront makes
-            // the main grid the last to dock, so it fills what the bottom splitter and panel
-            // leave.
+            // Layout is suspended while docked controls are added. The splitter is added before
+            // the panel, so the panel docks first at the bottom and the splitter above it, between
+            // the panel and the main grid; the later BringToFront makes the main grid the last to
+            // dock, so it fills what the bottom splitter and panel leave.
             splitContainerControl1.Panel2.SuspendLayout();
-            splitContainerControl1.Panel2.Controls.Add(pnlAltDetayContainer);
             splitContainerControl1.Panel2.Controls.Add(splitterAltDetay);
+            splitContainerControl1.Panel2.Controls.Add(pnlAltDetayContainer);
 
             panelControlTop.SendToBack();
             panelControlBottom.SendToBack();

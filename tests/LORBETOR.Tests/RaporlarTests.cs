@@ -34,4 +34,28 @@ public class RaporlarTests
         Assert.Equal(71, anahtarlar.Count);
         Assert.Empty(anahtarlar.Where(k => !dugumler.Contains(k)));
     }
+
+    /// <summary>Genel Stok Envanter with its lower detail panel shown: the splitter docks between the report grid and the panel.</summary>
+    [Fact]
+    public void LowerDetailSplitterSitsBetweenTheGridAndThePanel()
+    {
+        var basliklar = new List<string>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            var frm = new frmRaporlar();
+            frm.Show();
+            Ekran.Pompala(500);
+            var agac = Ekran.Alan<TreeList>(frm, "treeRaporlar");
+            string rapor = (string)typeof(frmRaporlar).GetField("RAP_STOK_ENVANTER", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            TreeListNode Bul(IEnumerable<TreeListNode> d) => d.Select(n => n.Tag as string == rapor ? n : Bul(n.Nodes)).FirstOrDefault(n => n != null);
+            agac.FocusedNode = Bul(agac.Nodes);
+            Ekran.Pompala(500);
+            var panel = Ekran.Alan<Control>(frm, "pnlAltDetayContainer");
+            var ayirici = Ekran.Alan<Control>(frm, "splitterAltDetay");
+            Assert.True(panel.Visible && ayirici.Visible);
+            Assert.Equal(panel.Top, ayirici.Bottom);
+            frm.Dispose();
+        });
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+    }
 }
