@@ -43,21 +43,9 @@ namespace LORBETOR._4
 
         private void TreeRaporlar_MouseClick(object sender, MouseEventArgs e)
         {
-            var info = treeRaporlar.CalcHitInfo(e.Location);
-            if (info.Node != null)
-            {
-                // Kategori başlığı ise expand/collapse
-                if (info.Node.HasChildren || (info.Node.Tag != null && info.Node.Tag.ToString() == "CATEGORY"))
-                {
-                    // Tıkladığı nokta (+/-) tuşu ise
-                    if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Button)
-                    {
-                        // Only a click on the expand button toggles a category; a click elsewhere
-                        // on the header does not.
-                        info.Node.Expanded = !info.Node.Expanded;
-                    }
-                }
-            }
+            // Only a click on the expand button (+/-) toggles a category, and the tree list itself
+            // has already toggled it by the time this click arrives; toggling it again here would
+            // put it back as it was, so a click on a category changes nothing more here.
         }
 
         private string GetSelectedReportName()

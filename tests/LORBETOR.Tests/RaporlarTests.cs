@@ -58,4 +58,35 @@ public class RaporlarTests
         });
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
     }
+
+    /// <summary>A click on the expand button of an expanded category in the report tree collapses it.</summary>
+    [Fact]
+    public void ClickOnACategorysExpandButtonCollapsesIt()
+    {
+        var basliklar = new List<string>();
+        bool once = false, sonra = true;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            var frm = new frmRaporlar();
+            frm.Show();
+            Ekran.Pompala(500);
+            var agac = Ekran.Alan<TreeList>(frm, "treeRaporlar");
+            var ic = (TreeView)typeof(TreeList).GetProperty("InnerTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(agac);
+            TreeNode Dugum(TreeListNode n) => (TreeNode)typeof(TreeListNode).GetProperty("TreeNode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(n);
+            // A category in view: the tree is scrolled to the focused report.
+            var kategori = agac.Nodes.First(n => n.HasChildren && Dugum(n).Bounds.Top >= 0 && Dugum(n).Bounds.Bottom <= ic.ClientSize.Height);
+            var dugum = Dugum(kategori);
+            // The +/- box stands left of the node's text, within one indent.
+            var tik = new MouseEventArgs(MouseButtons.Left, 1, dugum.Bounds.Left - 8, dugum.Bounds.Top + dugum.Bounds.Height / 2, 0);
+            once = kategori.Expanded;
+            foreach (var olay in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(olay, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ic, new object[] { tik });
+            Ekran.Pompala(300);
+            sonra = kategori.Expanded;
+            frm.Dispose();
+        });
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.True(once);
+        Assert.False(sonra);
+    }
 }
