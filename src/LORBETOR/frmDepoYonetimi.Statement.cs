@@ -188,7 +188,13 @@ namespace LORBETOR._4
                             ELSE sh.Aciklama 
                         END AS [Açıklama],
                         sh.FisID,
-                        sh.CariHareketID
+                        sh.CariHareketID,
+                        CASE WHEN @tur = N'Tüm Hareketler' OR @tur = N'Tümü' 
+                           OR (@tur = N'Alış Faturası' AND sh.HareketTuru LIKE N'%Alış%')
+                           OR (@tur = N'Satış Faturası' AND sh.HareketTuru LIKE N'%Satış%')
+                           OR (@tur = N'Depolar Arası Transfer' AND sh.HareketTuru LIKE N'%Transfer%')
+                           OR (@tur = N'İade' AND sh.HareketTuru LIKE N'%İade%')
+                           OR (@tur = N'Sayım / Manuel' AND (sh.HareketTuru LIKE N'%Sayım%' OR sh.HareketTuru LIKE N'%Manuel%')) THEN 1 ELSE 0 END AS TurUygun
                     FROM dbo.StokHareketleri sh
                     INNER JOIN dbo.Stoklar s ON s.StokID = sh.StokID
                     LEFT JOIN dbo.Cariler c ON c.CariID = sh.CariID
@@ -197,12 +203,6 @@ namespace LORBETOR._4
                     WHERE sh.DepoID = @depoId 
                       AND sh.Tarih >= @bas AND sh.Tarih <= @bit
                       AND (@sid = 0 OR sh.StokID = @sid)
-                      AND (@tur = N'Tüm Hareketler' OR @tur = N'Tümü' 
-                           OR (@tur = N'Alış Faturası' AND sh.HareketTuru LIKE N'%Alış%')
-                           OR (@tur = N'Satış Faturası' AND sh.HareketTuru LIKE N'%Satış%')
-                           OR (@tur = N'Depolar Arası Transfer' AND sh.HareketTuru LIKE N'%Transfer%')
-                           OR (@tur = N'İade' AND sh.HareketTuru LIKE N'%İade%')
-                           OR (@tur = N'Sayım / Manuel' AND (sh.HareketTuru LIKE N'%Sayım%' OR sh.HareketTuru LIKE N'%Manuel%')))
                     ORDER BY sh.Tarih ASC, sh.HareketID ASC", conn);
 
                     // The movement query needs ORDER BY Tarih, HareketID because the running
@@ -285,6 +285,15 @@ namespace LORBETOR._4
                         decimal fiyat = Convert.ToDecimal(row["BirimFiyat"]);
                         decimal tutar = Convert.ToDecimal(row["ToplamTutar"]);
 
+                        // A movement of another type than the one chosen gets no row, but still
+                        // moves the running on-hand, so the balances stay the warehouse's real
+                        // stock like the carry-forward.
+                        if (Convert.ToInt32(row["TurUygun"]) == 0)
+                        {
+                            liveMevcut += yon == "GİRİŞ" ? miktar : yon == "ÇIKIŞ" ? -miktar : 0;
+                            continue;
+                        }
+
                         var dataRow = ekstreTablosu.NewRow();
                         dataRow["HareketID"] = row["HareketID"];
                         // The optional links become 0 rather than DBNull, so later code reading
@@ -330,9 +339,9 @@ namespace LORBETOR._4
 
                     // SON BAKİYE (DÖNEM SONU) SATIRI EKLE
                     var sonBakiyeRow = ekstreTablosu.NewRow();
-                    // The closing row shows only the period's entries and exits, not the
-                    // carry-forward. Its balance is the carry-forward plus the period net. For
-                    // example, 75 + 10 − 30 = 55.
+                    // The closing row shows only the period's listed entries and exits, not the
+                    // carry-forward. Its balance is the carry-forward plus the net of all the
+                    // period's movements, whichever type is listed. For example, 75 + 10 − 30 = 55.
                     sonBakiyeRow["HareketID"] = -1;
                     sonBakiyeRow["FisID"] = 0;
                     sonBakiyeRow["StokID"] = 0;

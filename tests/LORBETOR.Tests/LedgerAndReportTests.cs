@@ -233,6 +233,48 @@ public class LedgerAndReportTests
         Assert.Equal("Tahsilat: 2.500,00 TL | Ödeme: 0,00 TL", alt);
     }
 
+    /// <summary>
+    /// Depo Yönetimi's statement for today filtered to "Satış Faturası", after an entry of 100 last week and today an
+    /// entry of 20 then a sale of 30: the sale's row and the closing row show the 90 on hand.
+    /// </summary>
+    [Fact]
+    public void DepotStatementFilteredByTypeShowsTheStockOnHand()
+    {
+        var basliklar = new List<string>();
+        var kalan = new List<decimal>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int stok = StokDepoServisi.StokIdBulVeyaOlustur("TEST KUM", 10m, 0m, "8690000000333");
+            int depo = Convert.ToInt32(TestDb.Scalar("SELECT DepoID FROM Depolar WHERE VarsayilanMi = 1"));
+            using (var conn = TestDb.Open())
+                foreach (var (tarih, yon, tur, miktar) in new[] { (DateTime.Today.AddDays(-7).AddHours(10), "GİRİŞ", "Alış Faturası", 100m), (DateTime.Today.AddHours(9), "GİRİŞ", "Alış Faturası", 20m), (DateTime.Today.AddHours(11), "ÇIKIŞ", "Satış Faturası", 30m) })
+                {
+                    using var cmd = new SqlCommand("INSERT INTO StokHareketleri (StokID, DepoID, Tarih, HareketYonu, HareketTuru, Miktar, BirimFiyat, ToplamTutar) VALUES (@s, @d, @t, @y, @tur, @m, 10, @m * 10)", conn);
+                    cmd.Parameters.AddWithValue("@s", stok);
+                    cmd.Parameters.AddWithValue("@d", depo);
+                    cmd.Parameters.AddWithValue("@t", tarih);
+                    cmd.Parameters.AddWithValue("@y", yon);
+                    cmd.Parameters.AddWithValue("@tur", tur);
+                    cmd.Parameters.AddWithValue("@m", miktar);
+                    cmd.ExecuteNonQuery();
+                }
+            var frm = new frmDepoYonetimi();
+            frm.Show();
+            Ekran.Pompala(800);
+            Ekran.Alan<DateEdit>(frm, "dtEkstreBaslangic").DateTime = DateTime.Today;
+            Ekran.Alan<DateEdit>(frm, "dtEkstreBitis").DateTime = DateTime.Today;
+            Ekran.Alan<ComboBoxEdit>(frm, "cmbEkstreTur").SelectedItem = "Satış Faturası";
+            frm.ListeleDepoEkstresi(depo);
+            Ekran.Pompala(300);
+            var dt = (System.Data.DataTable)Ekran.Alan<DevExpress.XtraGrid.GridControl>(frm, "gcEkstre").DataSource;
+            kalan.AddRange(dt.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDecimal(r["Kalan Depo Mevcudu"])));
+            frm.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal(new[] { 100m, 90m, 90m }, kalan);
+    }
+
     /// <summary>Enters an amount in the movement form as the program opens it; tip picks Gelir or Gider on the cash book.</summary>
     private static void HareketGir(frmHareketGirDegistirSil frm, string tutar, string tip = null)
     {
