@@ -167,6 +167,14 @@ namespace LORBETOR._4
                         cmd.Parameters.AddWithValue("@bas", bas);
                         _acilisDevirKasa = Convert.ToDecimal(cmd.ExecuteScalar() ?? 0m);
                     }
+                    // The closing balance is the same cash-account history up to the end of the
+                    // day, so it is the next day's opening.
+                    using (var cmd = new SqlCommand(sqlEsikBakiye, conn))
+                    {
+                        cmd.Parameters.AddWithValue("@kasaId", kasaId);
+                        cmd.Parameters.AddWithValue("@bas", secilenTarih.AddDays(1));
+                        _kapanisKasaMevcudu = Convert.ToDecimal(cmd.ExecuteScalar() ?? 0m);
+                    }
 
                     // 2. GÜNLÜK TOPLAM SATIŞ & CİRO HESAPLA
                     _toplamCiro = 0;
@@ -281,10 +289,14 @@ namespace LORBETOR._4
                         WHERE h.Tarih >= @bas AND h.Tarih <= @bit
                           AND h.Aciklama NOT LIKE '%İSKONTO%'
                           AND ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%'
+                          AND NOT (c.CariTipi = 'Müşteri' AND h.IslemTipi = 'Alacak' AND ISNULL(h.IslemNotu, '') LIKE '%Hızlı Satış - FİŞ NO:%')
                         ORDER BY h.Tarih ASC";
                     // The Gelir/Gider columns built in SQL use the same four CariTipi/IslemTipi
                     // pairs as the loop below. So the grid's Gelir footer equals cash + POS +
                     // transfer receipts, and its Gider footer equals supplier payments + expenses.
+                    // A cash-account row mirroring an account's receipt (REF_CARI_HRK:) is left
+                    // out, and so is a Hızlı Satış payment's customer receipt, as that sale's own
+                    // cash-account row counts it.
                     using (var cmd = new SqlCommand(sqlHareketler, conn))
                     {
                         cmd.Parameters.AddWithValue("@bas", bas);
@@ -413,11 +425,10 @@ namespace LORBETOR._4
                 // touch the cash balance.
                 _toplamTahsilat = _nakitTahsilat + _posTahsilat + _havaleTahsilat + _cekTahsilat + _senetTahsilat;
                 _toplamCikis = _tedarikciOdemeleri + _masraflarGiderler + _verilenCekler + _verilenSenetler;
-                // Only cash receipts minus supplier payments and expenses move the drawer. For
-                // example, opening 1,000 + cash 500 − supplier 200 − expense 100 gives a change of
-                // +200 and a closing balance of 1,200. POS and transfer receipts are left out.
-                _gunlukNetKasaFarki = _nakitTahsilat - (_tedarikciOdemeleri + _masraflarGiderler);
-                _kapanisKasaMevcudu = _acilisDevirKasa + _gunlukNetKasaFarki;
+                // The day's change is what the cash account's own movements of the day add and
+                // take, the same rows its opening and closing balances are read from. For example,
+                // opening 1,000 and closing 1,200 give a change of +200.
+                _gunlukNetKasaFarki = _kapanisKasaMevcudu - _acilisDevirKasa;
 
                 // KPI Kartlarını Doldur
                 lblValCiro.Text = $"{_toplamCiro:N2} TL";

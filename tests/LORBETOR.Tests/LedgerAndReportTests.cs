@@ -234,6 +234,47 @@ public class LedgerAndReportTests
     }
 
     /// <summary>
+    /// A cash Hızlı Satış of 100 to a chosen customer (its customer receipt plus its cash-account row): the Z report counts
+    /// a cash receipt of 100 once, and its closing cash is the 100 in the cash account, the next day's opening.
+    /// </summary>
+    [Fact]
+    public void ZReportCountsACashQuickSaleToACustomerOnceAndClosesAtTheNextDaysOpening()
+    {
+        var basliklar = new List<string>();
+        decimal nakit = -1, kapanis = -1, yarinAcilis = -1;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            StokDepoServisi.StokIdBulVeyaOlustur("TEST ÇİMENTO", 100m, 0m, "8690000000222");
+            var hs = new frmHizliSatis();
+            hs.Show();
+            Ekran.Pompala(1000);
+            var barkod = Ekran.Alan<TextEdit>(hs, "txtBarkod");
+            barkod.Text = "8690000000222";
+            typeof(frmHizliSatis).GetMethod("TxtBarkod_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hs, new object[] { barkod, new KeyEventArgs(Keys.Enter) });
+            typeof(frmHizliSatis).GetField("_seciliCariId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, cari);
+            typeof(frmHizliSatis).GetField("_seciliCariAdi", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, "Deneme Ticaret");
+            hs.SatisTamamla("Nakit");
+            Ekran.Pompala(500);
+            hs.Dispose();
+
+            var bugun = new frmGunSonuZRaporu();
+            bugun.Show();
+            Ekran.Pompala(500);
+            (nakit, kapanis) = (Ekran.Alan<decimal>(bugun, "_nakitTahsilat"), Ekran.Alan<decimal>(bugun, "_kapanisKasaMevcudu"));
+            bugun.Dispose();
+            var yarin = new frmGunSonuZRaporu(DateTime.Today.AddDays(1));
+            yarin.Show();
+            Ekran.Pompala(500);
+            yarinAcilis = Ekran.Alan<decimal>(yarin, "_acilisDevirKasa");
+            yarin.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal((100m, 100m, 100m), (nakit, kapanis, yarinAcilis));
+    }
+
+    /// <summary>
     /// Depo Yönetimi's statement for today filtered to "Satış Faturası", after an entry of 100 last week and today an
     /// entry of 20 then a sale of 30: the sale's row and the closing row show the 90 on hand.
     /// </summary>
