@@ -290,13 +290,16 @@ namespace LORBETOR._4
                           AND h.Aciklama NOT LIKE '%İSKONTO%'
                           AND ISNULL(h.IslemNotu, '') NOT LIKE 'REF_CARI_HRK:%'
                           AND NOT (c.CariTipi = 'Müşteri' AND h.IslemTipi = 'Alacak' AND ISNULL(h.IslemNotu, '') LIKE '%Hızlı Satış - FİŞ NO:%')
+                          AND h.Aciklama NOT LIKE '%Çek Bordrosu]%' AND h.Aciklama NOT LIKE '%Senet Bordrosu]%'
                         ORDER BY h.Tarih ASC";
                     // The Gelir/Gider columns built in SQL use the same four CariTipi/IslemTipi
                     // pairs as the loop below. So the grid's Gelir footer equals cash + POS +
                     // transfer receipts, and its Gider footer equals supplier payments + expenses.
                     // A cash-account row mirroring an account's receipt (REF_CARI_HRK:) is left
                     // out, and so is a Hızlı Satış payment's customer receipt, as that sale's own
-                    // cash-account row counts it.
+                    // cash-account row counts it. A cheque or note taken in or given ("[Çek
+                    // Bordrosu]", "[Senet Bordrosu]") is left out too: the cheque and note totals
+                    // below count it, and no cash moves.
                     using (var cmd = new SqlCommand(sqlHareketler, conn))
                     {
                         cmd.Parameters.AddWithValue("@bas", bas);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Collections and sales on account counted once in the Z report, the dashboard payments and the transaction list footer; the PDF statement; a cheque endorsed to a supplier; static files of the mobile API.</summary>
+/// <summary>Collections, cheques and sales on account counted once in the Z report, the dashboard payments and the transaction list footer; the Z report's closing cash; the PDF statement; a cheque endorsed to a supplier; the depot statement filtered by type; static files of the mobile API.</summary>
 [Collection("db")]
 public class LedgerAndReportTests
 {
@@ -272,6 +272,27 @@ public class LedgerAndReportTests
 
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
         Assert.Equal((100m, 100m, 100m), (nakit, kapanis, yarinAcilis));
+    }
+
+    /// <summary>A customer cheque of 500 taken in today and credited to the customer: the Z report counts it once, as a cheque and not as cash.</summary>
+    [Fact]
+    public void ZReportCountsACustomerChequeTakenInOnceAndNotAsCash()
+    {
+        var basliklar = new List<string>();
+        (decimal nakit, decimal cek, decimal tahsilat) z = default;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            CekSenetServisi.CekKaydet(new CekModel { CekNo = "0012345", Tutar = 500m, CariID = cari, BankaAdi = "Akbank", VadeTarihi = DateTime.Today.AddDays(30), PortfoyNo = CekSenetServisi.SonrakiCekPortfoyNoUret() }, cariyeIsle: true);
+            var rapor = new frmGunSonuZRaporu();
+            rapor.Show();
+            Ekran.Pompala(500);
+            z = (Ekran.Alan<decimal>(rapor, "_nakitTahsilat"), Ekran.Alan<decimal>(rapor, "_cekTahsilat"), Ekran.Alan<decimal>(rapor, "_toplamTahsilat"));
+            rapor.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal((0m, 500m, 500m), z);
     }
 
     /// <summary>
