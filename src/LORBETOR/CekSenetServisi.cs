@@ -926,9 +926,8 @@ WHERE SenetID = @SenetID";
         }
 
         /// <summary>
-        /// Same flow as CekDurumGuncelle, but the movement directions differ: collection posts
-        /// "Borç" to the cash account and endorsement posts "Borç" to the endorsee, while the
-        /// cheque path posts "Alacak" for both.
+        /// Same flow and movement directions as CekDurumGuncelle: collection posts "Alacak" (cash
+        /// in) to the cash account and endorsement posts "Borç" to the endorsee.
         /// </summary>
         public static void SenetDurumGuncelle(int senetId, string yeniDurum, DateTime islemTarihi, int? ciroCariId = null, string ekAciklama = "", bool cariyeIsle = false, bool kasayaIsle = false)
         {
