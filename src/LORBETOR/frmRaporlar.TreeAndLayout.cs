@@ -43,21 +43,9 @@ namespace LORBETOR._4
 
         private void TreeRaporlar_MouseClick(object sender, MouseEventArgs e)
         {
-            var info = treeRaporlar.CalcHitInfo(e.Location);
-            if (info.Node != null)
-            {
-                // Kategori başlığı ise expand/collapse
-                if (info.Node.HasChildren || (info.Node.Tag != null && info.Node.Tag.ToString() == "CATEGORY"))
-                {
-                    // Tıkladığı nokta (+/-) tuşu ise
-                    if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Button)
-                    {
-                        // Only a click on the expand button toggles a category; a click elsewhere
-                        // on the header does not.
-                        info.Node.Expanded = !info.Node.Expanded;
-                    }
-                }
-            }
+            // Only a click on the expand button (+/-) toggles a category, and the tree list itself
+            // has already toggled it by the time this click arrives; toggling it again here would
+            // put it back as it was, so a click on a category changes nothing more here.
         }
 
         private string GetSelectedReportName()
@@ -566,12 +554,13 @@ namespace LORBETOR._4
                 Visible = false
             };
 
-            // Layout is suspended while docked controls are added; the later BringToFront makes
-            // the main grid the last to dock, so it fills what the bottom splitter and panel
-            // leave.
+            // Layout is suspended while docked controls are added. The splitter is added before
+            // the panel, so the panel docks first at the bottom and the splitter above it, between
+            // the panel and the main grid; the later BringToFront makes the main grid the last to
+            // dock, so it fills what the bottom splitter and panel leave.
             splitContainerControl1.Panel2.SuspendLayout();
-            splitContainerControl1.Panel2.Controls.Add(pnlAltDetayContainer);
             splitContainerControl1.Panel2.Controls.Add(splitterAltDetay);
+            splitContainerControl1.Panel2.Controls.Add(pnlAltDetayContainer);
 
             panelControlTop.SendToBack();
             panelControlBottom.SendToBack();

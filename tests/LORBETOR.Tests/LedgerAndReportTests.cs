@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LORBETOR.Tests;
 
-/// <summary>Collections and sales on account counted once in the Z report, the dashboard payments and the transaction list footer; the PDF statement; a cheque endorsed to a supplier; static files of the mobile API.</summary>
+/// <summary>Collections, cheques and sales on account counted once in the Z report, the dashboard payments and the transaction list footer; the Z report's closing cash; the PDF statement; a cheque endorsed to a supplier; the depot statement filtered by type; static files of the mobile API.</summary>
 [Collection("db")]
 public class LedgerAndReportTests
 {
@@ -231,6 +231,110 @@ public class LedgerAndReportTests
 
         Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
         Assert.Equal("Tahsilat: 2.500,00 TL | Ödeme: 0,00 TL", alt);
+    }
+
+    /// <summary>
+    /// A cash Hızlı Satış of 100 to a chosen customer (its customer receipt plus its cash-account row): the Z report counts
+    /// a cash receipt of 100 once, and its closing cash is the 100 in the cash account, the next day's opening.
+    /// </summary>
+    [Fact]
+    public void ZReportCountsACashQuickSaleToACustomerOnceAndClosesAtTheNextDaysOpening()
+    {
+        var basliklar = new List<string>();
+        decimal nakit = -1, kapanis = -1, yarinAcilis = -1;
+        Ekran.Calistir(basliklar, "No", () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            StokDepoServisi.StokIdBulVeyaOlustur("TEST ÇİMENTO", 100m, 0m, "8690000000222");
+            var hs = new frmHizliSatis();
+            hs.Show();
+            Ekran.Pompala(1000);
+            var barkod = Ekran.Alan<TextEdit>(hs, "txtBarkod");
+            barkod.Text = "8690000000222";
+            typeof(frmHizliSatis).GetMethod("TxtBarkod_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hs, new object[] { barkod, new KeyEventArgs(Keys.Enter) });
+            typeof(frmHizliSatis).GetField("_seciliCariId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, cari);
+            typeof(frmHizliSatis).GetField("_seciliCariAdi", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(hs, "Deneme Ticaret");
+            hs.SatisTamamla("Nakit");
+            Ekran.Pompala(500);
+            hs.Dispose();
+
+            var bugun = new frmGunSonuZRaporu();
+            bugun.Show();
+            Ekran.Pompala(500);
+            (nakit, kapanis) = (Ekran.Alan<decimal>(bugun, "_nakitTahsilat"), Ekran.Alan<decimal>(bugun, "_kapanisKasaMevcudu"));
+            bugun.Dispose();
+            var yarin = new frmGunSonuZRaporu(DateTime.Today.AddDays(1));
+            yarin.Show();
+            Ekran.Pompala(500);
+            yarinAcilis = Ekran.Alan<decimal>(yarin, "_acilisDevirKasa");
+            yarin.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal((100m, 100m, 100m), (nakit, kapanis, yarinAcilis));
+    }
+
+    /// <summary>A customer cheque of 500 taken in today and credited to the customer: the Z report counts it once, as a cheque and not as cash.</summary>
+    [Fact]
+    public void ZReportCountsACustomerChequeTakenInOnceAndNotAsCash()
+    {
+        var basliklar = new List<string>();
+        (decimal nakit, decimal cek, decimal tahsilat) z = default;
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int cari = Convert.ToInt32(TestDb.Scalar("INSERT INTO Cariler (CariKodu, AdSoyad, CariTipi, AktifMi) OUTPUT INSERTED.CariID VALUES ('M000001', 'Deneme Ticaret', 'Müşteri', 1)"));
+            CekSenetServisi.CekKaydet(new CekModel { CekNo = "0012345", Tutar = 500m, CariID = cari, BankaAdi = "Akbank", VadeTarihi = DateTime.Today.AddDays(30), PortfoyNo = CekSenetServisi.SonrakiCekPortfoyNoUret() }, cariyeIsle: true);
+            var rapor = new frmGunSonuZRaporu();
+            rapor.Show();
+            Ekran.Pompala(500);
+            z = (Ekran.Alan<decimal>(rapor, "_nakitTahsilat"), Ekran.Alan<decimal>(rapor, "_cekTahsilat"), Ekran.Alan<decimal>(rapor, "_toplamTahsilat"));
+            rapor.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal((0m, 500m, 500m), z);
+    }
+
+    /// <summary>
+    /// Depo Yönetimi's statement for today filtered to "Satış Faturası", after an entry of 100 last week and today an
+    /// entry of 20 then a sale of 30: the sale's row and the closing row show the 90 on hand.
+    /// </summary>
+    [Fact]
+    public void DepotStatementFilteredByTypeShowsTheStockOnHand()
+    {
+        var basliklar = new List<string>();
+        var kalan = new List<decimal>();
+        Ekran.Calistir(basliklar, null, () =>
+        {
+            int stok = StokDepoServisi.StokIdBulVeyaOlustur("TEST KUM", 10m, 0m, "8690000000333");
+            int depo = Convert.ToInt32(TestDb.Scalar("SELECT DepoID FROM Depolar WHERE VarsayilanMi = 1"));
+            using (var conn = TestDb.Open())
+                foreach (var (tarih, yon, tur, miktar) in new[] { (DateTime.Today.AddDays(-7).AddHours(10), "GİRİŞ", "Alış Faturası", 100m), (DateTime.Today.AddHours(9), "GİRİŞ", "Alış Faturası", 20m), (DateTime.Today.AddHours(11), "ÇIKIŞ", "Satış Faturası", 30m) })
+                {
+                    using var cmd = new SqlCommand("INSERT INTO StokHareketleri (StokID, DepoID, Tarih, HareketYonu, HareketTuru, Miktar, BirimFiyat, ToplamTutar) VALUES (@s, @d, @t, @y, @tur, @m, 10, @m * 10)", conn);
+                    cmd.Parameters.AddWithValue("@s", stok);
+                    cmd.Parameters.AddWithValue("@d", depo);
+                    cmd.Parameters.AddWithValue("@t", tarih);
+                    cmd.Parameters.AddWithValue("@y", yon);
+                    cmd.Parameters.AddWithValue("@tur", tur);
+                    cmd.Parameters.AddWithValue("@m", miktar);
+                    cmd.ExecuteNonQuery();
+                }
+            var frm = new frmDepoYonetimi();
+            frm.Show();
+            Ekran.Pompala(800);
+            Ekran.Alan<DateEdit>(frm, "dtEkstreBaslangic").DateTime = DateTime.Today;
+            Ekran.Alan<DateEdit>(frm, "dtEkstreBitis").DateTime = DateTime.Today;
+            Ekran.Alan<ComboBoxEdit>(frm, "cmbEkstreTur").SelectedItem = "Satış Faturası";
+            frm.ListeleDepoEkstresi(depo);
+            Ekran.Pompala(300);
+            var dt = (System.Data.DataTable)Ekran.Alan<DevExpress.XtraGrid.GridControl>(frm, "gcEkstre").DataSource;
+            kalan.AddRange(dt.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDecimal(r["Kalan Depo Mevcudu"])));
+            frm.Dispose();
+        });
+
+        Assert.DoesNotContain(basliklar, b => b.Contains("Hata"));
+        Assert.Equal(new[] { 100m, 90m, 90m }, kalan);
     }
 
     /// <summary>Enters an amount in the movement form as the program opens it; tip picks Gelir or Gider on the cash book.</summary>
