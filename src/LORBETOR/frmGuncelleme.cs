@@ -89,7 +89,7 @@ namespace LORBETOR._4
             }
 
             if (XtraMessageBox.Show(
-                "En güncel VELRELOR v1.4 kurulum paketi doğrulanıp aşağıdaki konuma indirilecek:\n\n" +
+                "En güncel VELRELOR v1.4 kurulum paketi aşağıdaki konuma indirilecek:\n\n" +
                 "📁 " + saveDir + "\n\n" +
                 "İndirme işlemini başlatmak istiyor musunuz?",
                 "Sürüm Güncelleme Onayı",
@@ -415,7 +415,7 @@ namespace LORBETOR._4
 
             lblHeaderSub = new DevExpress.XtraEditors.LabelControl
             {
-                Text = "Sisteminiz için en son ve kararlı sürüm paketi doğrulanır ve doğrudan indirilir.",
+                Text = "Sisteminiz için en son ve kararlı sürüm paketi doğrudan indirilir.",
                 Font = new Font("Segoe UI", 8.5f),
                 ForeColor = Color.FromArgb(148, 163, 184),
                 Location = new Point(22, 44)
