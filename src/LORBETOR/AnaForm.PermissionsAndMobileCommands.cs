@@ -242,14 +242,14 @@ namespace LORBETOR._4
 
         private void BtnPlasiyerMutabakat_ItemClick(object s, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Plasiyer Günlük Mutabakat")) return;
+            if (!KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Plasiyer Günlük Mutabakat")) return;
             if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
             OpenFormInTab(new frmPlasiyerMutabakat());
         }
 
         private void BtnMobilDuyuru_ItemClick(object s, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Sahaya Mesaj & Görev")) return;
+            if (!KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Sahaya Mesaj & Görev")) return;
             if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
             OpenFormInTab(new frmMobilDuyuruYonetimi());
         }

@@ -79,6 +79,59 @@ public class AnaFormTests
         ana.Dispose();
     }
 
+    [Fact]
+    public void FieldViewUserOpensTheReconciliationAndAnnouncementScreensItSees()
+    {
+        var uyarilar = new List<string>();
+        var acilan = new List<string>();
+        bool gorunur = false;
+        Exception hata = null;
+        var t = new Thread(() =>
+        {
+            try
+            {
+                TestDb.Fresh();
+                TestLisans.DenemeBaslat();
+                KullaniciSession.OturumAyarla(2, "saha", "Saha Kullanıcısı", "Özel", "{\"Ofis\":[\"ofis.mobilSahaGor\"]}");
+                var kapatici = new System.Windows.Forms.Timer { Interval = 150 };
+                kapatici.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        uyarilar.Add(f.Text + ": " + string.Join(" | ", f.Controls.Cast<Control>().Select(c => c.Text).Where(x => !string.IsNullOrWhiteSpace(x))));
+                        f.Close();
+                    }
+                };
+                kapatici.Start();
+                using var ana = new AnaForm();
+                ana.Show();
+                Pompala(3000);
+                var alan = typeof(AnaForm).GetField("_btnPlasiyerMutabakat", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                var alan2 = typeof(AnaForm).GetField("_btnMobilDuyuru", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                gorunur = ((BarItem)alan.GetValue(ana)).Visibility == BarItemVisibility.Always && ((BarItem)alan2.GetValue(ana)).Visibility == BarItemVisibility.Always;
+                uyarilar.Clear();
+                foreach (var ad in new[] { "BtnPlasiyerMutabakat_ItemClick", "BtnMobilDuyuru_ItemClick" })
+                {
+                    typeof(AnaForm).GetMethod(ad, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(ana, new object[] { null, null });
+                    Pompala(800);
+                }
+                acilan.AddRange(ana.MdiChildren.Select(f => f.GetType().Name));
+                kapatici.Stop();
+            }
+            catch (Exception ex) { hata = ex; }
+            finally { KullaniciSession.OturumAyarla(1, "admin", "Sistem Yöneticisi", "Admin", ""); }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(hata);
+        foreach (var u in uyarilar) _out.WriteLine("uyarı: " + u);
+        Assert.True(gorunur);
+        Assert.Empty(uyarilar);
+        Assert.Contains("frmPlasiyerMutabakat", acilan);
+        Assert.Contains("frmMobilDuyuruYonetimi", acilan);
+    }
+
     private static void Pompala(int ms)
     {
         var bitis = DateTime.Now.AddMilliseconds(ms);
