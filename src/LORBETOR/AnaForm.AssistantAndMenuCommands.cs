@@ -229,7 +229,8 @@ namespace LORBETOR._4
                 {
                     using (frmFisSihirbazi frm = new frmFisSihirbazi())
                     {
-                        frm.ShowDialog(this);
+                        if (frm.ShowDialog(this) == DialogResult.OK)
+                            OpenFormInTab(frm.SecilenFisTuru == "Depo Sayım Fişi" ? (Form)new frmDepoSayimFisi() : new frmFisGiris(frm.SecilenFisTuru, 0, 0));
                     }
                     return "✅ Yeni Fiş Sihirbazı açıldı.";
                 }

@@ -132,6 +132,49 @@ public class AnaFormTests
         Assert.Contains("frmMobilDuyuruYonetimi", acilan);
     }
 
+    [Fact]
+    public void AssistantVoucherRequestOpensTheTypeChosenInTheWizard()
+    {
+        string cevap = null;
+        var acilan = new List<string>();
+        Exception hata = null;
+        var t = new Thread(() =>
+        {
+            try
+            {
+                TestDb.Fresh();
+                TestLisans.DenemeBaslat();
+                KullaniciSession.OturumAyarla(1, "admin", "Sistem Yöneticisi", "Admin", "");
+                // The user takes the wizard's first choice (Satış Fatura) with "Devam"; any other dialog is closed.
+                var secici = new System.Windows.Forms.Timer { Interval = 200 };
+                secici.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (f is frmFisSihirbazi) f.Controls.OfType<DevExpress.XtraEditors.SimpleButton>().First(b => b.Text == "Devam").PerformClick();
+                        else f.Close();
+                    }
+                };
+                secici.Start();
+                using var ana = new AnaForm();
+                ana.Show();
+                Pompala(3000);
+                cevap = ana.AsistanModulAc("fatura");
+                secici.Stop();
+                Pompala(800);
+                acilan.AddRange(ana.MdiChildren.Select(f => f.GetType().Name));
+            }
+            catch (Exception ex) { hata = ex; }
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        Assert.Null(hata);
+        _out.WriteLine(cevap);
+        Assert.StartsWith("✅", cevap);
+        Assert.Contains("frmFisGiris", acilan);
+    }
+
     private static void Pompala(int ms)
     {
         var bitis = DateTime.Now.AddMilliseconds(ms);
