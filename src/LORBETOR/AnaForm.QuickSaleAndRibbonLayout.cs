@@ -112,7 +112,7 @@ namespace LORBETOR._4
                 {
                     _btnPlasiyerMutabakat.ItemClick += (s, e) =>
                     {
-                        if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Plasiyer Günlük Mutabakat"))
+                        if (!KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Plasiyer Günlük Mutabakat"))
                             return;
 
                         if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;
@@ -134,7 +134,7 @@ namespace LORBETOR._4
                 {
                     _btnMobilDuyuru.ItemClick += (s, e) =>
                     {
-                        if (!YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Sahaya Mesaj & Görev"))
+                        if (!KullaniciSession.YetkiVarMi("ofis.mobilSahaGor") && !YetkiSistemi.UyariGosterIfYok("ofis.mobilMutabakatMesaj", "Sahaya Mesaj & Görev"))
                             return;
 
                         if (!LisansManager.OzellikIzinliMi(LisansOzellik.MobilSaha, true, this)) return;

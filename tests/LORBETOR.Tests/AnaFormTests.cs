@@ -110,9 +110,9 @@ public class AnaFormTests
                 var alan2 = typeof(AnaForm).GetField("_btnMobilDuyuru", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 gorunur = ((BarItem)alan.GetValue(ana)).Visibility == BarItemVisibility.Always && ((BarItem)alan2.GetValue(ana)).Visibility == BarItemVisibility.Always;
                 uyarilar.Clear();
-                foreach (var ad in new[] { "BtnPlasiyerMutabakat_ItemClick", "BtnMobilDuyuru_ItemClick" })
+                foreach (var oge in new[] { (BarItem)alan.GetValue(ana), (BarItem)alan2.GetValue(ana) })
                 {
-                    typeof(AnaForm).GetMethod(ad, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(ana, new object[] { null, null });
+                    typeof(BarItem).GetMethod("PerformClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(oge, new object[] { null });
                     Pompala(800);
                 }
                 acilan.AddRange(ana.MdiChildren.Select(f => f.GetType().Name));
