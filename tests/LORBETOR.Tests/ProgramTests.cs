@@ -78,33 +78,15 @@ public class ProgramTests
     {
         TestDb.Fresh();
         TestLisans.DenemeBaslat();
-        Exception hata = null;
-        var t = new Thread(() =>
+        EkrandaCalistir(() =>
         {
-            try
-            {
-                var kapatici = new System.Windows.Forms.Timer { Interval = 100 };
-                kapatici.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f.Modal) f.Close();
-                };
-                kapatici.Start();
-                var ayarlar = new frmAyarlar();
-                ayarlar.Show();
-                Alan(ayarlar, "txtAdSoyad").Text = "Test Plasiyer";
-                Alan(ayarlar, "txtKullaniciAdi").Text = "plasiyer1";
-                Alan(ayarlar, "txtSifre").Text = "Gizli123";
-                ((DevExpress.XtraEditors.SimpleButton)Alan(ayarlar, "btnKaydet")).PerformClick();
-                kapatici.Stop();
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
-            }
-            catch (Exception ex) { hata = ex; }
+            var ayarlar = new frmAyarlar();
+            ayarlar.Show();
+            Alan(ayarlar, "txtAdSoyad").Text = "Test Plasiyer";
+            Alan(ayarlar, "txtKullaniciAdi").Text = "plasiyer1";
+            Alan(ayarlar, "txtSifre").Text = "Gizli123";
+            ((DevExpress.XtraEditors.SimpleButton)Alan(ayarlar, "btnKaydet")).PerformClick();
         });
-        t.SetApartmentState(ApartmentState.STA);
-        t.Start();
-        t.Join();
-        Assert.Null(hata);
         string sifre = TestDb.Scalar("SELECT Sifre FROM Kullanicilar WHERE KullaniciAdi = 'plasiyer1'")?.ToString();
         Assert.False(string.IsNullOrEmpty(sifre));
         Assert.DoesNotContain("Gizli123", sifre);
@@ -115,6 +97,19 @@ public class ProgramTests
     private static bool EkrandaGirisAcildi(string kullanici, string sifre)
     {
         bool acildi = false;
+        EkrandaCalistir(() =>
+        {
+            var giris = new frmLogin();
+            giris.Show();
+            Giris(giris, kullanici, sifre);
+            acildi = Application.OpenForms.OfType<AnaForm>().Any();
+        });
+        return acildi;
+    }
+
+    /// <summary>Runs screen steps on a UI thread that closes every message box, then disposes the screens.</summary>
+    private static void EkrandaCalistir(Action adimlar)
+    {
         Exception hata = null;
         var t = new Thread(() =>
         {
@@ -127,10 +122,7 @@ public class ProgramTests
                         if (f.Modal) f.Close();
                 };
                 kapatici.Start();
-                var giris = new frmLogin();
-                giris.Show();
-                Giris(giris, kullanici, sifre);
-                acildi = Application.OpenForms.OfType<AnaForm>().Any();
+                adimlar();
                 kapatici.Stop();
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
             }
@@ -140,7 +132,6 @@ public class ProgramTests
         t.Start();
         t.Join();
         Assert.Null(hata);
-        return acildi;
     }
 
     private static void Giris(frmLogin giris, string kullanici, string sifre)
