@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -76,6 +77,19 @@ namespace LORBETOR._4
                     return SabitSureliEsit(kdf.GetBytes(hash.Length), hash);
             }
             catch { return false; }
+        }
+
+        /// <summary>
+        /// Stores the hash of a user's password in place of the plain one still in the row (frmLogin, mobile login).
+        /// </summary>
+        public static void SifreHashKaydet(SqlConnection conn, int kullaniciId, string sifre)
+        {
+            using (var cmd = new SqlCommand("UPDATE Kullanicilar SET Sifre = @sifre WHERE KullaniciID = @id", conn))
+            {
+                cmd.Parameters.AddWithValue("@sifre", SifreHashle(sifre));
+                cmd.Parameters.AddWithValue("@id", kullaniciId);
+                cmd.ExecuteNonQuery();
+            }
         }
 
         private static bool SabitSureliEsit(byte[] a, byte[] b)

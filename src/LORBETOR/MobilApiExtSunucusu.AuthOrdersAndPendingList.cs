@@ -378,13 +378,7 @@ namespace LORBETOR._4
             string yetkiDetay = dr["YetkiDetay"]?.ToString() ?? string.Empty;
             dr.Close();
             // A row that still holds the plain password gets its hash now.
-            if (duzSifre)
-            {
-                using SqlCommand cmdSifre = new SqlCommand("UPDATE Kullanicilar SET Sifre = @s WHERE KullaniciID = @id", conn);
-                cmdSifre.Parameters.AddWithValue("@s", KullaniciSession.SifreHashle(password));
-                cmdSifre.Parameters.AddWithValue("@id", uid);
-                await cmdSifre.ExecuteNonQueryAsync();
-            }
+            if (duzSifre) KullaniciSession.SifreHashKaydet(conn, uid, password);
             YetkiDetayModel model = YetkiSistemi.Coz(kAdi, yetki, yetkiDetay);
             bool isAdmin = model.TumYetkiler;
             var permMap = YetkiSistemi.BuildMobilPermissionMap(model);

@@ -222,15 +222,7 @@ namespace LORBETOR._4
                             }
 
                             // A row that still holds the plain password gets its hash now.
-                            if (duzSifre)
-                            {
-                                using (var cmdSifre = new SqlCommand("UPDATE Kullanicilar SET Sifre = @sifre WHERE KullaniciID = @id", cn))
-                                {
-                                    cmdSifre.Parameters.AddWithValue("@sifre", KullaniciSession.SifreHashle(pass));
-                                    cmdSifre.Parameters.AddWithValue("@id", kullaniciID);
-                                    cmdSifre.ExecuteNonQuery();
-                                }
-                            }
+                            if (duzSifre) KullaniciSession.SifreHashKaydet(cn, kullaniciID, pass);
 
                             // LİSANS POLİTİKASI: Giriş Limit Kontrolü
                             int aktifToplam; int izinVerilen; int kullaniciSirasi;
